@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// This component holds no members or behaviour.
+/// </summary>
+public class RotationManager : MonoBehaviour {
+}

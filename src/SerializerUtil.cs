@@ -1,0 +1,78 @@
+using UnityEngine;
+using System.IO;
+using System;
+using ProtoBuf.Meta;
+using ProtoBuf;
+
+public class SerializerUtil : MonoSingleton<SerializerUtil> {
+	private static BVSerializer mySerializer = new BVSerializer();
+
+	/// <summary>
+	/// Writes protobuf bytes as Base64 text so they can be stored as a string.
+	/// </summary>
+	public static string serializeGlobalState(BVModels.GlobalState serializableObject) {
+		using (MemoryStream memoryStream = new MemoryStream()) {
+			mySerializer.Serialize(memoryStream, serializableObject);
+			return Convert.ToBase64String(memoryStream.ToArray());
+		}
+	}
+
+	/// <summary>
+	/// An empty string returns null. Text that is not valid Base64 throws FormatException.
+	/// </summary>
+	public static BVModels.GlobalState deserializeGlobalState(string byteArray) {
+		if(byteArray.Length < 1)
+			return null;
+		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(byteArray))) {
+			// Deserializes into a fresh instance, so fields missing from the stream keep their
+			// constructor defaults.
+			BVModels.GlobalState obj = new BVModels.GlobalState();
+			mySerializer.Deserialize(memoryStream, obj, typeof(BVModels.GlobalState));
+
+			return obj;
+		}
+	}
+
+	/// <summary>
+	/// Text from one serialize method must be read back with the matching deserialize method for
+	/// the same type.
+	/// </summary>
+	public static string serializeGameState(BVModels.GameState serializableObject) {
+		using (MemoryStream memoryStream = new MemoryStream()) {
+			mySerializer.Serialize(memoryStream, serializableObject);
+			return Convert.ToBase64String(memoryStream.ToArray());
+		}
+	}
+	
+	public static BVModels.GameState deserializeGameState(string byteArray) {
+		if(byteArray.Length < 1)
+			return null;
+		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(byteArray))) {
+			BVModels.GameState obj = new BVModels.GameState();
+			mySerializer.Deserialize(memoryStream, obj, typeof(BVModels.GameState));
+			
+			return obj;
+		}
+	}
+
+	public static string serializePlayerData(BVModels.PlayerDataObj serializableObject) {
+		using (MemoryStream memoryStream = new MemoryStream()) {
+			mySerializer.Serialize(memoryStream, serializableObject);
+			return Convert.ToBase64String(memoryStream.ToArray());
+		}
+	}
+	
+	/// <summary>
+	/// As with the other loaders, empty input gives null and not an empty object.
+	/// </summary>
+	public static BVModels.PlayerDataObj deserializePlayerData(string byteArray) {
+		if(byteArray.Length < 1)
+			return null;
+		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(byteArray))) {
+			BVModels.PlayerDataObj obj = new BVModels.PlayerDataObj();
+			mySerializer.Deserialize(memoryStream, obj, typeof(BVModels.PlayerDataObj));
+			
+			return obj;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class StoreKitControl : MonoSingleton< StoreKitControl > {
+
+	public StoreKitControl()
+	{
+	}
+}
