@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ModestTree;
 using UnityEngine;
 
 #region ENUMS

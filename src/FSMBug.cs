@@ -251,21 +251,21 @@ public class FSMBug : SimpleState
 		ZoneGridElement tileAtPosition2 = zone.GetTileAtPosition(base.transform.position + new Vector3(1f, 0f, 0f));
 		ZoneGridElement tileAtPosition3 = zone.GetTileAtPosition(base.transform.position + new Vector3(0f, 1f, 0f));
 		ZoneGridElement tileAtPosition4 = zone.GetTileAtPosition(base.transform.position + new Vector3(0f, -1f, 0f));
-		if (tileAtPosition != null && tileAtPosition.digState == ZoneTileDigState.Normal && tileAtPosition.bugCount == 0)
+		if (tileAtPosition != null && tileAtPosition.digState == DigStateEnum.Blank && tileAtPosition.bugCount == 0)
 		{
 			list.Add(tileAtPosition);
 		}
-		if (tileAtPosition2 != null && tileAtPosition2.digState == ZoneTileDigState.Normal && tileAtPosition2.bugCount == 0)
+		if (tileAtPosition2 != null && tileAtPosition2.digState == DigStateEnum.Blank && tileAtPosition2.bugCount == 0)
 		{
 			list.Add(tileAtPosition2);
 		}
-		if (tileAtPosition3 != null && tileAtPosition3.digState == ZoneTileDigState.Normal && tileAtPosition3.bugCount == 0)
+		if (tileAtPosition3 != null && tileAtPosition3.digState == DigStateEnum.Blank && tileAtPosition3.bugCount == 0)
 		{
 			list.Add(tileAtPosition3);
 		}
 		// The downward neighbour is allowed only when its row is less than gridSizeY - 4, which
 		// keeps bugs out of the lowest rows.
-		if (tileAtPosition4 != null && tileAtPosition4.digState == ZoneTileDigState.Normal && tileAtPosition4.bugCount == 0 && tileAtPosition4.position.y < (float)(Zone.instance.gridSizeY - 4))
+		if (tileAtPosition4 != null && tileAtPosition4.digState == DigStateEnum.Blank && tileAtPosition4.bugCount == 0 && tileAtPosition4.position.y < (float)(Zone.instance.gridSizeY - 4))
 		{
 			list.Add(tileAtPosition4);
 		}

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BnBServices;
 
 public class FSMTutorial : SimpleState
 {
@@ -1089,7 +1088,7 @@ public class FSMTutorial : SimpleState
 
 	public void PlantCarrot()
 	{
-		if (SequentialQueueIsEmpty_Query() && firstPatch.state == PlantPatchCurrentState.Open)
+		if (SequentialQueueIsEmpty_Query() && firstPatch.state == PlantPatchCurrentState.Clear)
 		{
 			if (!popupInventory.shown)
 			{
@@ -1814,7 +1813,7 @@ public class FSMTutorial : SimpleState
 	{
 		if(SequentialQueueIsEmpty_Query())
 		{
-			if (firstPatch.state == PlantPatchCurrentState.Open)
+			if (firstPatch.state == PlantPatchCurrentState.Clear)
 			{
 				if (!popupInventory.shown)
 				{

@@ -365,7 +365,7 @@ public class Furniture : DragObject {
 			serializer = new DeltaRemoteSerializable<BVModels.FurnitureState>(this);
 			
 			// Shadows are used only at HIGH quality and above.
-			useShadow = MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel >= PlatformManager.QualityLevel.HIGH;
+			useShadow = MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel >= PlatformQualityLevel.High;
 			
 			if (!useShadow) {
 				if (shadowObject != null) {

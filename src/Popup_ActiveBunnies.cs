@@ -43,7 +43,7 @@ public class Popup_ActiveBunnies : Popup {
     public override void Exit_Popup() {
         // On low quality the backdrop alpha and underground camera are restored when the pop-up
         // closes.
-        if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformManager.QualityLevel.LOW) {
+        if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low) {
             this.StopAllCoroutines();
             HUDManager.instance.modalPopupBG.maxAlpha = 0.4f;
             MonoSingletonNoCreate<Camera_Underground>.instance.camera.enabled = true;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using com.ootii.Messages;
 using Facebook.Unity;
 using BVModels;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using com.ootii.Messages;
 
 /// <summary>
 /// Collection popup with one button per bug pattern.

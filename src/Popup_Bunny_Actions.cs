@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.ootii.Messages;
 
 /// <summary>
 /// Card for the selected pet: name, species, energy, level progress, icons, and the rename, info,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using com.ootii.Messages;
 
 /// <summary>
 /// Shown when a pet is born. The close and share buttons appear after a delay, and a one-time star

@@ -41,7 +41,7 @@ public class Popup_Bunny_Collection : Popup
 		base.Show();
 		// On low quality the backdrop goes fully opaque and the world camera is turned off once
 		// that alpha is reached.
-		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= QualityLevel.Low)
+		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low)
 		{
 			HUDManager.instance.modalPopupBG.maxAlpha = 1f;
 			StartCoroutine(DisableCamera());
@@ -57,7 +57,7 @@ public class Popup_Bunny_Collection : Popup
 	
 	public override void Exit_Popup()
 	{
-		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= QualityLevel.Low)
+		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low)
 		{
 			StopAllCoroutines();
 			// Restores the backdrop alpha and world camera that Show changed on low quality.

@@ -38,7 +38,7 @@ public class Popup_Collections : Popup
 	{
 		base.Show();
 		// At low quality or below, the backdrop becomes opaque before the camera is disabled.
-		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= QualityLevel.Low)
+		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low)
 		{
 			HUDManager.instance.modalPopupBG.maxAlpha = 1f;
 			StartCoroutine(DisableCamera());
@@ -56,7 +56,7 @@ public class Popup_Collections : Popup
 	
 	public override void Exit_Popup()
 	{
-		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= QualityLevel.Low)
+		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low)
 		{
 			// Stops a pending DisableCamera so it can't turn the camera off after it is restored.
 			StopAllCoroutines();

@@ -303,7 +303,7 @@ public class Popup_PlantPatch_Edit : Popup
 
         // Grown plants also pass this check; their timeLeft goes to zero or below and the pick
         // button shows disabled.
-        if (cPlantPatch != null && cPlantPatch.state != PlantPatchCurrentState.NoPlant && cPlantPatch.state != PlantPatchCurrentState.PaidPlant)
+        if (cPlantPatch != null && cPlantPatch.state != PlantPatchCurrentState.Clear && cPlantPatch.state != PlantPatchCurrentState.PaidPlant)
 
         {
 

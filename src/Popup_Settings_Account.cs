@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using BVModels;
 
 //popup to show and edit the player's account
 public class Popup_Settings_Account : Popup

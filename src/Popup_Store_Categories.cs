@@ -101,7 +101,7 @@ public class Popup_Store_Categories: Popup {
 		popupQuestItems.HideArrow();
 		
 		// On low quality, unused assets are unloaded before the store opens to free memory.
-		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= QualityLevel.Low) {
+		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low) {
 			Resources.UnloadUnusedAssets();	
 		}
 		MonoSingletonNoCreate<InputManager>.instance.SetActiveTouchLayerSetWithName("HUDOnly");

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 //---------------------------------------------------------------------------------
-public delegate void Simple_Delegate_Query();
+public delegate bool Simple_Delegate_Query();
 public delegate void Simple_Delegate_Enter();
 public delegate void Simple_Delegate_Exit();
 public delegate void Simple_Delegate_Execute();

@@ -132,7 +132,7 @@ public class SocialControl
 	}
 
 	//--------------------------------------------------------------
-	public static void ShowWarningPopup(string message, Action OnOkReleasedCallback)
+	public static void ShowWarningPopup(string message, Action OnOkReleasedCallback = null)
 	{
 		var prefabPopup = (Popup_OK_Dialog)HUDManager.instance.GetPopupPrefabWithName("Warning");
 		if(prefabPopup != null)

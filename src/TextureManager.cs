@@ -29,7 +29,7 @@ public class TextureManager : MonoSingleton<TextureManager>
 
 		// On low-quality devices the "_LQ" variant is tried first, falling back to the full id.
 		// Callers then hold a reference under whichever id loaded and must unload that one.
-		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= GraphicsQualityLevel.PerformanceLow)
+		if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low)
 		{
 			result = LoadTextureWithID(inID + "_LQ");
 		}

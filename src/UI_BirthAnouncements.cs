@@ -1,4 +1,3 @@
-using BVDataAssetManagement;
 using UnityEngine;
 using UnityEngine.UI;
 

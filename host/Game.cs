@@ -1,0 +1,226 @@
+// The start's logic, callable by Program and by the tests: sets the engine stand-in up, registers
+// the scene builders, boots 0_InitIntro and runs the DESIGN.md commands (frames, wait, tap, hold,
+// drag, type, key, show, quit).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public class Game
+{
+	public const int ScreenWidth = 1536;
+	public const int ScreenHeight = 2048;
+
+	/// <summary>The layer table (index = layer number) that LayerMask.NameToLayer reads.</summary>
+	public static readonly string[] Layers =
+	{
+		"Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
+		"HUD", "HUDSplash", "HUDHideInViewport", "DenVisit", "", "TouchDisabled", "Touchable"
+	};
+
+	public readonly string playerDataPath;
+	readonly Dictionary<TTScene, string> _sceneStates = new Dictionary<TTScene, string>();
+
+	public Game(string playerDataPath = null, string language = null, string resourcesPath = null)
+	{
+		this.playerDataPath = string.IsNullOrEmpty(playerDataPath)
+			? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".tt-player-data")
+			: playerDataPath;
+		SystemLanguage lang = SystemLanguage.English;
+		if (!string.IsNullOrEmpty(language)) lang = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language, true);
+		EngineHost.Reset();
+		EngineHost.Setup(resourcesPath ?? FindResources(), this.playerDataPath, ScreenWidth, ScreenHeight, lang);
+		EngineHost.SetLayers(Layers);
+		Scenes.Register();
+	}
+
+	/// <summary>The repository's Resources folder, found upwards from the program, the working folder and this source file.</summary>
+	public static string FindResources([System.Runtime.CompilerServices.CallerFilePath] string sourceFile = "")
+	{
+		foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory(), Path.GetDirectoryName(sourceFile) })
+			for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+				if (Directory.Exists(Path.Combine(d.FullName, "Resources", "Charts"))) return Path.Combine(d.FullName, "Resources");
+		return Path.Combine(Directory.GetCurrentDirectory(), "Resources");
+	}
+
+	public void Boot()
+	{
+		Debug.Log("[Host] Resources " + EngineHost.resourcesPath + (Directory.Exists(EngineHost.resourcesPath) ? "" : " (missing)") + ", player data " + playerDataPath
+			+ ", language " + Application.systemLanguage + ", screen " + Screen.width + "x" + Screen.height);
+		EngineHost.LoadSceneNow(SceneControl.GetSceneName(TTScene.InitIntro));
+		WatchScenes();
+	}
+
+	public void Frames(int n)
+	{
+		for (int i = 0; i < n && !EngineHost.quitRequested; i++)
+		{
+			EngineHost.Frame();
+			WatchScenes();
+		}
+	}
+
+	public void Wait(float seconds) { Frames(Mathf.CeilToInt(seconds / EngineHost.FrameTime - 1e-4f)); }
+
+	/// <summary>Logs each scene's state as SceneControl records it, when it changes.</summary>
+	void WatchScenes()
+	{
+		foreach (TTScene scene in Enum.GetValues(typeof(TTScene)))
+		{
+			if (scene == TTScene.Invalid) continue;
+			string state = SceneControl.HasSceneInitFinished(scene) ? "InitFinished"
+				: SceneControl.HasSceneInitStarted(scene) ? "InitStarted"
+				: SceneControl.HasSceneLoaded(scene) ? "SceneLoaded" : "None";
+			string old;
+			if (!_sceneStates.TryGetValue(scene, out old)) old = "None";
+			if (old == state) continue;
+			_sceneStates[scene] = state;
+			Debug.Log("[Host] " + SceneControl.GetSceneName(scene) + " " + state + " at frame " + Time.frameCount + ", time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + "s");
+		}
+	}
+
+	public void Run(IEnumerable<string> commands)
+	{
+		foreach (string c in commands) if (!Command(c)) break;
+	}
+
+	/// <summary>Runs one command line; false once the game should stop.</summary>
+	public bool Command(string line)
+	{
+		string[] p = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (p.Length == 0) return true;
+		CultureInfo ci = CultureInfo.InvariantCulture;
+		try
+		{
+			switch (p[0])
+			{
+				case "frames": Frames(int.Parse(p[1], ci)); break;
+				case "wait": Wait(float.Parse(p[1], ci)); break;
+				case "tap": Hold(p[1], 0f); break;
+				case "hold": Hold(p[1], float.Parse(p[2], ci)); break;
+				case "drag": Drag(p[1], float.Parse(p[2], ci), float.Parse(p[3], ci)); break;
+				case "type": EngineHost.TypeText(line.Trim().Substring(4).Trim()); Frames(1); break;
+				case "key": EngineHost.Key((KeyCode)Enum.Parse(typeof(KeyCode), p[1], true)); Frames(1); break;
+				case "show": Console.Out.Write(Show()); break;
+				case "quit": return false;
+				default: Console.Out.WriteLine("[Host] unknown command: " + line); break;
+			}
+		}
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+		{
+			Console.Out.WriteLine("[Host] bad command: " + line + " (" + e.Message + ")");
+		}
+		return !EngineHost.quitRequested;
+	}
+
+	// ------------------------------------------------------------ touches
+
+	/// <summary>The active object with that name, or whose path ends with the a/b/c path given.</summary>
+	public static GameObject FindActive(string nameOrPath)
+	{
+		string[] parts = nameOrPath.Split('/');
+		foreach (GameObject g in EngineHost.LiveObjects())
+		{
+			if (!g.activeInHierarchy || g.name != parts[parts.Length - 1]) continue;
+			Transform t = g.transform;
+			bool match = true;
+			for (int i = parts.Length - 2; i >= 0 && match; i--)
+			{
+				t = t.parent;
+				match = t != null && t.name == parts[i];
+			}
+			if (match) return g;
+		}
+		return null;
+	}
+
+	/// <summary>Where the object shows on screen: through the deepest camera that draws its layer.</summary>
+	public static Vector2 ScreenPoint(GameObject g)
+	{
+		Vector3 world = g.transform.position;
+		Collider col = g.GetComponent<Collider>();
+		if (col != null) world = col.bounds.center;
+		Camera best = null;
+		foreach (Camera c in Camera.allCameras)
+			if ((c.cullingMask & (1 << g.layer)) != 0 && (best == null || c.depth > best.depth)) best = c;
+		if (best == null) return new Vector2(ScreenWidth / 2f, ScreenHeight / 2f);
+		Vector3 s = best.WorldToScreenPoint(world);
+		return new Vector2(s.x, s.y);
+	}
+
+	Vector2? Target(string name)
+	{
+		GameObject g = FindActive(name);
+		if (g == null) { Console.Out.WriteLine("[Host] no active object " + name); return null; }
+		return ScreenPoint(g);
+	}
+
+	public void Hold(string name, float seconds)
+	{
+		Vector2? at = Target(name);
+		if (at == null) return;
+		EngineHost.Touch(at.Value, TouchPhase.Began);
+		Frames(1);
+		if (seconds > 0f) Wait(seconds);
+		EngineHost.Touch(at.Value, TouchPhase.Ended);
+		Frames(1);
+	}
+
+	public void Drag(string name, float dx, float dy)
+	{
+		Vector2? at = Target(name);
+		if (at == null) return;
+		const int steps = 6;
+		EngineHost.Touch(at.Value, TouchPhase.Began);
+		Frames(1);
+		for (int i = 1; i <= steps; i++)
+		{
+			EngineHost.Touch(at.Value + new Vector2(dx, dy) * ((float)i / steps), TouchPhase.Moved);
+			Frames(1);
+		}
+		EngineHost.Touch(at.Value + new Vector2(dx, dy), TouchPhase.Ended);
+		Frames(1);
+	}
+
+	// ------------------------------------------------------------ show
+
+	/// <summary>Hooks later scene steps add to describe the HUD and popups; each appends lines.</summary>
+	public static readonly List<Action<StringBuilder>> showParts = new List<Action<StringBuilder>>();
+
+	/// <summary>The screen as text: the level, then each active object with a text, then what showParts add.</summary>
+	public string Show()
+	{
+		StringBuilder sb = new StringBuilder();
+		sb.Append("level: ").Append(Application.loadedLevelName).Append('\n');
+		foreach (GameObject g in EngineHost.LiveObjects())
+		{
+			if (!g.activeInHierarchy) continue;
+			foreach (Component c in g.GetComponents<Component>())
+			{
+				string text = TextOf(c);
+				if (!string.IsNullOrEmpty(text)) sb.Append("  ").Append(PathOf(g)).Append(": ").Append(text.Replace("\n", " / ")).Append('\n');
+			}
+		}
+		foreach (Action<StringBuilder> part in showParts) part(sb);
+		return sb.ToString();
+	}
+
+	static string TextOf(Component c)
+	{
+		if (c is TextMesh) return ((TextMesh)c).text;
+		PropertyInfo p = c.GetType().GetProperty("text", BindingFlags.Public | BindingFlags.Instance);
+		if (p != null && p.PropertyType == typeof(string) && p.GetIndexParameters().Length == 0) return p.GetValue(c) as string;
+		FieldInfo f = c.GetType().GetField("text", BindingFlags.Public | BindingFlags.Instance);
+		return f != null && f.FieldType == typeof(string) ? f.GetValue(c) as string : null;
+	}
+
+	public static string PathOf(GameObject g)
+	{
+		string path = g.name;
+		for (Transform t = g.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+		return path;
+	}
+}

@@ -1,0 +1,28 @@
+// The start: runs the game as a player does. Arguments: [--data DIR] [--lang LANGUAGE]
+// [--resources DIR]; or TT_PLAYER_DATA, TT_LANGUAGE, TT_RESOURCES. Commands are read from standard
+// input (see Game).
+using System;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		string data = Environment.GetEnvironmentVariable("TT_PLAYER_DATA");
+		string lang = Environment.GetEnvironmentVariable("TT_LANGUAGE");
+		string resources = Environment.GetEnvironmentVariable("TT_RESOURCES");
+		for (int i = 0; i + 1 < args.Length; i++)
+		{
+			if (args[i] == "--data") data = args[++i];
+			else if (args[i] == "--lang") lang = args[++i];
+			else if (args[i] == "--resources") resources = args[++i];
+		}
+		Game game = new Game(data, lang, string.IsNullOrEmpty(resources) ? null : resources);
+		game.Boot();
+		string line;
+		while ((line = Console.In.ReadLine()) != null)
+		{
+			if (!game.Command(line)) break;
+		}
+		return 0;
+	}
+}

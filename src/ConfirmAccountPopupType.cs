@@ -1,0 +1,7 @@
+public enum ConfirmAccountPopupType
+{
+	LinkAccount,
+	UnLinkAccount,
+	LoadExisting,
+	LoginAccount
+}

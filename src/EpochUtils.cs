@@ -1,0 +1,52 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Seconds since 1970-01-01 UTC. "Now" is the clock read once at start plus the game's own running
+/// time, so timers measured with it follow the frames the game has run.
+/// </summary>
+public class EpochUtils
+{
+	static readonly DateTime _epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+	static readonly double _startSeconds = (DateTime.UtcNow - _epoch).TotalSeconds;
+
+	public static double getNowUTCSeconds()
+	{
+		return _startSeconds + Time.realtimeSinceStartup;
+	}
+
+	public static double getSeconds(DateTime time)
+	{
+		return (time.ToUniversalTime() - _epoch).TotalSeconds;
+	}
+
+	public static int secondsToMonth(double seconds)
+	{
+		return _epoch.AddSeconds(seconds).Month;
+	}
+
+	public static int secondsToDay(double seconds)
+	{
+		return _epoch.AddSeconds(seconds).Day;
+	}
+
+	/// <summary>
+	/// "2d 03:04:05", "03:04:05" or "04:05"; a negative span shows as "00:00".
+	/// </summary>
+	public static string timeSpanToFormattedDateString(TimeSpan span)
+	{
+		if (span.Ticks < 0)
+		{
+			span = TimeSpan.Zero;
+		}
+		if (span.Days > 0)
+		{
+			return span.Days + "d " + span.Hours.ToString("00") + ":" + span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
+		}
+		if (span.Hours > 0)
+		{
+			return span.Hours.ToString("00") + ":" + span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
+		}
+		return span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of gift one player sends another.
+/// </summary>
+public enum GiftTypes
+{
+	Star
+}

@@ -1,0 +1,6 @@
+public enum HUDCameraLayerMode
+{
+	Splash,
+	Normal,
+	BunnyCard
+}

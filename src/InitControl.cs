@@ -1,0 +1,110 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using BVModels;
+
+/// <summary>
+/// Brings the den of the main scene up from the loaded save: the player, quests, zone, plants,
+/// furniture, pets and bugs, what grew while the app was closed, and the saved popups. Calls back
+/// when the game is fully loaded.
+/// </summary>
+public class InitControl : MonoSingleton<InitControl>
+{
+	public void Initialize(Action onLoaded)
+	{
+		StartCoroutine(InitRoutine(onLoaded));
+	}
+
+	private IEnumerator InitRoutine(Action onLoaded)
+	{
+		SceneControl.gameFullyLoaded = false;
+		GlobalState globalState = MonoSingleton<DataStateControl>.instance.BindLoadedState();
+		PlayerData.instance.LoadFromSave(globalState.playerData);
+
+		yield return WaitFor(callBack => MonoSingleton<QuestData>.instance.init(callBack));
+		QuestStateDataControl.instance.restore();
+		yield return WaitFor(callBack => MonoSingleton<QuestData>.instance.initQuestDefs(callBack));
+		yield return WaitFor(callBack => AnalyticsControl.init(UserControl.bvIdOfCurrentPlayer, callBack));
+
+		if (MonoSingletonNoCreate<Camera_Underground>.instance != null)
+		{
+			yield return WaitFor(callBack => MonoSingletonNoCreate<Camera_Underground>.instance.init(callBack));
+		}
+
+		if (Zone.instance != null)
+		{
+			GameStateDataControl.instance.restoreZone();
+			PlantPatchDataControl.instance.restore();
+			FurnitureDataControl.instance.restore();
+			BunnyDataControl.instance.restore(globalState.gameData);
+			PlayerData.instance.RefreshPlantPatches();
+		}
+		if (BugSpawner.instance != null)
+		{
+			yield return WaitFor(callBack => BugSpawner.instance.init(callBack));
+			BugDataControl.instance.restore();
+		}
+		if (GemSpawner.instance != null)
+		{
+			yield return WaitFor(callBack => GemSpawner.instance.init(callBack));
+		}
+
+		MonoSingleton<TutorialManager>.instance.init();
+		GiveCreditForTimeAway();
+
+		yield return WaitFor(callBack => TimeKeeperControl.checkTimeInfractions(callBack, timeDiff => { Debug.LogWarning("InitControl: device clock moved back by " + timeDiff); callBack(); }));
+		yield return WaitFor(callBack => MonoSingleton<SequentialPopupManager>.instance.restorePopUps(callBack));
+
+		SceneControl.gameFullyLoaded = true;
+		MonoSingleton<DataStateControl>.instance.flushLatestSaveStates(true, false, false);
+		MonoSingleton<DataStateControl>.instance.startIntervals();
+		PlayerData.instance.UpdatePlayerUI();
+		DailyBonusControl.GameInitted();
+		if (MonoSingletonNoCreate<SplashScreen>.instance != null)
+		{
+			MonoSingletonNoCreate<SplashScreen>.instance.Hide();
+		}
+		Debug.Log("InitControl: game fully loaded for " + UserControl.SaveAliasOfDenBeingViewed);
+		onLoaded();
+	}
+
+	/// <summary>
+	/// Plants keep growing and pets on furniture keep earning while the app is closed.
+	/// </summary>
+	private void GiveCreditForTimeAway()
+	{
+		if (!UserControl.IsMyDen || Zone.instance == null)
+		{
+			return;
+		}
+		foreach (Transform t in Zone.instance.plantPatchesGroup)
+		{
+			PlantPatch patch = t.GetComponent<PlantPatch>();
+			if (patch != null)
+			{
+				patch.giveCreditForPlantsGrowingWhileAppClosed();
+			}
+		}
+		foreach (Transform t in Zone.instance.furnitureGroup)
+		{
+			Furniture furniture = t.GetComponent<Furniture>();
+			if (furniture != null)
+			{
+				furniture.giveCreditForBunniesOnFurnitureWhileAppClosed();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Runs a step that reports back through a callback and waits, a frame at a time, until it has.
+	/// </summary>
+	private IEnumerator WaitFor(Action<Action> step)
+	{
+		bool done = false;
+		step(() => done = true);
+		while (!done)
+		{
+			yield return null;
+		}
+	}
+}

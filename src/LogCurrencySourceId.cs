@@ -1,0 +1,8 @@
+public enum LogCurrencySourceId
+{
+	None,
+	Bunny,
+	Food,
+	Furniture,
+	Seed
+}

@@ -1,0 +1,15 @@
+public enum LogCurrencySourceType
+{
+	Store,
+	SpeedUp,
+	RealMoney,
+	DailyGift,
+	GemLode,
+	GoalComplete,
+	Tutorial,
+	BirthAnnouncement,
+	ScreenShot,
+	LikingTTFB,
+	UserGemGift,
+	UserStarGift
+}

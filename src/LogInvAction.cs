@@ -1,0 +1,8 @@
+public enum LogInvAction
+{
+	PlaceInWorldOrFeed,
+	PlaceInInventoryOrHarvestOrRemove,
+	PlaceOnFurnitureInertOrSpeedUp,
+	Sell,
+	DailyGift
+}

@@ -1,0 +1,6 @@
+public enum LogInvItemType
+{
+	Bunny,
+	Food,
+	Furniture
+}

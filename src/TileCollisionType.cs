@@ -1,0 +1,5 @@
+public enum TileCollisionType
+{
+	none,
+	Tunnel
+}

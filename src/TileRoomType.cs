@@ -1,0 +1,5 @@
+public enum TileRoomType
+{
+	environment,
+	structure
+}

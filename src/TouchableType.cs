@@ -1,0 +1,7 @@
+public enum TouchableType
+{
+	None,
+	Furniture,
+	PlantPatch,
+	SeedPacket
+}

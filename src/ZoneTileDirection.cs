@@ -1,0 +1,7 @@
+public enum ZoneTileDirection
+{
+	Up,
+	Down,
+	Left,
+	Right
+}

@@ -1,0 +1,48 @@
+// Start of the game servers' stand-in: reads the ports from Resources/conf (ServerGateway, AnalyticsURL),
+// serves the assets from Resources/, and runs until stopped (Ctrl+C or end of the process).
+// Usage: GameServer [RESOURCES_DIR]
+using System;
+using System.IO;
+using System.Threading;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		string resources = args.Length > 0 ? args[0] : FindResources();
+		int gatewayPort = 5050;
+		int analyticsPort = 5055;
+		string conf = Path.Combine(resources, "conf.txt");
+		if (File.Exists(conf))
+		{
+			foreach (string line in File.ReadAllLines(conf))
+			{
+				string[] parts = line.Split('=');
+				if (parts.Length < 2) continue;
+				if (parts[0] == "ServerGateway") gatewayPort = new Uri(parts[1].Trim()).Port;
+				if (parts[0] == "AnalyticsURL") analyticsPort = int.Parse(parts[1].Substring(parts[1].LastIndexOf(':') + 1).Trim());
+			}
+		}
+		GameServer server = new GameServer();
+		server.Start(gatewayPort, analyticsPort, resources);
+		ManualResetEvent stopped = new ManualResetEvent(false);
+		Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stopped.Set(); };
+		AppDomain.CurrentDomain.ProcessExit += (sender, e) => stopped.Set();
+		stopped.WaitOne();
+		server.Stop();
+	}
+
+	/// <summary>The Resources folder of the project: looked for from the working folder up, then from the program's folder up.</summary>
+	static string FindResources()
+	{
+		foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+		{
+			for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+			{
+				string candidate = Path.Combine(dir.FullName, "Resources");
+				if (File.Exists(Path.Combine(candidate, "conf.txt"))) return candidate;
+			}
+		}
+		return Path.Combine(Directory.GetCurrentDirectory(), "Resources");
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>
+/// Runs the start (Host.dll, built beside the tests) in its own process, as a player does: a player
+/// data folder, commands on standard input, the log on standard output. Each run is a fresh process,
+/// so the game's static state starts clean.
+/// </summary>
+public static class HostRun
+{
+	public static string NewPlayerData()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "tt-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		return dir;
+	}
+
+	public static string Run(string playerData, string commands, string language = "English")
+	{
+		string host = Path.Combine(AppContext.BaseDirectory, "Host.dll");
+		ProcessStartInfo psi = new ProcessStartInfo("dotnet")
+		{
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true,
+			UseShellExecute = false,
+			WorkingDirectory = AppContext.BaseDirectory,
+		};
+		foreach (string a in new[] { "exec", host, "--data", playerData, "--lang", language }) psi.ArgumentList.Add(a);
+		using (Process p = Process.Start(psi))
+		{
+			p.StandardInput.Write(commands);
+			p.StandardInput.Close();
+			var err = p.StandardError.ReadToEndAsync();
+			string output = p.StandardOutput.ReadToEnd();
+			if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException("host did not stop:\n" + output); }
+			return output + err.Result;
+		}
+	}
+}
