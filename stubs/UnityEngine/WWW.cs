@@ -109,7 +109,9 @@ namespace UnityEngine
 		}
 
 		public string url { get { return m_Url; } }
-		public bool isDone { get { return m_Request.IsCompleted; } }
+		// Frames run faster than the clock, so the first look at a request waits for its answer
+		// (up to 10 s): it is done within the frame that asks, whatever the machine's speed.
+		public bool isDone { get { m_Request.Wait(10000); return m_Request.IsCompleted; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
 
 		// Null while loading and when the request succeeded.
