@@ -99,12 +99,15 @@ public class Game
 			{
 				case "frames": Frames(int.Parse(p[1], ci)); break;
 				case "wait": Wait(float.Parse(p[1], ci)); break;
-				case "tap": Hold(p[1], 0f); break;
+				case "tap": Hold(line.Trim().Substring(4).Trim(), 0f); break; // a name may hold spaces ("Carrot Patch")
 				case "hold": Hold(p[1], float.Parse(p[2], ci)); break;
+				case "drag" when p.Length == 3: DragOnto(p[1], p[2]); break;
 				case "drag": Drag(p[1], float.Parse(p[2], ci), float.Parse(p[3], ci)); break;
 				case "type": EngineHost.TypeText(line.Trim().Substring(4).Trim()); Frames(1); break;
 				case "key": EngineHost.Key((KeyCode)Enum.Parse(typeof(KeyCode), p[1], true)); Frames(1); break;
 				case "show": Console.Out.Write(Show()); break;
+				case "get": Console.Out.WriteLine("[Host] " + line.Trim() + ": " + Inspect.Get(p[1], p[2], p[3..])); break;
+				case "chart": TestChart(p[1], p[2], p[3]); break;
 				case "quit": return false;
 				default: Console.Out.WriteLine("[Host] unknown command: " + line); break;
 			}
@@ -114,6 +117,17 @@ public class Game
 			Console.Out.WriteLine("[Host] bad command: " + line + " (" + e.Message + ")");
 		}
 		return !EngineHost.quitRequested;
+	}
+
+	/// <summary>As the editor runs the chart check tool: ChartTest on an object with its folders and chart, started, then TestChart.</summary>
+	public void TestChart(string oldDir, string newDir, string chart)
+	{
+		ChartTest tool = new GameObject("ChartTest").AddComponent<ChartTest>();
+		tool.oldChartDir = oldDir;
+		tool.newChartDir = newDir;
+		tool.chart = (ChartTest.chartNames)Enum.Parse(typeof(ChartTest.chartNames), chart, true);
+		Frames(1);
+		tool.TestChart();
 	}
 
 	// ------------------------------------------------------------ touches
@@ -169,19 +183,33 @@ public class Game
 		Frames(1);
 	}
 
+	/// <summary>`drag NAME TARGET`: drags NAME onto where the object TARGET shows on screen, first straight up
+	/// or down to its height (as a finger lifts an item off a bar), then across.</summary>
+	public void DragOnto(string name, string target)
+	{
+		Vector2? from = Target(name), to = Target(target);
+		if (from != null && to != null) DragPath(from.Value, new Vector2(from.Value.x, to.Value.y), to.Value);
+	}
+
 	public void Drag(string name, float dx, float dy)
 	{
 		Vector2? at = Target(name);
-		if (at == null) return;
+		if (at != null) DragPath(at.Value, at.Value + new Vector2(dx, dy));
+	}
+
+	/// <summary>A touch down at the first point, moved along each leg over a few frames, released at the last.</summary>
+	void DragPath(params Vector2[] points)
+	{
 		const int steps = 6;
-		EngineHost.Touch(at.Value, TouchPhase.Began);
+		EngineHost.Touch(points[0], TouchPhase.Began);
 		Frames(1);
-		for (int i = 1; i <= steps; i++)
-		{
-			EngineHost.Touch(at.Value + new Vector2(dx, dy) * ((float)i / steps), TouchPhase.Moved);
-			Frames(1);
-		}
-		EngineHost.Touch(at.Value + new Vector2(dx, dy), TouchPhase.Ended);
+		for (int leg = 1; leg < points.Length; leg++)
+			for (int i = 1; i <= steps; i++)
+			{
+				EngineHost.Touch(Vector2.Lerp(points[leg - 1], points[leg], (float)i / steps), TouchPhase.Moved);
+				Frames(1);
+			}
+		EngineHost.Touch(points[points.Length - 1], TouchPhase.Ended);
 		Frames(1);
 	}
 

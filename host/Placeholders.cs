@@ -7,14 +7,15 @@ using UnityEngine;
 
 public static class Placeholders
 {
-	/// <summary>Gives every null serialized object reference of the component a blank child of the field's type, named after the field.</summary>
-	public static T Fill<T>(T component) where T : Component
+	/// <summary>Gives every null serialized object reference of the component a blank child of the field's type, named after the field
+	/// (but those named in leaveNull: references a prefab can't hold, such as a scene object).</summary>
+	public static T Fill<T>(T component, params string[] leaveNull) where T : Component
 	{
 		for (Type t = component.GetType(); t != null && t.Namespace != "UnityEngine" && t != typeof(MonoBehaviour); t = t.BaseType)
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+				if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || Array.IndexOf(leaveNull, f.Name) >= 0) continue;
 				if (!typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || (UnityEngine.Object)f.GetValue(component) != null) continue;
 				UnityEngine.Object blank = Blank(component.gameObject, f.FieldType, f.Name);
 				if (blank != null) f.SetValue(component, blank);
@@ -31,6 +32,8 @@ public static class Placeholders
 		child.layer = parent.layer;
 		child.transform.parent = parent.transform;
 		if (type == typeof(GameObject)) return child;
+		// A texture loader draws its texture on its object's renderer.
+		if (type == typeof(TextureLoader)) child.AddComponent<Renderer>();
 		return child.GetComponent(type) ?? child.AddComponent(type);
 	}
 

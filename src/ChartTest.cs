@@ -64,8 +64,7 @@ public class ChartTest: MonoBehaviour {
 
     private void downloadLocalCSV(string dir, string csv, bool newChart = false)
     {
-        // The path uses a backslash, so it expects Windows folder paths.
-        string csvURL = "file://"+dir + @"\" + csv + ".txt";
+        string csvURL = "file://"+dir + "/" + csv + ".txt";
 
         print("Download CSV: " + csvURL);
 

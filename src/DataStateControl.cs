@@ -64,6 +64,12 @@ public class DataStateControl : MonoSingleton<DataStateControl>
 				UserControl.bvIdOfCurrentPlayer = Guid.NewGuid().ToString("N");
 			}
 		}
+		else if (_loadedState.dataVersion == "0.3")
+		{
+			// A save of the old definition IDs is converted when loaded; an upgraded save skips the tutorial.
+			SaveIDs2NewIDs.ShowIds(_loadedState);
+			TutorialManager.needToSkipTutorialDueToUpgradedSaveFile = true;
+		}
 		GlobalDataControl.instance.bind(_loadedState);
 		GameState gameState = _loadedState.gameData;
 		GameStateDataControl.instance.bind(gameState);

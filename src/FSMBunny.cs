@@ -169,6 +169,12 @@ public class FSMBunny : SimpleState
 		{
 			stateMachine.SetState("Lift");
 		}
+		else if (transform.position.y > 0f)
+		{
+			// Spawned above the den (through the portal): it drops onto the surface below.
+			fallTarget = new Vector3(transform.position.x, 0f, zDepth);
+			stateMachine.SetState("Fall");
+		}
 	}
 
 	//---------------------------------------------------------------------------------

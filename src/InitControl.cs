@@ -54,6 +54,7 @@ public class InitControl : MonoSingleton<InitControl>
 
 		yield return WaitFor(callBack => TimeKeeperControl.checkTimeInfractions(callBack, timeDiff => { Debug.LogWarning("InitControl: device clock moved back by " + timeDiff); callBack(); }));
 		yield return WaitFor(callBack => MonoSingleton<SequentialPopupManager>.instance.restorePopUps(callBack));
+		yield return WaitFor(callBack => MonoSingleton<SponsorPaySDK>.instance.init(callBack));
 
 		SceneControl.gameFullyLoaded = true;
 		MonoSingleton<DataStateControl>.instance.flushLatestSaveStates(true, false, false);

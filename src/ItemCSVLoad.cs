@@ -33,6 +33,8 @@ public class ItemCSVLoad : CSVReaderItemBase
 			itemDef.plantBonusTime = LoadInt("BonusTime");
 			itemDef.plantGrowingAmount = LoadInt("GrowingAmount");
 			itemDef.plantGrowingResource = LoadString("GrowingResource");
+			// Dragged from the food bar as the grown plant.
+			itemDef.inGamePrefabResource = itemDef.plantGrowingResource;
 			itemDef.plantPatchName = LocalizationData.instance.Get(LoadString("PatchNameLRef"));
 			itemDef.plantPickExperience = LoadInt("PickExperience");
 			itemDef.plantGiveEnergy = LoadInt("GiveEnergy");
@@ -47,6 +49,8 @@ public class ItemCSVLoad : CSVReaderItemBase
 		else if (itemType == InventoryType.SeedPacket)
 		{
 			itemDef.seedPacketPlantID = LoadString("PlantIDRef");
+			// Dragged from the seed bar as the seed packet.
+			itemDef.inGamePrefabResource = "Plants:SeedPacket";
 			itemDef.seedPlantQuest = LoadString("PlantQuestRef");
 		}
 		else if (itemType == InventoryType.StarStore)

@@ -63,7 +63,10 @@ public class PlantPatchDataControl
 				patch.guid = state.guid;
 			}
 			patch.Init();
-			PlantPatchCurrentState savedState = (state == null) ? PlantPatchCurrentState.Overgrown : (PlantPatchCurrentState)state.state;
+			// A patch never saved starts clear where the player's level unlocks it, else overgrown.
+			LevelDef levelDef = (PlayerData.instance.levelDefs != null && PlayerData.instance.level < PlayerData.instance.levelDefs.Length) ? PlayerData.instance.levelDefs[PlayerData.instance.level] : null;
+			bool unlocked = levelDef != null && System.Array.IndexOf(levelDef.patchesUnlocked, patch.worldID) >= 0;
+			PlantPatchCurrentState savedState = (state == null) ? (unlocked ? PlantPatchCurrentState.Clear : PlantPatchCurrentState.Overgrown) : (PlantPatchCurrentState)state.state;
 			if (state != null && !string.IsNullOrEmpty(state.plantDefId) && (savedState == PlantPatchCurrentState.GrowingPlant || savedState == PlantPatchCurrentState.FullGrownPlant || savedState == PlantPatchCurrentState.PaidPlant))
 			{
 				patch.PlantSeed(state.plantDefId, state.reservedFoodGuid, state.timeSincePlanted, state.growthTime, state.pickTime, state.bonusTime);

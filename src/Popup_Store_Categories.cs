@@ -108,6 +108,7 @@ public class Popup_Store_Categories: Popup {
         MonoSingletonNoCreate<Camera_Underground>.instance.camera.enabled = false;
         MonoSingletonNoCreate<AudioManager>.instance.SetShopMusic();
         if( MonoSingleton<SponsorPaySDK>.instance != null ) {
+            MonoSingleton<SponsorPaySDK>.instance.ShowRewardButtons(MonoSingleton<SponsorPaySDK>.instance.RewardVideoShow());
         }
 	}
 	/// <summary>

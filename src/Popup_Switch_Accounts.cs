@@ -38,15 +38,18 @@ public class Popup_Switch_Accounts : Popup
 		foreach (GlobalStateSaveData saveData in MonoSingletonNoCreate<SaveLoadManager>.instance.getAllSaveData())
 		{
 			GameObject buttonObject = (GameObject)Instantiate(buttonTemplate);
-			buttonObject.SetActive(true);
 			buttonObject.name = saveData.globalState.saveAlias + saveData.globalState.bvId;
 			buttonObject.transform.parent = scroller.buttonsGroup;
 			Button_SwitchUserItem button = buttonObject.GetComponent<Button_SwitchUserItem>();
 			button.saveData = saveData;
 			button.parentPopupSwitchAccounts = this;
 			button.scroller = scroller;
+			// Shown once it holds its save: enabling it draws the save's alias.
+			buttonObject.SetActive(true);
 		}
 		scroller.RearrangeButtons();
+		// Made after the popup registered its touchables: registered here, on the popup's touch layer.
+		RegisterButtons();
 	}
 
 	public override void UpdateUI()

@@ -49,6 +49,13 @@ public class QuestStateDataControl
 	{
 		List<QuestState> states = new List<QuestState>(dataManager.voItems.serializableItems.Values);
 		dataManager.voItems.serializableItems.Clear();
+		// A quest the save doesn't hold starts unplayed, whichever den was loaded before.
+		foreach (QuestDef quest in MonoSingleton<QuestData>.instance.questDefs)
+		{
+			quest.isCompleted = quest.isCollected = quest.isActiveQuest = false;
+			quest.progress = 0;
+			quest.progressByGUID = new List<int>();
+		}
 		foreach (QuestState state in states)
 		{
 			QuestDef quest = MonoSingleton<QuestData>.instance.GetQuestDefWithDefID(state.defID);

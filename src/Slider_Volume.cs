@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Sets a volume from 0 to 1, kept in PlayerPrefs under prefsKey (music or sound effects).
+/// Sets a volume from 0 to 1 on AudioManager, which keeps it in PlayerPrefs under prefsKey ("MusicVolume" or "SFXVolume").
 /// </summary>
 public class Slider_Volume : Slider_Base
 {
@@ -14,6 +14,13 @@ public class Slider_Volume : Slider_Base
 
 	protected override void ApplyValue()
 	{
-		PlayerPrefs.SetFloat(prefsKey, value);
+		if (prefsKey == "SFXVolume")
+		{
+			MonoSingletonNoCreate<AudioManager>.instance.sfxVolume = value;
+		}
+		else
+		{
+			MonoSingletonNoCreate<AudioManager>.instance.musicVolume = value;
+		}
 	}
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The loading screen shown over the game while scenes load, with its text and progress bar. It
-/// stays shown behind the main menu and is hidden once the den has loaded.
+/// stays shown behind the main menu and is hidden once the den has loaded; the HUD camera draws
+/// the splash layer only while it is shown.
 /// </summary>
 public class SplashScreen : MonoSingletonNoCreate<SplashScreen>
 {
@@ -13,6 +14,7 @@ public class SplashScreen : MonoSingletonNoCreate<SplashScreen>
 	public void Show(bool showProgressBar)
 	{
 		_shown = true;
+		MonoSingletonNoCreate<HUDCamera>.instance.SetLayerMode(HUDCameraLayerMode.Splash);
 		if (splashRoot != null)
 		{
 			splashRoot.SetActive(true);
@@ -28,6 +30,7 @@ public class SplashScreen : MonoSingletonNoCreate<SplashScreen>
 	public void Hide()
 	{
 		_shown = false;
+		MonoSingletonNoCreate<HUDCamera>.instance.SetLayerMode(HUDCameraLayerMode.Normal);
 		if (splashRoot != null)
 		{
 			splashRoot.SetActive(false);

@@ -1,7 +1,8 @@
 // Stand-in for the Fyber SDK for Unity (FyberPlugin): rewarded video offers and the virtual-currency
 // server. No ad network is reached: once the SDK is started every rewarded-video request offers one
-// video, which plays for Fyber.videoSeconds of game time and finishes; each finished video earns one
-// unit of the virtual currency, reported by the next currency answer. Answers come through FyberCallback
+// video (none while Fyber.OfferVideos(false) is in force: a network without fill), which plays for
+// Fyber.videoSeconds of game time and finishes; each finished video earns one unit of the virtual
+// currency, reported by the next currency answer. Answers come through FyberCallback
 // on a later frame, as the SDK delivers them.
 using System;
 using System.Collections.Generic;
@@ -68,6 +69,7 @@ namespace FyberPlugin
 	{
 		/// <summary>Game seconds a rewarded video plays before it finishes.</summary>
 		public static float videoSeconds = 3f;
+		internal static bool offerVideos = true;
 		internal static bool started;
 		internal static int unclaimedCurrency;
 		internal static int transactionCount;
@@ -78,6 +80,13 @@ namespace FyberPlugin
 		public static Fyber With(string appId) { return new Fyber { _appId = appId }; }
 		public Fyber WithUserId(string userId) { _userId = userId; return this; }
 		public Fyber WithSecurityToken(string securityToken) { return this; }
+
+		/// <summary>Whether requests are offered a video (an ad network with or without fill); returns the setting.</summary>
+		public static bool OfferVideos(bool offer)
+		{
+			offerVideos = offer;
+			return offerVideos;
+		}
 
 		public void Start()
 		{
@@ -103,6 +112,11 @@ namespace FyberPlugin
 			if (!Fyber.started)
 			{
 				FyberCallback.Post(0f, () => FyberCallback.FireRequestFail(new RequestError("The SDK was not started")));
+				return;
+			}
+			if (!Fyber.offerVideos)
+			{
+				FyberCallback.Post(0f, () => FyberCallback.FireAdNotAvailable(AdFormat.REWARDED_VIDEO));
 				return;
 			}
 			Ad ad = new Ad(AdFormat.REWARDED_VIDEO) { currencyRequester = _currencyRequester };
@@ -169,6 +183,7 @@ namespace FyberPlugin
 		}
 
 		internal static void FireAdAvailable(Ad ad) { if (AdAvailable != null) AdAvailable(ad); }
+		internal static void FireAdNotAvailable(AdFormat format) { if (AdNotAvailable != null) AdNotAvailable(format); }
 		internal static void FireRequestFail(RequestError error) { if (RequestFail != null) RequestFail(error); }
 		internal static void FireAdStarted(Ad ad) { if (AdStarted != null) AdStarted(ad); }
 		internal static void FireAdFinished(AdResult result) { if (AdFinished != null) AdFinished(result); }

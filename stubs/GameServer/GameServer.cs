@@ -25,11 +25,12 @@ public class GameServer
 		public Dictionary<string, string> states = new Dictionary<string, string>();
 		public List<Dictionary<string, object>> messages = new List<Dictionary<string, object>>();
 		public DateTime lastScreenshotAward = DateTime.MinValue;
+		public DateTime lastDailyBonus = DateTime.MinValue;
 	}
 
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 	const int ScreenshotAwardSeconds = 24 * 60 * 60;
-	const int MessageSystemProperties = 2, MessageGift = 3, MessageShareScreenShotBonus = 8;
+	const int MessageSystemProperties = 2, MessageGift = 3, MessageDailyBonus = 7, MessageShareScreenShotBonus = 8;
 
 	readonly object _lock = new object();
 	readonly Dictionary<string, Player> _players = new Dictionary<string, Player>();
@@ -44,6 +45,8 @@ public class GameServer
 	/// <summary>Lines the analytics receiver got, in order.</summary>
 	public readonly List<string> analyticsLines = new List<string>();
 	public TextWriter log = Console.Out;
+	/// <summary>The day of the daily bonus row sent with a player's first answer of each day (0: no daily bonus).</summary>
+	public int dailyBonusDay;
 
 	public int GatewayPort { get; private set; }
 	public int AnalyticsPort { get; private set; }
@@ -213,6 +216,12 @@ public class GameServer
 		{
 			Player player = string.IsNullOrEmpty(bvId) ? null : GetPlayer(bvId);
 			reply = Answer(command, player, data);
+			if (player != null && dailyBonusDay > 0 && player.lastDailyBonus != DateTime.UtcNow.Date)
+			{
+				player.lastDailyBonus = DateTime.UtcNow.Date;
+				player.messages.Add(new Dictionary<string, object> {
+					{ "cMt", MessageDailyBonus }, { "cMm", new Dictionary<string, object> { { "cMBl", dailyBonusDay } } } });
+			}
 			if (player != null && player.messages.Count > 0)
 			{
 				reply["cM"] = new List<Dictionary<string, object>>(player.messages);

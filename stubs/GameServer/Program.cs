@@ -1,6 +1,6 @@
 // Start of the game servers' stand-in: reads the ports from Resources/conf (ServerGateway, AnalyticsURL),
 // serves the assets from Resources/, and runs until stopped (Ctrl+C or end of the process).
-// Usage: GameServer [RESOURCES_DIR]
+// Usage: GameServer [RESOURCES_DIR [DAILY_BONUS_DAY]] (the daily bonus row sent with each player's first answer of a day)
 using System;
 using System.IO;
 using System.Threading;
@@ -24,6 +24,7 @@ public static class Program
 			}
 		}
 		GameServer server = new GameServer();
+		if (args.Length > 1) server.dailyBonusDay = int.Parse(args[1]);
 		server.Start(gatewayPort, analyticsPort, resources);
 		ManualResetEvent stopped = new ManualResetEvent(false);
 		Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stopped.Set(); };

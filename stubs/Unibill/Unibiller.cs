@@ -1,6 +1,6 @@
 // Stand-in for Unibill (the in-app purchase plugin): Unibiller, PurchasableItem, UnibillState, UnibillError.
-// No store is reached and nothing is ever paid: every purchase is answered as cancelled (an item it
-// lists) or failed (an unknown item). Only a test may approve a purchase, through TestApproveNextPurchase.
+// No store is reached and nothing is ever paid: every purchase is answered as failed (unpaid; an
+// unknown item also notes the error). Only a test may approve a purchase, through TestApproveNextPurchase.
 // The items are those the game lists to Initialise, else the lines "id=price" of the text resource
 // "unibillInventory" (Unibill's own inventory file), else none.
 using System;
@@ -40,8 +40,8 @@ public static class Unibiller
 	public static PurchasableItem[] AllPurchasableItems { get { return _items; } }
 	public static UnibillError[] Errors { get { return _errors.ToArray(); } }
 
-	/// <summary>For tests only: the next purchase completes as paid.</summary>
-	public static void TestApproveNextPurchase()
+	/// <summary>For tests only (internal, seen by the Tests assembly alone): the next purchase completes as paid.</summary>
+	internal static void TestApproveNextPurchase()
 	{
 		_approvedPurchases++;
 	}
@@ -74,14 +74,10 @@ public static class Unibiller
 			_approvedPurchases--;
 			if (onPurchaseComplete != null) onPurchaseComplete(item ?? new PurchasableItem(productId, string.Empty));
 		}
-		else if (item == null)
-		{
-			_errors.Add(UnibillError.UNIBILL_UNKNOWN_PRODUCTID);
-			if (onPurchaseFailed != null) onPurchaseFailed(new PurchasableItem(productId, string.Empty));
-		}
 		else
 		{
-			if (onPurchaseCancelled != null) onPurchaseCancelled(item);
+			if (item == null) _errors.Add(UnibillError.UNIBILL_UNKNOWN_PRODUCTID);
+			if (onPurchaseFailed != null) onPurchaseFailed(item ?? new PurchasableItem(productId, string.Empty));
 		}
 	}
 }

@@ -1,0 +1,20 @@
+// 3_Core's screenshot parts: the HUD's camera button and the screenshot popup's picture, save and post
+// buttons (in front of the HUD's buttons).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void ScreenshotPopup(GameObject hud, HUDManager hudManager)
+	{
+		Vector2 res = MonoSingletonNoCreate<PlatformManager>.instance.resolution;
+		Button cameraButton = HudChild<Button>(hud, "ScreenshotBtn", "targetResponder", "parent_Responder", "notificationBadge", "touchCam", "hud_Camera");
+		TapButton(cameraButton, "Show:Screenshot", res.x - 100f, res.y - 140f).targetResponder = hudManager;
+		cameraButton.registerAtStart = true;
+
+		Popup_Screenshot screenshot = (Popup_Screenshot)hudManager.popupList.Find(p => p.name == "Screenshot").popupPrefab;
+		screenshot.quadIcon.AddComponent<Renderer>();
+		TapButton(screenshot.saveToDisk, "SaveToGallery", 0f, -160f).closesParent = false;
+		TapButton(screenshot.postToFacebook, "ShareOnFacebook", 0f, -230f).closesParent = false;
+		foreach (Button button in new[] { screenshot.saveToDisk, screenshot.postToFacebook }) button.transform.localPosition += Vector3.back * 5f;
+	}
+}
