@@ -100,6 +100,7 @@ public class Game
 				case "frames": Frames(int.Parse(p[1], ci)); break;
 				case "wait": Wait(float.Parse(p[1], ci)); break;
 				case "tap": Hold(line.Trim().Substring(4).Trim(), 0f); break; // a name may hold spaces ("Carrot Patch")
+				case "hold" when p.Length == 4: HoldOnto(p[1], float.Parse(p[2], ci), p[3]); break;
 				case "hold": Hold(p[1], float.Parse(p[2], ci)); break;
 				case "drag" when p.Length == 3: DragOnto(p[1], p[2]); break;
 				case "drag": Drag(p[1], float.Parse(p[2], ci), float.Parse(p[3], ci)); break;
@@ -188,21 +189,29 @@ public class Game
 	public void DragOnto(string name, string target)
 	{
 		Vector2? from = Target(name), to = Target(target);
-		if (from != null && to != null) DragPath(from.Value, new Vector2(from.Value.x, to.Value.y), to.Value);
+		if (from != null && to != null) DragPath(0f, from.Value, new Vector2(from.Value.x, to.Value.y), to.Value);
+	}
+
+	/// <summary>`hold NAME S TARGET`: touch down on NAME and hold S seconds (as a finger lifts a placed piece), then drag it straight onto TARGET.</summary>
+	public void HoldOnto(string name, float seconds, string target)
+	{
+		Vector2? from = Target(name), to = Target(target);
+		if (from != null && to != null) DragPath(seconds, from.Value, to.Value);
 	}
 
 	public void Drag(string name, float dx, float dy)
 	{
 		Vector2? at = Target(name);
-		if (at != null) DragPath(at.Value, at.Value + new Vector2(dx, dy));
+		if (at != null) DragPath(0f, at.Value, at.Value + new Vector2(dx, dy));
 	}
 
-	/// <summary>A touch down at the first point, moved along each leg over a few frames, released at the last.</summary>
-	void DragPath(params Vector2[] points)
+	/// <summary>A touch down at the first point, held a while, moved along each leg over a few frames, released at the last.</summary>
+	void DragPath(float hold, params Vector2[] points)
 	{
 		const int steps = 6;
 		EngineHost.Touch(points[0], TouchPhase.Began);
 		Frames(1);
+		if (hold > 0f) Wait(hold);
 		for (int leg = 1; leg < points.Length; leg++)
 			for (int i = 1; i <= steps; i++)
 			{

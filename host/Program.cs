@@ -2,6 +2,7 @@
 // [--resources DIR]; or TT_PLAYER_DATA, TT_LANGUAGE, TT_RESOURCES. Commands are read from standard
 // input (see Game).
 using System;
+using UnityEngine;
 
 public static class Program
 {
@@ -23,6 +24,7 @@ public static class Program
 		{
 			if (!game.Command(line)) break;
 		}
+		EngineHost.Quit();
 		return 0;
 	}
 }

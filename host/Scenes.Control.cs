@@ -40,10 +40,20 @@ public static partial class Scenes
 		assetBundles.csvFiles = System.Array.ConvertAll(System.IO.Directory.GetFiles(System.IO.Path.Combine(EngineHost.resourcesPath, "Charts"), "*.csv"),
 			f => System.IO.Path.GetFileNameWithoutExtension(f));
 		System.Array.Sort(assetBundles.csvFiles);
+		AssetBundles(assetBundles);
+
+		// The splash screen with its progress bar, shown while scenes load and the asset bundles download.
+		SplashScreen splash = new GameObject("SplashScreen").AddComponent<SplashScreen>();
+		splash.gameObject.layer = LayerMask.NameToLayer("HUDSplash");
+		splash.splashRoot = Placeholders.Blank<GameObject>(splash.gameObject, "splashRoot");
+		SplashProgressBarControl progress = Placeholders.Blank<SplashProgressBarControl>(splash.splashRoot, "SplashProgressBarControl");
+		progress.progressBar = Placeholders.Blank<ProgressBar>(progress.gameObject, "progressBar");
+		Placeholders.Fill(progress.progressBar);
 
 		control.monoSingletonInitList = new List<MonoSingletonNoCreateMB>
 		{
 			conf,
+			splash,
 			assetBundles,
 			Singleton<PlatformManager>(),
 			Singleton<DebugManager>(),

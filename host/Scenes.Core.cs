@@ -1,6 +1,6 @@
 // 3_Core (additive, kept for the session): CoreSceneControl, the cameras, InputManager with its
 // touch layers, the HUD with every popup the code names, the chart holders, the prefab and material
-// managers and the splash screen (the tutorial is the den's: host/Scenes.Main.cs).
+// managers (the splash screen is 2_Control's; the tutorial is the den's: host/Scenes.Main.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,10 +39,11 @@ public static partial class Scenes
 		{ "Object_PlantPatch", "Popup_PlantPatch_Edit" }, { "Object_Bunny", "Popup_Bunny_Actions" },
 		{ "Object_Furniture", "Popup_Furniture_Edit" }, { "Object_FurnitureInteracting", "Popup_Furniture_Interacting" },
 		{ "Object_BreedStart", "Popup_Breed_Start" }, { "Object_Breeding", "Popup_Breeding" },
-		{ "ModeBar_Bunnies", "Popup_ActiveBunnies" }, { "ModeBar_Food", "Popup_ModeBar_Inventory" },
+		{ "ModeBar_Bunnies", "Popup_ModeBar_Inventory" }, { "ActiveBunnies", "Popup_ActiveBunnies" }, { "ModeBar_Food", "Popup_ModeBar_Inventory" },
 		{ "ModeBar_Seed", "Popup_ModeBar_Inventory" }, { "ModeBar_Furniture", "Popup_ModeBar_Inventory" },
 		{ "ModeBar_Digging", "Popup_ModeBar_Digging" }, { "ModeBar_Filling", "Popup_ModeBar_Filling" },
 		{ "ModeBar_Dig", "Popup_ModeBar_Dig" }, { "ModeBar_Paint", "Popup_ModeBar_Paint" },
+		{ "ModeBar_Wallpaper", "Popup_ModeBar_Inventory" }, { "ModeBar_Floors", "Popup_ModeBar_Inventory" }, { "ModeBar_Pipes", "Popup_ModeBar_Inventory" },
 		{ "Bunny_Card", "Popup_Bunny_Card" }, { "Bunny_Birth", "Popup_Bunny_Birth" }, { "Bunny_Name", "Popup_Bunny_Name" },
 		{ "Bunny_Description", "Popup_Description" }, { "Level_Up", "Popup_Level_Up" }, { "Quest_Complete", "Popup_Quest_Complete" },
 		{ "Quest_Log", "Popup_Quest_Items" }, { "Bug_Log", "Popup_Bugs" }, { "Daily_Bonus", "Popup_Daily_Bonus" },
@@ -91,7 +92,7 @@ public static partial class Scenes
 		{
 			LayerDef("HUDSplashOnly", LayerMask.NameToLayer("HUDSplash")),
 			LayerDef("HUD", hudLayer),
-			LayerDef("HUDLower", hudLayer),
+			LayerDef("HUDLower", hudLayer, touchable),
 			LayerDef("WorldUI", touchable),
 			LayerDef("Collectible", touchable),
 			LayerDef("World", 0, touchable),
@@ -183,6 +184,10 @@ public static partial class Scenes
 		{
 			TutorialArrow arrow = HudChild<TutorialArrow>(hud, name);
 			Placeholders.Fill(arrow.gameObject.AddComponent<ResizeToLabel>());
+			// The arrow's depth keeper and the sprites its skin textures go on.
+			arrow.gameObject.AddComponent<ZLayer>();
+			arrow.arrow.gameObject.AddComponent<Renderer>();
+			arrow.backdrop.gameObject.AddComponent<Renderer>();
 			arrow.gameObject.SetActive(false);
 			hudManager.templateList.Add(new HUDTemplateItem { name = name, templatePrefab = arrow.gameObject });
 		}
@@ -192,22 +197,18 @@ public static partial class Scenes
 		SavedPlayerParts(hudManager, menuButtons);
 		SettingsPopups(hud, hudManager);
 		SocialPopups(hudManager);
+		MessagePopups(hudManager);
 		ScreenshotPopup(hud, hudManager);
 		GardenPopups(hudManager);
+		PetPopups(hudManager);
+		DigPopups(hudManager);
+		BugPopups(hudManager);
+		FurniturePopups(hudManager);
 		StorePopups(hudManager);
 		AdsSDK(root, hudManager);
 		DebugParts(hud, hudManager);
 		Placeholders.Fill(hudManager);
 		hud.SetActive(true);
-
-		// The splash screen with its progress bar, shown while scenes load.
-		SplashScreen splash = new GameObject("SplashScreen").AddComponent<SplashScreen>();
-		splash.gameObject.layer = LayerMask.NameToLayer("HUDSplash");
-		splash.splashRoot = Placeholders.Blank<GameObject>(splash.gameObject, "splashRoot");
-		SplashProgressBarControl progress = Placeholders.Blank<SplashProgressBarControl>(splash.splashRoot, "SplashProgressBarControl");
-		progress.progressBar = Placeholders.Blank<ProgressBar>(progress.gameObject, "progressBar");
-		Placeholders.Fill(progress.progressBar);
-		singletons.Add(splash);
 
 		control.monoSingletonInitList = singletons;
 		Placeholders.Fill(control);

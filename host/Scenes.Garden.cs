@@ -14,16 +14,23 @@ public static partial class Scenes
 		hudManager.rightButtons.foodBtn.closesParent = false;
 		// A selected patch's popup: pick it, or finish growing now for stars.
 		Popup_PlantPatch_Edit patchEdit = (Popup_PlantPatch_Edit)hudManager.popupList.Find(p => p.name == "Object_PlantPatch").popupPrefab;
-		TapButton(patchEdit.buttonPickPull, "Pick", -150f, -100f).closesParent = false;
-		TapButton(patchEdit.buttonFinishNow, "FinishNowConfirmation", 150f, -100f).closesParent = false;
+		TapButton(patchEdit.buttonPickPull, "Pick", 0f, -100f).closesParent = false;
+		TapButton(patchEdit.buttonFinishNow, "FinishNowConfirmation", 0f, -180f).closesParent = false;
 		patchEdit.iconLoader.gameObject.AddComponent<Renderer>();
-		if (!Game.showParts.Contains(ShowPetsFed)) Game.showParts.Add(ShowPetsFed);
+		if (!Game.showParts.Contains(ShowGarden)) Game.showParts.Add(ShowGarden);
 	}
 
-	/// <summary>For `show`: each pet's energy and experience, and the food in the inventory.</summary>
-	static void ShowPetsFed(System.Text.StringBuilder sb)
+	/// <summary>For `show`: the size of each patch's growing plants, each pet's energy and experience, and the food in the inventory.</summary>
+	static void ShowGarden(System.Text.StringBuilder sb)
 	{
 		if (Zone.instance == null || PlayerData.instance == null) return;
+		foreach (Transform t in Zone.instance.plantPatchesGroup)
+		{
+			PlantPatch patch = t.GetComponent<PlantPatch>();
+			if (patch == null || (patch.state != PlantPatchCurrentState.GrowingPlant && patch.state != PlantPatchCurrentState.FullGrownPlant)) continue;
+			Transform spot = patch.plantSpotArray[patch.plantDef.plantGrowingAmount - 1].plantSpots[0];
+			if (spot.childCount > 0) sb.Append("den: plants of patch ").Append(patch.worldID).Append(" at scale ").Append(spot.GetChild(0).localScale.x.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)).Append('\n');
+		}
 		foreach (Transform t in Zone.instance.bunniesGroup)
 		{
 			FSMBunny bunny = t.GetComponent<FSMBunny>();

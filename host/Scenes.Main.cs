@@ -102,6 +102,7 @@ public static partial class Scenes
 		T furniture = g.AddComponent<T>();
 		furniture.furnitureMesh = Asset(g.name + "_Mesh", m => m.AddComponent<Animation>());
 		furniture.interactive = seats > 0;
+		furniture.draggable = true;
 		List<FurnitureInteractNode> nodes = new List<FurnitureInteractNode>();
 		for (int i = 0; i < seats; i++)
 		{
@@ -152,6 +153,11 @@ public static partial class Scenes
 		g.layer = LayerMask.NameToLayer("Touchable");
 		g.AddComponent<BoxCollider>();
 		FSMBug bug = g.AddComponent<FSMBug>();
+		// Touched through the world's camera; it waits a few seconds between its one-second hops.
+		bug.touchUsingHUDCamera = false;
+		bug.moveToPointTime = 1f;
+		bug.moveToPointDelayTimeMin = 2f;
+		bug.moveToPointDelayTimeMax = 6f;
 		// Its mesh: a body child with the feet and antenna clips and the renderer the pattern goes on.
 		bug.meshPrefab = Asset("Bug_Mesh", m =>
 		{
@@ -221,6 +227,7 @@ public static partial class Scenes
 			if (firstPatch == null) firstPatch = patch;
 		}
 		Placeholders.Fill(underground, "seasonalTopLevelObject", "lavaObject");
+		DigScene(zone, underground);
 
 		// The spawners and the den's singletons.
 		GameObject spawners = new GameObject("Spawners");
@@ -259,6 +266,7 @@ public static partial class Scenes
 			Singleton<InitControl>(),
 		};
 		Placeholders.Fill(control);
+		FurnitureScene(control, underground);
 
 		// Scene references into the session's Core objects: the bug prefab.
 		if (BugData.instance != null) BugData.instance.bugPrefab = (GameObject)Resources.Load(WorldAssets + "Bug");
@@ -301,7 +309,7 @@ public static partial class Scenes
 		{
 			name = name,
 			patternEntries = new[] { new PatternEntry { pos = Vector2.zero, digState = state } },
-			prefab = Asset("Tile_" + name, g => { g.AddComponent<ZoneTile>(); g.AddComponent<Renderer>(); }),
+			prefab = Asset("Tile_" + name, g => { TileArt(g.AddComponent<ZoneTile>()); g.AddComponent<Renderer>(); }),
 			aStarObstacle = obstacle,
 			collisions = new ZoneTileDirection[0],
 		};
@@ -315,10 +323,16 @@ public static partial class Scenes
 		g.transform.parent = zone.plantPatchesGroup;
 		g.transform.position = position;
 		BoxCollider box = g.AddComponent<BoxCollider>();
-		box.size = new Vector3(2f, 1f, 6f);
-		box.center = new Vector3(0f, 0.5f, 3f); // the bed runs back from the front; seed packets drop at its middle, z 3
+		box.size = new Vector3(2f, 1f, 2f);
+		box.center = new Vector3(0f, 0.5f, 3f); // the bed's middle, where seed packets drop (z 3)
 		OffscreenTag tag = g.AddComponent<OffscreenTag>();
-		tag.spriteTagPrefab = Asset("HarvestNotifyButton", b => Placeholders.Fill(b.AddComponent<HarvestNotifyButton>(), "touchCam", "target"));
+		// The tag a grown patch shows at the view's edge: its icon and turning group drawn on the HUD, its box (on the touchable layer) following the icon.
+		tag.spriteTagPrefab = Asset("HarvestNotifyButton", b =>
+		{
+			b.layer = LayerMask.NameToLayer("HUD");
+			b.AddComponent<BoxCollider>();
+			Placeholders.Fill(b.AddComponent<HarvestNotifyButton>(), "touchCam", "target");
+		});
 		PlantPatch patch = g.AddComponent<PlantPatch>();
 		patch.worldID = worldID;
 		patch.weedGrowthTimeRange = new Vector2(60f, 120f);

@@ -204,8 +204,15 @@ public class AssetBundleControl : MonoSingleton<AssetBundleControl>
 		_failureCallBack = failureCallBack;
 		
         this._initted = true;
-		// Only the CSV step runs here; the bundle download path starts from the server version
-		// reply instead.
+		// With reloadVersionNumbersFromServer the asset versions come first (from the server, or
+		// the last used ones offline): their bundles load, then the CSV step, which compares the
+		// CSV version they give with the saved one.
+		if (reloadVersionNumbersFromServer)
+		{
+			_successCallBack = delegate { _successCallBack = callBack; StartCoroutine(ProccessCSVFiles()); };
+			if (offLine) gotNewAssetVersionsFromServerFail(); else updateAssetVersionNumbersFromServer();
+			return;
+		}
 		StartCoroutine(ProccessCSVFiles());
     }
 
@@ -240,6 +247,15 @@ public class AssetBundleControl : MonoSingleton<AssetBundleControl>
 
 	private void gotNewAssetVersionsFromServerFail (object dataObj = null, string binary = "")
 	{
+		// Offline or on server failure the versions last used are read back from disk.
+		if (loadLastUsedVersions())
+		{
+			startLoadingAssetBundlesFromCDN();
+		}
+		else
+		{
+			_failureCallBack();
+		}
 	}
 
     private void startLoadingAssetBundlesFromCDN()

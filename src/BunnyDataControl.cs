@@ -27,12 +27,13 @@ public class BunnyDataControl
 	}
 
 	/// <summary>
-	/// Spawns the saved bunnies; those that were on furniture come back walking beside it.
+	/// Spawns the saved bunnies; those that were on furniture take a free seat of the piece they were on again.
 	/// </summary>
 	public void restore(GameState gameState)
 	{
 		System.Collections.Generic.List<BunnyState> states = new System.Collections.Generic.List<BunnyState>(gameState.bunnyList.serializableItems.Values);
-		states.AddRange(gameState.bunnyInteractingList.serializableItems.Values);
+		System.Collections.Generic.List<BunnyState> interacting = new System.Collections.Generic.List<BunnyState>(gameState.bunnyInteractingList.serializableItems.Values);
+		states.AddRange(interacting);
 		gameState.bunnyList.serializableItems.Clear();
 		gameState.bunnyInteractingList.serializableItems.Clear();
 		foreach (BunnyState state in states)
@@ -49,6 +50,30 @@ public class BunnyDataControl
 			{
 				bunny.transform.parent = Zone.instance.bunniesGroup;
 				dataManager.addChild(bunny);
+				if (interacting.Contains(state))
+				{
+					TakeSeat(bunny);
+				}
+			}
+		}
+	}
+
+	private static void TakeSeat(FSMBunny inBunny)
+	{
+		Vector3 position = inBunny.transform.position;
+		foreach (Transform t in Zone.instance.furnitureGroup)
+		{
+			Furniture furniture = t.GetComponent<Furniture>();
+			if (furniture == null || furniture.interactNodes.Length == 0)
+			{
+				continue;
+			}
+			Bounds bounds = furniture.boxCollider.bounds;
+			int nodeID = furniture.GetFreeNodeID(position);
+			if (position.x >= bounds.min.x && position.x <= bounds.max.x && position.y >= bounds.min.y && position.y <= bounds.max.y && nodeID >= 0)
+			{
+				inBunny.StartFurnitureInteract(furniture, nodeID);
+				return;
 			}
 		}
 	}

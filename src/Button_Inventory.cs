@@ -619,6 +619,10 @@ public class Button_Inventory : Button_RubberBandBase
 		{
 			Popup_ModeBar_Inventory.instance.OnButtonTapped();
 		}
+		else
+		{
+			Popup_ActiveBunnies.instance.OnButtonTapped(this.inventoryItem.guid);
+		}
 		return true;
 	}
 

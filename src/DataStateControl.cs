@@ -13,7 +13,10 @@ public class DataStateControl : MonoSingleton<DataStateControl>
 
 	public const string CURRENT_DATA_VERSION = "0.4";
 
+	public const string NETWORK_STATE_NAME = "den";
+
 	private GlobalState _loadedState;
+	private GlobalState _visitedState;
 	private bool _intervalsStarted = false;
 	private int _diskIntervalRate = -1;
 	private int _networkIntervalRate = -1;
@@ -50,8 +53,9 @@ public class DataStateControl : MonoSingleton<DataStateControl>
 	{
 		if (UserControl.IsVisitingBuddy)
 		{
-			// The buddy's den is only looked at, never saved.
-			_loadedState = new GlobalState();
+			// The buddy's den (as the server keeps it) is only looked at, never saved.
+			_loadedState = _visitedState ?? new GlobalState();
+			_visitedState = null;
 			_loadedState.saveAlias = UserControl.socialAccountOfPlayerBeingVisited.userName;
 		}
 		else if (_loadedState == null)
@@ -113,9 +117,47 @@ public class DataStateControl : MonoSingleton<DataStateControl>
 		{
 			MonoSingletonNoCreate<SaveLoadManager>.instance.saveGlobalState(_loadedState);
 		}
+		if (toNetwork)
+		{
+			MonoSingletonNoCreate<NetworkControl>.instance.saveState(NETWORK_STATE_NAME, SerializerUtil.serializeGlobalState(_loadedState), PlayerData.instance.level, null, null);
+		}
 		if (toMetrics)
 		{
 			AnalyticsControl.saveData(0);
+		}
+	}
+
+	/// <summary>
+	/// Before the den loads: the den of a buddy being visited, or of an existing account signed in on
+	/// this device, comes from the server; without an answer the den starts empty.
+	/// </summary>
+	public void loadStateFromServer(Action onDone)
+	{
+		delegateNetworkData onReply = delegate(object dataObject, string binary)
+		{
+			System.Collections.Generic.Dictionary<string, object> reply = dataObject as System.Collections.Generic.Dictionary<string, object>;
+			GlobalState state = (reply != null && reply.ContainsKey("st")) ? SerializerUtil.deserializeGlobalState(reply["st"].ToString()) : null;
+			if (state != null && UserControl.IsVisitingBuddy)
+			{
+				_visitedState = state;
+			}
+			else if (state != null)
+			{
+				UserControl.SetCurrentUserDataFromSaveFile(new GlobalStateSaveData(state, MonoSingletonNoCreate<SaveLoadManager>.instance.getSaveFilePath(state.bvId)));
+			}
+			onDone();
+		};
+		if (UserControl.IsVisitingBuddy)
+		{
+			MonoSingletonNoCreate<NetworkControl>.instance.loadState(NETWORK_STATE_NAME, onReply, onReply, UserControl.socialAccountOfPlayerBeingVisited);
+		}
+		else if (UserControl.isLoadingExistingSocialAccountFromServer)
+		{
+			MonoSingletonNoCreate<NetworkControl>.instance.loadState(NETWORK_STATE_NAME, onReply, onReply);
+		}
+		else
+		{
+			onDone();
 		}
 	}
 

@@ -394,10 +394,10 @@ public class FSMBunny : SimpleState
 			zone.SelectTouchable(null);
 		}
 		BunnyDataControl.instance.dataManager.removeChild(this);
-		PlayerData.instance.UpdatePlayerUI();
 		TouchUnregister();
 		// Taken out of the bunnies group now, so counts made this frame leave it out.
 		transform.parent = null;
+		PlayerData.instance.UpdatePlayerUI();
 		Destroy(gameObject);
 	}
 

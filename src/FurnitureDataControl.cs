@@ -57,10 +57,9 @@ public class FurnitureDataControl
 			props.didSetInteractQuest = state.didSetInteractQuest;
 			props.currentGems = state.currentGems;
 			Furniture furniture = FurnitureSpawner.instance.SpawnFurniture(props);
+			// Init has put it in the zone's furniture group and counted it.
 			if (furniture != null)
 			{
-				furniture.transform.parent = Zone.instance.furnitureGroup;
-				Zone.instance.furnitureCount++;
 				dataManager.addChild(furniture);
 			}
 		}

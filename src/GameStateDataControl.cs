@@ -32,6 +32,7 @@ public class GameStateDataControl
 			{
 				zone.SetDigState(tile, (DigStateEnum)state.digState);
 			}
+			zone.UpdateTileDecoration(tile);
 		}
 	}
 }

@@ -18,6 +18,7 @@ public class InitControl : MonoSingleton<InitControl>
 	private IEnumerator InitRoutine(Action onLoaded)
 	{
 		SceneControl.gameFullyLoaded = false;
+		yield return WaitFor(callBack => MonoSingleton<DataStateControl>.instance.loadStateFromServer(callBack));
 		GlobalState globalState = MonoSingleton<DataStateControl>.instance.BindLoadedState();
 		PlayerData.instance.LoadFromSave(globalState.playerData);
 
@@ -36,8 +37,18 @@ public class InitControl : MonoSingleton<InitControl>
 			GameStateDataControl.instance.restoreZone();
 			PlantPatchDataControl.instance.restore();
 			FurnitureDataControl.instance.restore();
+			// A new den gets its gem lodes, kept in the save from then on.
+			if (UserControl.IsMyDen && globalState.gameData.zoneList.serializableItems.Count == 0)
+			{
+				MonoSingleton<GemDigSpawner>.instance.InitGems();
+				foreach (Transform t in Zone.instance.furnitureGroup)
+				{
+					FurnitureDataControl.instance.autoSave(t.GetComponent<Furniture>());
+				}
+			}
 			BunnyDataControl.instance.restore(globalState.gameData);
 			PlayerData.instance.RefreshPlantPatches();
+			MonoSingleton<BunnyControl>.instance.init();
 		}
 		if (BugSpawner.instance != null)
 		{
@@ -60,6 +71,7 @@ public class InitControl : MonoSingleton<InitControl>
 		MonoSingleton<DataStateControl>.instance.flushLatestSaveStates(true, false, false);
 		MonoSingleton<DataStateControl>.instance.startIntervals();
 		PlayerData.instance.UpdatePlayerUI();
+		HUDManager.instance.SetMainButtonsVisible(!SceneControl.isVisitingBuddy);
 		DailyBonusControl.GameInitted();
 		if (MonoSingletonNoCreate<SplashScreen>.instance != null)
 		{

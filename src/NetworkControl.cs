@@ -110,19 +110,25 @@ public class NetworkControl : MonoSingletonNoCreate<NetworkControl>
 	}
 
 	/// <summary>
-	/// Stores a saved state of the current player on the server under its name.
+	/// Stores a saved state of the current player on the server under its name, with the player's level (shown to buddies).
 	/// </summary>
-	public void saveState(string stateName, string state, delegateNetworkData callBack, delegateNetworkData failCallBack)
+	public void saveState(string stateName, string state, int level, delegateNetworkData callBack, delegateNetworkData failCallBack)
 	{
-		send("sS", new Dictionary<string, object>() { { "n", stateName }, { "st", state } }, callBack, failCallBack);
+		send("sS", new Dictionary<string, object>() { { "n", stateName }, { "st", state }, { "lvl", level } }, callBack, failCallBack);
 	}
 
 	/// <summary>
-	/// Reply "st": the state last saved under the name; "s" false when there is none.
+	/// Reply "st": the state last saved under the name, by the current player or by the buddy given; "s" false when there is none.
 	/// </summary>
-	public void loadState(string stateName, delegateNetworkData callBack, delegateNetworkData failCallBack)
+	public void loadState(string stateName, delegateNetworkData callBack, delegateNetworkData failCallBack, BVModels.SocialAccount buddy = null)
 	{
-		send("lS", new Dictionary<string, object>() { { "n", stateName } }, callBack, failCallBack);
+		Dictionary<string, object> data = new Dictionary<string, object>() { { "n", stateName } };
+		if (buddy != null)
+		{
+			data["sAt"] = buddy.accountType;
+			data["sId"] = buddy.socialId;
+		}
+		send("lS", data, callBack, failCallBack);
 	}
 
 	/// <summary>

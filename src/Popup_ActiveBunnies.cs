@@ -135,6 +135,7 @@ public class Popup_ActiveBunnies : Popup {
                     button.name = buttonTypePrepender + button.name;
                 }
             }
+            scroller.RearrangeButtons();
             Show();
         }
         base.ButtonRelease( inAction );

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns the selected furniture around its y axis, a full turn over the slider.
+/// Turns the selected furniture around its y axis, from 0 to its gameRotationMax over the slider;
+/// the furniture keeps (and saves) the turn as its gameRotation.
 /// </summary>
 public class Slider_Rotation : Slider_Base
 {
@@ -11,15 +12,17 @@ public class Slider_Rotation : Slider_Base
 		{
 			return 0f;
 		}
-		return Zone.instance.selectedFurniture.transform.localEulerAngles.y / 360f;
+		Furniture furniture = Zone.instance.selectedFurniture.GetComponent<Furniture>();
+		return furniture.gameRotation / furniture.gameRotationMax;
 	}
 
 	protected override void ApplyValue()
 	{
 		if (Zone.instance != null && Zone.instance.selectedFurniture != null)
 		{
-			Transform furniture = Zone.instance.selectedFurniture.transform;
-			furniture.localEulerAngles = new Vector3(furniture.localEulerAngles.x, value * 360f, furniture.localEulerAngles.z);
+			Furniture furniture = Zone.instance.selectedFurniture.GetComponent<Furniture>();
+			furniture.gameRotation = value * furniture.gameRotationMax;
+			furniture.transform.rotation = Quaternion.Euler(0f, furniture.gameRotation, 0f);
 		}
 	}
 }

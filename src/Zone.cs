@@ -107,6 +107,16 @@ public class Zone : Touchable
 			{
 				if (t.GetComponent<FSMBunny>() != null) count++;
 			}
+			// Pets on furniture ride its seats, out of the bunnies group.
+			foreach (Transform t in furnitureGroup)
+			{
+				Furniture furniture = t.GetComponent<Furniture>();
+				if (furniture == null) continue;
+				foreach (FurnitureInteractNode node in furniture.interactNodes)
+				{
+					if (node.currentInteractingBunny != null) count++;
+				}
+			}
 			return count;
 		}
 	}
@@ -293,7 +303,32 @@ public class Zone : Touchable
 		}
 
 		inTile.aStarObstacle = inTile.digState == DigStateEnum.Blank || (match != null && match.aStarObstacle);
+		UpdateTileDecoration(inTile);
 		UpdateTileColor(inTile);
+	}
+
+	/// <summary>
+	/// Puts the tile's wallpaper, floor and pipe materials on the wall, floor and pipe of its art.
+	/// </summary>
+	public void UpdateTileDecoration(ZoneGridElement inTile)
+	{
+		ZoneTile art = (inTile.tileObject != null) ? inTile.tileObject.GetComponent<ZoneTile>() : null;
+		if (art == null)
+		{
+			return;
+		}
+		SetDecoration(art.wall, inTile.wallPaperId);
+		SetDecoration(art.floor, inTile.floorId);
+		SetDecoration(art.pipe, inTile.pipeId);
+	}
+
+	private void SetDecoration(Renderer inRenderer, string inDefID)
+	{
+		InventoryItemDef itemDef = (inDefID != string.Empty) ? MonoSingleton<ItemData>.instance.GetItemDefWithDefID(inDefID) : null;
+		if (inRenderer != null && itemDef != null && itemDef.decorationMat != null)
+		{
+			inRenderer.material = itemDef.decorationMat;
+		}
 	}
 
 	private GameObject CreateTileObject(GameObject inPrefab, int inX, int inY, float inZRot)
@@ -305,6 +340,7 @@ public class Zone : Touchable
 
 		GameObject tileObject = (GameObject)Instantiate(inPrefab, new Vector3(inX, -inY, 0f), Quaternion.Euler(0f, 0f, inZRot));
 		tileObject.transform.parent = tilesGroup;
+		tileObject.name = inPrefab.name + "_" + inX + "_" + inY;
 		return tileObject;
 	}
 
@@ -338,6 +374,7 @@ public class Zone : Touchable
 		TagTileForDig(inTile, false);
 		inTile.isBeingWorkedOn = false;
 		SetDigState(inTile, DigStateEnum.Rough);
+		MonoSingleton<GemSpawner>.instance.SpawnRandomGemOften(inTile.position);
 
 		DigLayerDef layerDef = GetDigLayerDef((int)inTile.position.y);
 		if (layerDef != null && layerDef.giveExperience > 0)
@@ -520,13 +557,21 @@ public class Zone : Touchable
 
 	/// <summary>
 	/// Gives the room of the tile (the dug tiles of its room type joined to it) the selected
-	/// wallpaper, floor or pipe.
+	/// wallpaper, floor or pipe, paying its price.
 	/// </summary>
 	public void PaintRoom(ZoneGridElement inTile)
 	{
-		if (paintItemDef == null || inTile.digState == DigStateEnum.Blank)
+		if (paintItemDef == null || inTile.digState == DigStateEnum.Blank || !PlayerData.instance.CanAfford(paintItemDef, true))
 		{
 			return;
+		}
+		if (paintItemDef.storeCost > 0)
+		{
+			PlayerData.instance.SubtractGemsWithText(paintItemDef.storeCost, new Vector3(inTile.position.x, -inTile.position.y, 0f));
+		}
+		if (paintItemDef.decorationQuest != "-1" && paintItemDef.decorationQuest != string.Empty)
+		{
+			MonoSingleton<QuestData>.instance.IncrementQuestWithID(paintItemDef.decorationQuest);
 		}
 
 		List<ZoneGridElement> open = new List<ZoneGridElement>();
@@ -550,6 +595,7 @@ public class Zone : Touchable
 				tile.pipeId = paintItemDef.defID;
 				break;
 			}
+			UpdateTileDecoration(tile);
 
 			foreach (ZoneGridElement next in GetNeighbors(tile))
 			{

@@ -40,7 +40,7 @@ public class BankTests
 		{
 			// Billing answers paid only at a test's own call, so this one game runs in the tests' process
 			// (the only test that does: the game's statics start clean once a process).
-			Game game = new Game(data, "English");
+			Game game = new Game(data, "English", Environment.GetEnvironmentVariable("TT_RESOURCES"));
 			game.Boot();
 			game.Run((DenSave.ToDen + ToGemPack).Split('\n'));
 			Unibiller.TestApproveNextPurchase();

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 [Collection("GameServer")]
@@ -6,8 +7,19 @@ public class DailyBonusTests
 	[Fact]
 	public void TheServersDailyBonusShowsTheRowWithTodayMarkedAndCollectingCreditsIt()
 	{
-		// Day 3 of the row: 5 gems, 1 star, 10 gems (today), a bed (tomorrow), 3 stars.
-		string log = LevelUpTests.RunInDen("wait 4\nshow\ntap Daily_Bonus/buttonCollect\nwait 3\nshow\n", 3);
+		GameServer server = NetworkTests.StartServer(new StringWriter());
+		string log;
+		try
+		{
+			string data = DenSave.NewDenPastTutorial();
+			// From now on the server sends day 3 of the row: 5 gems, 1 star, 10 gems (today), a bed (tomorrow), 3 stars.
+			server.dailyBonusDay = 3;
+			log = HostRun.Run(data, DenSave.ToDen + LevelUpTests.CloseDialogs + "wait 4\nshow\ntap Daily_Bonus/buttonCollect\nwait 3\nshow\nquit\n");
+		}
+		finally
+		{
+			server.Stop();
+		}
 		string[] screens = log.Split("level: 5_Main\n");
 		Assert.Equal(3, screens.Length);
 

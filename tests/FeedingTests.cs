@@ -12,10 +12,11 @@ public class FeedingTests
 		string log = DenSave.RunPastTutorial("tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\n"
 			+ "tap foodBtn\nwait 1\nshow\n"
 			+ "drag 9002_Carrot Puff/mesh\nwait 1\nshow\n"
-			+ "wait 6\ndrag 9001_Carrot PlantPatch2\nwait 2\nshow\n", s =>
+			+ "wait 6\ndrag 9001_Carrot PlantPatch3\nwait 2\nshow\n", s =>
 		{
 			for (int i = 0; i < 2; i++) s.playerData.inventory.serializableItems.Add(new BVModels.InventoryItemObj { defID = "300", guid = 9001 + i, ownedNumber = 1 });
 			foreach (BVModels.BunnyState bunny in s.gameData.bunnyList.serializableItems.Values) { bunny.name = "Puff"; bunny.energy = 2f; }
+			s.gameData.gameCamera.position.x = 13f; // the camera left over the pet
 		});
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");

@@ -1,7 +1,8 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The garden: seeds bought from the seed bar and dragged onto a clear patch, growth, finishing with stars, the harvest.</summary>
+/// <summary>The garden: seeds bought from the seed bar and dragged onto a clear patch, growth (the plants' scale from
+/// the plant chart), finishing with stars, the harvest.</summary>
 [Collection("GameServer")]
 public class GardenTests
 {
@@ -10,29 +11,37 @@ public class GardenTests
 	[Fact]
 	public void SeedsArePlantedGrownFinishedWithStarsAndPickedIntoTheInventory()
 	{
-		// Level 4 (past the tutorial's top-up) with 5 gems: carrot seeds (2 gems) can be had, radish seeds (4) then not.
+		// Level 4 (past the tutorial's top-up) with 3 gems: radish seeds (4 gems) can't be had, carrot seeds (2) can.
 		string log = DenSave.RunPastTutorial(CloseDialogs
 			+ "tap PlantPatch1\nwait 1\nshow\n"
-			+ "drag 000_0000002_CarrotSeeds PlantPatch1\nwait 2\nshow\n"
-			+ "tap PlantPatch2\nwait 1\ndrag 000_0000004_RadishSeeds PlantPatch2\nwait 2\nshow\ntap OK_Dialog/buttonOK\nwait 1\n"
+			+ "drag 000_0000004_RadishSeeds PlantPatch1\nwait 2\nshow\ntap OK_Dialog/buttonOK\nwait 1\n"
+			+ "tap PlantPatch1\nwait 1\ndrag 000_0000002_CarrotSeeds PlantPatch1\nwait 2\nshow\n"
 			+ "wait 10\ntap Carrot Patch\nwait 1\ntap Object_PlantPatch/buttonFinishNow\nwait 1\ntap YesNo_Dialog/buttonYes\nwait 1\nshow\n"
 			+ "tap Carrot Patch\nwait 1\nshow\nget PlayerData GetInventoryItem 300\n",
-			s => { s.playerData.level = 4; s.playerData.experience = 450; s.playerData.gems = 5; });
+			s =>
+			{
+				s.playerData.level = 4;
+				s.playerData.experience = 450;
+				s.playerData.gems = 3;
+				s.gameData.gameCamera.position.x = 5f; // the camera left over the first patch
+			});
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
 		// The patch's seed bar lists the seeds with their price and growth time.
 		Assert.Contains("ModeBar_Seed/scroller/buttonsGroup/000_0000002_CarrotSeeds/labelPrice: 2", shows[1]);
 		Assert.Contains("ModeBar_Seed/scroller/buttonsGroup/000_0000002_CarrotSeeds/labelTime: 30 Time sec", shows[1]);
-		// Planted: the gems are taken and the patch grows carrots.
+		// Radish seeds cost more than the player has: refused with a dialog, the patch stays clear.
 		Assert.Contains("HUD_TopBar/labelGems: 3\n", shows[2]);
-		Assert.Contains("den: plant patch 1 Carrot Patch (GrowingPlant)", shows[2]);
-		// Radish seeds cost more than is left: refused with a dialog, the patch stays clear.
-		Assert.Contains("HUD_TopBar/labelGems: 3\n", shows[3]);
-		Assert.Contains("OK_Dialog/labelDialogText: Error / cant / afford", shows[3]);
-		Assert.Contains("den: plant patch 2 PlantPatch2 (Clear)", shows[3]);
-		// Finished now for a star.
+		Assert.Contains("OK_Dialog/labelDialogText: Error / cant / afford", shows[2]);
+		Assert.Contains("den: plant patch 1 PlantPatch1 (Clear)", shows[2]);
+		// Carrot seeds planted: the gems are taken and the patch grows carrots, small at first.
+		Assert.Contains("HUD_TopBar/labelGems: 1\n", shows[3]);
+		Assert.Contains("den: plant patch 1 Carrot Patch (GrowingPlant)", shows[3]);
+		Assert.Contains("den: plants of patch 1 at scale 0.2", shows[3]);
+		// Finished now for a star: full grown, at the chart's full size.
 		Assert.Contains("HUD_TopBar/labelStars: 10\n", shows[4]);
 		Assert.Contains("den: plant patch 1 Carrot Patch (FullGrownPlant)", shows[4]);
+		Assert.Contains("den: plants of patch 1 at scale 1.20", shows[4]);
 		// Picked: the carrot is in the inventory and the patch is clear again.
 		Assert.Contains("den: plant patch 1 Carrot Patch (Clear)", shows[5]);
 		Assert.Contains("[Host] get PlayerData GetInventoryItem 300: {ownedNumber=1,", log);

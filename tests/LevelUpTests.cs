@@ -1,41 +1,27 @@
-using System;
-using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("GameServer")]
 public class LevelUpTests
 {
-	/// <summary>In a den past the tutorial (level 4), its two saved tutorial dialogs closed first; from then on the
-	/// server sends the day's daily bonus row dailyBonusDay (0: none).</summary>
-	public static string RunInDen(string commands, int dailyBonusDay = 0)
-	{
-		GameServer server = NetworkTests.StartServer(new StringWriter());
-		try
-		{
-			string data = DenSave.NewDenPastTutorial();
-			server.dailyBonusDay = dailyBonusDay;
-			return HostRun.Run(data, DenSave.ToDen + "tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\n" + commands + "quit\n");
-		}
-		finally
-		{
-			server.Stop();
-		}
-	}
+	/// <summary>The two tutorial dialogs the den's save brings back, closed.</summary>
+	public const string CloseDialogs = "tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\n";
 
 	[Fact]
 	public void CrossingALevelShowsThePopupGivesItsStarsAndListsTheUnlockedItems()
 	{
-		// Level 5 needs 700 XP (LevelChart); the den has 450. The play paths (harvest, dig, quest) all end in this call.
-		string log = RunInDen("show\nget PlayerData AddExperience 250 true\nwait 9\nshow\ntap Level_Up/scroller/buttonsGroup/096\nframes 2\nshow\n");
-		string[] screens = log.Split("level: 5_Main\n");
+		// Level 5 needs 700 XP (LevelChart); the den has 450. A harvest, a dig or a collected goal ends in this same call.
+		string log = DenSave.RunPastTutorial(CloseDialogs
+			+ "show\nget PlayerData AddExperience 250 true\nwait 9\nshow\ntap Level_Up/scroller/buttonsGroup/096\nframes 2\nshow\n");
+		string[] screens = Regex.Split(log, "(?=level: 5_Main)");
 		Assert.Equal(4, screens.Length);
 
 		Assert.Contains("HUD_TopBar/labelLevel: Level 4", screens[1]);
-		Assert.Contains("HUD_TopBar/labelStars: 11", screens[1]);
+		Assert.Contains("HUD_TopBar/labelStars: 11\n", screens[1]);
 		Assert.DoesNotContain("popup: Level_Up", screens[1]);
 
 		Assert.Contains("HUD_TopBar/labelLevel: Level 5", screens[2]);
-		Assert.Contains("HUD_TopBar/labelStars: 14", screens[2]);
+		Assert.Contains("HUD_TopBar/labelStars: 14\n", screens[2]);
 		Assert.Contains("popup: Level_Up", screens[2]);
 		Assert.Contains("Level_Up/labelLevelNumber: 5", screens[2]);
 		Assert.Contains("Level_Up/scroller/buttonsGroup/100/labelStarNum: 3", screens[2]);

@@ -7,7 +7,7 @@ public class QuestTests
 	public void TheLogListsTheActiveGoalsAndACompleteGoalIsCollectedForItsRewards()
 	{
 		// Picking three vegetables completes "Harvest Time" (10 gems, 20 XP); the garden's pick makes the same call.
-		string log = LevelUpTests.RunInDen("tap HUD_LeftButtons/questLogBtn\nwait 1\nshow\ntap Quest_Log/buttonClose\nwait 1\n"
+		string log = DenSave.RunPastTutorial(LevelUpTests.CloseDialogs + "tap HUD_LeftButtons/questLogBtn\nwait 1\nshow\ntap Quest_Log/buttonClose\nwait 1\n"
 			+ "get QuestData IncrementQuestWithID 1001 3 -1\nwait 2\nshow\ntap Quest_Complete/buttonCollect\nwait 3\nshow\nget PlayerData experience\n");
 		string[] screens = log.Split("level: 5_Main\n");
 		Assert.Equal(4, screens.Length);

@@ -1,7 +1,8 @@
 // Stand-in for the asset bundle loader: Download fetches a bundle through WWW and hands back a handle whose state
-// turns Success (with the bundle as 'asset') or Failure once the download ends. With caching on, a bundle already
-// fetched from a URL in this run is handed out again without downloading.
-using System.Collections.Generic;
+// turns Success (with the bundle as 'asset') or Failure once the download ends. With caching on, a downloaded bundle
+// is kept on disk (BundleCache under Application.persistentDataPath, by its file name, which holds its version), and a
+// later Download of that file, in this run or a later one, loads it from there without downloading.
+using System.IO;
 using UnityEngine;
 
 public enum BundleDownloadState { Downloading, Success, Failure }
@@ -53,7 +54,8 @@ public class BundleDownloadHandle
 					mState = BundleDownloadState.Success;
 					if (useCache)
 					{
-						BundleLoader.Instance.cache[url] = mAsset;
+						Directory.CreateDirectory(Path.GetDirectoryName(BundleLoader.CachePath(url)));
+						File.WriteAllBytes(BundleLoader.CachePath(url), www.bytes);
 					}
 				}
 			}
@@ -70,7 +72,6 @@ public class BundleDownloadHandle
 public class BundleLoader
 {
 	static readonly BundleLoader instance = new BundleLoader();
-	internal readonly Dictionary<string, AssetBundle> cache = new Dictionary<string, AssetBundle>();
 
 	public static BundleLoader Instance
 	{
@@ -79,11 +80,11 @@ public class BundleLoader
 
 	public BundleDownloadHandle Download(string url, bool useCache)
 	{
-		AssetBundle cached;
-		if (!useCache || !cache.TryGetValue(url, out cached) || cached == null)
-		{
-			cached = null;
-		}
-		return new BundleDownloadHandle(url, cached, useCache);
+		return new BundleDownloadHandle(url, useCache ? AssetBundle.LoadFromFile(CachePath(url)) : null, useCache);
+	}
+
+	internal static string CachePath(string url)
+	{
+		return Path.Combine(Application.persistentDataPath, "BundleCache", Path.GetFileName(new System.Uri(url).AbsolutePath));
 	}
 }

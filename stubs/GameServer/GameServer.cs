@@ -47,6 +47,8 @@ public class GameServer
 	public TextWriter log = Console.Out;
 	/// <summary>The day of the daily bonus row sent with a player's first answer of each day (0: no daily bonus).</summary>
 	public int dailyBonusDay;
+	/// <summary>Messages ("cMt" type, "cMm" body) each player gets with its first answer of this run, after the settings.</summary>
+	public readonly List<Dictionary<string, object>> firstAnswerMessages = new List<Dictionary<string, object>>();
 
 	public int GatewayPort { get; private set; }
 	public int AnalyticsPort { get; private set; }
@@ -244,6 +246,7 @@ public class GameServer
 			player.messages.Add(new Dictionary<string, object> {
 				{ "cMt", MessageSystemProperties },
 				{ "cMm", new Dictionary<string, object> { { "afA", true }, { "mfA", true }, { "disPImg", 1 } } } });
+			player.messages.AddRange(firstAnswerMessages);
 		}
 		return player;
 	}
@@ -365,11 +368,14 @@ public class GameServer
 			{
 				if (player == null) return Reply(false);
 				player.states[Str(data, "n")] = Str(data, "st");
+				if (Int(data, "lvl") > 0) player.level = Int(data, "lvl");
 				return Reply(true);
 			}
 			case "lS":
 			{
-				string state;
+				string state, buddy;
+				// A buddy's state: the player linked to the social account named.
+				if (Str(data, "sAt").Length > 0) player = _socialLinks.TryGetValue(Str(data, "sAt") + ":" + Str(data, "sId"), out buddy) ? _players[buddy] : null;
 				if (player == null || !player.states.TryGetValue(Str(data, "n"), out state))
 				{
 					reply = Reply(false);
@@ -427,18 +433,21 @@ public class GameServer
 		}
 	}
 
-	/// <summary>Bundle files "NameVERSION.unity3d" in the assets folder's bundles/ give Name -> VERSION.</summary>
+	/// <summary>Bundle files "NameVERSION.unity3d" in a bundles/ folder of the assets (VersionFolder/bundles/, where the
+	/// client downloads them) give the bundle's short name (as the client translates it back) -> VERSION.</summary>
 	Dictionary<string, string> AssetVersions()
 	{
+		Dictionary<string, string> shortNames = new Dictionary<string, string> {
+			{ "CSVCharts", "abCC" }, { "AtlasesSD", "abAsd" }, { "AtlasesHD", "abAhd" }, { "Audio", "abA" }, { "Audio_LQ", "abALq" } };
 		Dictionary<string, string> versions = new Dictionary<string, string>();
-		string dir = Path.Combine(_assetsRoot, "bundles");
-		if (!Directory.Exists(dir)) return versions;
-		foreach (string file in Directory.GetFiles(dir, "*.unity3d"))
+		foreach (string file in Directory.GetFiles(_assetsRoot, "*.unity3d", SearchOption.AllDirectories))
 		{
 			string stem = Path.GetFileNameWithoutExtension(file);
 			int digits = stem.Length;
 			while (digits > 0 && char.IsDigit(stem[digits - 1])) digits--;
-			if (digits < stem.Length) versions[stem.Substring(0, digits)] = stem.Substring(digits);
+			string name;
+			if (Path.GetFileName(Path.GetDirectoryName(file)) == "bundles" && digits < stem.Length && shortNames.TryGetValue(stem.Substring(0, digits), out name))
+				versions[name] = stem.Substring(digits);
 		}
 		return versions;
 	}

@@ -119,6 +119,14 @@ namespace UnityEngine
 			_objects.RemoveAll(g => g._destroyed);
 		}
 
+		/// <summary>The player leaves the app: every live script gets OnApplicationQuit, as Unity sends it before quitting.</summary>
+		public static void Quit()
+		{
+			foreach (MonoBehaviour b in _behaviours.ToArray())
+				if (!b._destroyed) Call(b, "OnApplicationQuit");
+			quitRequested = true;
+		}
+
 		static void RunPass(string message)
 		{
 			foreach (MonoBehaviour b in _behaviours.ToArray())
