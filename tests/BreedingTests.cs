@@ -8,6 +8,13 @@ public class BreedingTests
 	const string OntoTheFloor = "tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\n"
 		+ "hold Smudge 0.3 Tile_Open_16_3\nwait 2\nhold Sunny 0.3 Tile_Open_16_3\nwait 2\ntap Heart Dance Floor\nwait 1\nshow\n";
 
+	/// <summary>The pets' den, with the camera left over the dance floor (clear of the HUD's side buttons).</summary>
+	static void OverTheFloor(BVModels.GlobalState s)
+	{
+		PetDenSave.ThreePetsAndADanceFloor(s);
+		s.gameData.gameCamera.position.x = 16f;
+	}
+
 	[Fact]
 	public void TwoPetsOnADanceFloorBreedAnEggThatHatchesANewPetWithItsFirstBirthReward()
 	{
@@ -15,7 +22,7 @@ public class BreedingTests
 			+ "tap Object_BreedStart/buttonBreed\nwait 1\ntap Heart Dance Floor\nwait 1\nshow\n"
 			+ "tap Object_Breeding/buttonFinishNow\nwait 1\nshow\ntap YesNo_Dialog/buttonYes\nwait 1\nshow\n"
 			+ "tap Egg\nwait 2\nshow\ntap Bunny_Birth/buttonClose\nwait 2\nshow\ntap Star_Reward/buttonClose\nwait 1\nshow\n"
-			+ "tap DebugBtn\nwait 1\ntap buttonBirthAnnoucements\nwait 1\nshow\n", PetDenSave.ThreePetsAndADanceFloor);
+			+ "tap DebugBtn\nwait 1\ntap buttonBirthAnnoucements\nwait 1\nshow\n", OverTheFloor);
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
 		// The offspring of a Dust and a Sun pet, none born yet: silhouettes (the rare one shows as it is), and the price.
@@ -53,7 +60,7 @@ public class BreedingTests
 	{
 		string log = DenSave.RunPastTutorial(OntoTheFloor + "tap Object_BreedStart/buttonBreed\nwait 1\nshow\n", s =>
 		{
-			PetDenSave.ThreePetsAndADanceFloor(s);
+			OverTheFloor(s);
 			// At level 4, so the start tops up no gems (TutorialManager).
 			s.playerData.level = 4;
 			s.playerData.gems = 5;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's WWW: reads file:// URLs at once and makes real HTTP requests (GET, or POST
+// Stand-in for Unity's WWW: reads file:// URLs at once and makes real HTTP requests to this machine (GET, or POST
 // with post data or a form) through HttpClient in the background; a coroutine that yields it
 // waits until isDone (EngineHost waits on IEngineWait).
 using System;
@@ -33,6 +33,12 @@ namespace UnityEngine
 			if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 			{
 				ReadFile(url);
+				m_Request = Task.CompletedTask;
+			}
+			else if (Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && !uri.IsLoopback)
+			{
+				// This machine reaches no host but itself: the game's servers are pointed here by Resources/conf.
+				m_Error = "Cannot resolve destination host";
 				m_Request = Task.CompletedTask;
 			}
 			else
