@@ -172,6 +172,7 @@ public static partial class Scenes
 			FillPopup(popup);
 			hudManager.popupList.Add(new HUDPopupItem { name = PopupTypes[i, 0], popupPrefab = popup });
 		}
+		CollectionPopups(hud, hudManager);
 		// The new player's popup: the name field opens the keyboard, then Play; the buttons apart.
 		Popup_New_User newUser = (Popup_New_User)hudManager.popupList.Find(p => p.name == "MM_New_User_First_Start").popupPrefab;
 		TapButton(newUser.nameField.gameObject.AddComponent<Button>(), "Name", 0f, 60f).closesParent = false;

@@ -248,6 +248,7 @@ public static partial class Scenes
 		tutorial.tutorialMachine.enabled = false;
 		fsm.SetActive(true);
 		tutorial.tutorialFSM.firstPatch = firstPatch;
+		TutorialScene(tutorial.tutorialFSM);
 		tutorial.plotArrow = HudChild<TutorialArrow>(tutorial.gameObject, "plotArrow");
 		tutorial.plotArrow.gameObject.SetActive(false);
 		Placeholders.Fill(tutorial);
