@@ -100,9 +100,9 @@ public class Game
 				case "frames": Frames(int.Parse(p[1], ci)); break;
 				case "wait": Wait(float.Parse(p[1], ci)); break;
 				case "tap": Hold(line.Trim().Substring(4).Trim(), 0f); break; // a name may hold spaces ("Carrot Patch")
-				case "hold" when p.Length == 4: HoldOnto(p[1], float.Parse(p[2], ci), p[3]); break;
+				case "hold" when p.Length >= 4: HoldOnto(p[1], float.Parse(p[2], ci), string.Join(" ", p, 3, p.Length - 3)); break;
 				case "hold": Hold(p[1], float.Parse(p[2], ci)); break;
-				case "drag" when p.Length == 3: DragOnto(p[1], p[2]); break;
+				case "drag" when p.Length == 3 || !float.TryParse(p[2], NumberStyles.Float, ci, out _): DragOnto(p[1], string.Join(" ", p, 2, p.Length - 2)); break; // a target may hold spaces
 				case "drag": Drag(p[1], float.Parse(p[2], ci), float.Parse(p[3], ci)); break;
 				case "type": EngineHost.TypeText(line.Trim().Substring(4).Trim()); Frames(1); break;
 				case "key": EngineHost.Key((KeyCode)Enum.Parse(typeof(KeyCode), p[1], true)); Frames(1); break;
@@ -139,7 +139,8 @@ public class Game
 		string[] parts = nameOrPath.Split('/');
 		foreach (GameObject g in EngineHost.LiveObjects())
 		{
-			if (!g.activeInHierarchy || g.name != parts[parts.Length - 1]) continue;
+			string last = parts[parts.Length - 1]; // "*_Carrot": a name ending so (an item button's, after its guid)
+			if (!g.activeInHierarchy || (last.StartsWith("*") ? !g.name.EndsWith(last.Substring(1)) : g.name != last)) continue;
 			Transform t = g.transform;
 			bool match = true;
 			for (int i = parts.Length - 2; i >= 0 && match; i--)

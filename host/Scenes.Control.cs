@@ -70,6 +70,7 @@ public static partial class Scenes
 			Singleton<ServerMessagesControl>(),
 		};
 		Placeholders.Fill(control);
+		AndroidDevices();
 	}
 
 	static AudioCategory AudioCategory(string name, params string[] items)

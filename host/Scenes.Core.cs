@@ -206,6 +206,7 @@ public static partial class Scenes
 		BugPopups(hudManager);
 		FurniturePopups(hudManager);
 		StorePopups(hudManager);
+		TutorialPopups(hudManager);
 		AdsSDK(root, hudManager);
 		DebugParts(hud, hudManager);
 		Placeholders.Fill(hudManager);
@@ -272,7 +273,7 @@ public static partial class Scenes
 		button.releaseAction = releaseAction;
 		button.transform.localPosition = new Vector3(x, y, 0f);
 		BoxCollider box = button.GetComponent<BoxCollider>() ?? button.gameObject.AddComponent<BoxCollider>();
-		box.size = new Vector3(200f, 60f, 10f);
+		box.size = new Vector3(60f, 50f, 10f); // an icon's size, clear of the den the HUD looks over
 		return button;
 	}
 

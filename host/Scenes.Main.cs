@@ -134,7 +134,6 @@ public static partial class Scenes
 	static void SeedPacketPrefab(GameObject g)
 	{
 		g.layer = LayerMask.NameToLayer("Touchable");
-		g.AddComponent<BoxCollider>();
 		SeedPacket packet = g.AddComponent<SeedPacket>();
 		packet.plantSprite = Asset("SeedPacket_Sprite", s =>
 		{
@@ -228,6 +227,7 @@ public static partial class Scenes
 		}
 		Placeholders.Fill(underground, "seasonalTopLevelObject", "lavaObject");
 		DigScene(zone, underground);
+		DayNightScene();
 
 		// The spawners and the den's singletons.
 		GameObject spawners = new GameObject("Spawners");

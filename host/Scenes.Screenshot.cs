@@ -1,5 +1,5 @@
 // 3_Core's screenshot parts: the HUD's camera button and the screenshot popup's picture, save and post
-// buttons (in front of the HUD's buttons).
+// buttons (in front of the HUD's buttons, apart from the buttons of the dialogs that show over the popup).
 using UnityEngine;
 
 public static partial class Scenes
@@ -13,8 +13,8 @@ public static partial class Scenes
 
 		Popup_Screenshot screenshot = (Popup_Screenshot)hudManager.popupList.Find(p => p.name == "Screenshot").popupPrefab;
 		screenshot.quadIcon.AddComponent<Renderer>();
-		TapButton(screenshot.saveToDisk, "SaveToGallery", 0f, -160f).closesParent = false;
-		TapButton(screenshot.postToFacebook, "ShareOnFacebook", 0f, -230f).closesParent = false;
+		TapButton(screenshot.saveToDisk, "SaveToGallery", 300f, -330f).closesParent = false;
+		TapButton(screenshot.postToFacebook, "ShareOnFacebook", 300f, -400f).closesParent = false;
 		foreach (Button button in new[] { screenshot.saveToDisk, screenshot.postToFacebook }) button.transform.localPosition += Vector3.back * 5f;
 	}
 }

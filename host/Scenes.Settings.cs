@@ -22,6 +22,8 @@ public static partial class Scenes
 		for (int i = 0; i < actions.Length; i++)
 			TapButton(Placeholders.Blank<Button>(settings.gameObject, "button" + actions[i]), actions[i], 0f, y[i]).transform.localPosition += Vector3.back * 5f;
 
+		// The share page shows over the screenshot popup it posts from, whose picture stays until that popup closes.
+		hudManager.popupList.Find(p => p.name == "HTML").hidesUI = false;
 		Popup_HTML html = (Popup_HTML)hudManager.popupList.Find(p => p.name == "HTML").popupPrefab;
 		TapButton(Placeholders.Blank<Button>(html.gameObject, "buttonClose"), "Close", 0f, -250f).transform.localPosition += Vector3.back * 5f;
 	}

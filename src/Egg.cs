@@ -36,7 +36,7 @@ public class Egg : Furniture
 		props.experience = 0;
 		props.energy = 10f;
 		MonoSingleton<BunnySpawner>.instance.SpawnBunny(props);
-		CountData.instance.IncrementCount(bunnyDef.defID, CountType.BunnyOwned, 1);
+		CountData.instance.IncrementCount(breedSpeciesDef.defID, CountType.BunnyOwned, 1);
 		LoggingControl.logInventoryAction(props.guid, LogInvItemType.Bunny, bunnyDef.defID, LogInvAction.PlaceInWorldOrFeed, 0, -1);
 		AudioManager.PlaySound("Bunny Birth", transform.position);
 		MonoSingleton<FXManager>.instance.CreateDroppedEffect("Portal_Burst", 0f, 0.5f, 3f, transform.position, Quaternion.identity);

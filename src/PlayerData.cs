@@ -401,6 +401,7 @@ public class PlayerData : MonoSingleton<PlayerData>
 		LogCurrencySourceId sourceId = itemDef.itemType == InventoryType.Bunny ? LogCurrencySourceId.Bunny : itemDef.itemType == InventoryType.SeedPacket ? LogCurrencySourceId.Seed : itemDef.itemType == InventoryType.Plant ? LogCurrencySourceId.Food : LogCurrencySourceId.Furniture;
 		LoggingControl.logCurrencyAction(itemDef.storeStarCost > 0 ? LogCurrencyType.Stars : LogCurrencyType.Gems, -(itemDef.storeStarCost > 0 ? itemDef.storeStarCost : itemDef.storeCost), itemDef.storeStarCost > 0 ? stars : gems, LogCurrencySourceType.Store, sourceId, itemDef.defID);
 		AddInventoryItemWithDefID(itemDef.defID, true);
+		MonoSingleton<QuestData>.instance.IncrementQuestWithID(itemDef.storeBuyQuest);
 		UpdatePlayerUI();
 		if (onPurchaseComplete != null)
 		{

@@ -5,11 +5,11 @@ using Xunit;
 [Collection("GameServer")]
 public class BreedingTests
 {
-	const string OntoTheFloor = "tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\n"
+	internal const string OntoTheFloor = "tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\n"
 		+ "hold Smudge 0.3 Tile_Open_16_3\nwait 2\nhold Sunny 0.3 Tile_Open_16_3\nwait 2\ntap Heart Dance Floor\nwait 1\nshow\n";
 
 	/// <summary>The pets' den, with the camera left over the dance floor (clear of the HUD's side buttons).</summary>
-	static void OverTheFloor(BVModels.GlobalState s)
+	internal static void OverTheFloor(BVModels.GlobalState s)
 	{
 		PetDenSave.ThreePetsAndADanceFloor(s);
 		s.gameData.gameCamera.position.x = 16f;

@@ -1,19 +1,24 @@
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The den's bugs: one spawned in the earth after a while, caught by a tap and counted in the bug log.</summary>
+/// <summary>The den's bugs: one spawned in the earth after a while, caught by a tap and counted in the bug log; beside it the gems dug tiles turn up.</summary>
 [Collection("GameServer")]
 public class BugTests
 {
 	const string CloseDialogs = "tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\n";
+	/// <summary>Three tiles dug, the random numbers seeded so that they turn up gems (as in DigTests).</summary>
+	const string DigForGems = "tap HUD_RightButtons/digBtn\nwait 1\ntap ModeBar_Dig/buttonDig\nwait 1\ntap Tile_Earth_14_1\ntap Tile_Earth_15_2\ntap Tile_Earth_14_2\n"
+		+ "get Random InitState 2\ntap ModeBar_Digging/buttonGo\n";
+	const string TapGems = "tap Gem_1(Clone)\ntap Gem_1(Clone)\ntap Gem_1(Clone)\ntap Gem_5(Clone)\ntap Gem_5(Clone)\ntap Gem_5(Clone)\n";
 
 	static readonly string[] PatternNames = { null, "Spotted Bug", "Striped Bug", "Golden Bug" };
 
 	[Fact]
-	public void ABugSpawnsInTheEarthAndATapCatchesItIntoTheBugLog()
+	public void ABugSpawnsInTheEarthAndATapCatchesItIntoTheBugLogBesideTheDugGemsTapped()
 	{
-		string log = DenSave.RunPastTutorial(CloseDialogs + "show\nwait 200\nshow\ntap Bug(Clone)\nwait 1\nshow\n"
+		string log = DenSave.RunPastTutorial(CloseDialogs + "show\n" + DigForGems + "wait 200\nshow\n" + TapGems + "tap Bug(Clone)\nwait 1\nshow\n"
 			+ "tap OK_Dialog/buttonOK\nwait 1\ntap HUD_LeftButtons/bugLogBtn\nwait 1\nshow\n");
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
@@ -22,8 +27,14 @@ public class BugTests
 		Match bug = Regex.Match(shows[2], @"den: bug Bug\(Clone\) pattern (\d) at \d+,(\d+)\n");
 		Assert.True(bug.Success, shows[2]);
 		Assert.True(int.Parse(bug.Groups[2].Value) >= 1);
-		// Caught: gone from the den, and the first catch tells of the bug log.
+		MatchCollection gems = Regex.Matches(shows[2], @"den: gem Gem_(\d+)");
+		Assert.NotEmpty(gems);
+		int value = 0;
+		foreach (Match gem in gems) value += int.Parse(gem.Groups[1].Value);
+		// Caught: gone from the den, and the first catch tells of the bug log; the gems gone into the counter.
 		Assert.DoesNotContain("den: bug", shows[3]);
+		Assert.DoesNotContain("den: gem", shows[3]);
+		Assert.Contains("HUD_TopBar/labelGems: " + (1000 + value).ToString("N0", CultureInfo.InvariantCulture) + "\n", shows[3]);
 		Assert.Contains("OK_Dialog/labelDialogText: Bug / collection / caught / start", shows[3]);
 		// The log counts it under its pattern's name; the others are still unknown.
 		string name = PatternNames[int.Parse(bug.Groups[1].Value)];

@@ -16,7 +16,7 @@ public static class HostRun
 		return dir;
 	}
 
-	public static string Run(string playerData, string commands, string language = "English")
+	public static string Run(string playerData, string commands, string language = "English", System.Collections.Generic.IDictionary<string, string> env = null)
 	{
 		string host = Path.Combine(AppContext.BaseDirectory, "Host.dll");
 		ProcessStartInfo psi = new ProcessStartInfo("dotnet")
@@ -28,6 +28,7 @@ public static class HostRun
 			WorkingDirectory = AppContext.BaseDirectory,
 		};
 		foreach (string a in new[] { "exec", host, "--data", playerData, "--lang", language }) psi.ArgumentList.Add(a);
+		if (env != null) foreach (var e in env) psi.Environment[e.Key] = e.Value;
 		using (Process p = Process.Start(psi))
 		{
 			p.StandardInput.Write(commands);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -35,5 +36,27 @@ public class SettingsTests
 		// The volumes set by the sliders stay after a restart.
 		Assert.Contains("GetCategoryVolume Music: 0.05", restart);
 		Assert.Contains("GetCategoryVolume SFX: 0.8", restart);
+	}
+
+	[Fact]
+	public void AMessageFromTheNewsPageIsIgnoredAndThePageStaysOpen()
+	{
+		string data, log;
+		GameServer first = NetworkTests.StartServer(new StringWriter());
+		try { data = DenSave.NewDenPastTutorial(); }
+		finally { first.Stop(); }
+		// The server points the news at a page of its own with a form (its "/ingame" path gets the language).
+		Directory.CreateDirectory(Path.Combine(data, "en"));
+		File.WriteAllText(Path.Combine(data, "en", "ingame"), "<html><body><form action=\"form\"><input type=\"text\" name=\"msg\" autofocus></form></body></html>");
+		GameServer server = NetworkTests.StartServer(new StringWriter());
+		server.firstAnswerMessages.Add(new Dictionary<string, object> { { "cMt", 10 }, { "cMm", new Dictionary<string, object> { { "npU", "file://" + data + "/ingame" } } } });
+		try { log = HostRun.Run(data, DenSave.ToDen + "tap SettingsBtn\nwait 1\ntap buttonNews\nwait 1\ntype Hello\nwait 1\nshow\nquit\n"); }
+		finally { server.Stop(); }
+
+		// The news popup takes no message from its page (only the share pages do: ScreenshotTests): it stays open.
+		Assert.Contains("HTML URL:file://" + data + "/en/ingame", log);
+		Assert.Contains("CallFromJS[form?msg=Hello]", log);
+		Assert.Contains("popup: HTML", log.Substring(log.IndexOf("CallFromJS")));
+		Assert.DoesNotContain("Exception:", log);
 	}
 }

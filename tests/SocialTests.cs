@@ -7,7 +7,7 @@ using Xunit;
 public class SocialTests
 {
 	const string ToAccount = "tap SettingsBtn\nwait 1\ntap Settings/buttonAccount\nwait 1\n";
-	const string LinkFacebook = ToAccount + "tap buttonFBLink\nwait 1\ntap MM_Confirm_Account/buttonYes\nwait 1\ntap OK_Dialog/buttonOK\nwait 1\n";
+	internal const string LinkFacebook = ToAccount + "tap buttonFBLink\nwait 1\ntap MM_Confirm_Account/buttonYes\nwait 1\ntap OK_Dialog/buttonOK\nwait 1\n";
 
 	internal static void SignInAs(string data, string id, string firstName, string lastName, params string[] friends)
 	{
@@ -162,7 +162,7 @@ public class SocialTests
 				{ "cMt", 5 }, { "cMm", new System.Collections.Generic.Dictionary<string, object> { { "cMnS", 2 } } } });
 			annLog = HostRun.Run(ann, DenSave.ToDen + LevelUpTests.CloseDialogs + "wait 2\nshow\ntap Star_Gift_To_Share/buttonFriendList\nwait 1\nshow\n" + stars
 				+ "tap Buddy_List/buttonClose\nwait 1\n" + LinkFacebook + "tap buddyListBtn\nwait 1\ntap 0_Bob Jones/buttonGift\nwait 1\n" + stars + "quit\n");
-			bobLog = HostRun.Run(bob, DenSave.ToDen + "wait 2\nshow\n" + stars + "tap Gift_From_Friend/buttonClose\nwait 1\n" + stars + "wait 60\nquit\n");
+			bobLog = HostRun.Run(bob, DenSave.ToDen + LevelUpTests.CloseDialogs + "wait 2\nshow\n" + stars + "tap Gift_From_Friend/buttonClose\nwait 1\n" + stars + "wait 60\nquit\n");
 			bobAgain = HostRun.Run(bob, DenSave.ToDen + "wait 2\nshow\n" + stars + "quit\n");
 		}
 		finally { server.Stop(); }

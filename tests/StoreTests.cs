@@ -6,7 +6,7 @@ using Xunit;
 [Collection("GameServer")]
 public class StoreTests
 {
-	const string ToFurnishing = "tap Tutorial_Dialog/buttonOK\nwait 1\ntap shopBtn\nwait 1\ntap Shop/furnishingButton\nwait 1\n";
+	const string ToFurnishing = "tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\ntap shopBtn\nwait 1\ntap Shop/furnishingButton\nwait 1\n";
 
 	/// <summary>A den past the tutorial (level 4, 1000 gems, 11 stars), then the commands, each with a new run of the
 	/// game server stand-in (which turns metrics on with its first answer).</summary>

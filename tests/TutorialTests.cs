@@ -7,25 +7,69 @@ public class TutorialTests
 {
 	const string Ok = "tap Tutorial_Dialog/buttonOK\nwait 1\n";
 
+	/// <summary>The den's first room (Scenes.TutorialScene's initialDenTiles), each tile tapped on the dig bar.</summary>
+	const string MarkDen = "tap Tile_Earth_2_1\ntap Tile_Earth_3_1\ntap Tile_Earth_1_2\ntap Tile_Earth_2_2\ntap Tile_Earth_3_2\n"
+		+ "tap Tile_Earth_2_3\ntap Tile_Earth_3_3\ntap Tile_Earth_4_3\ntap Tile_Earth_2_4\ntap Tile_Earth_3_4\ntap Tile_Earth_4_4\ntap Tile_Earth_5_4\n"
+		+ "tap Tile_Earth_2_5\ntap Tile_Earth_3_5\ntap Tile_Earth_4_5\ntap Tile_Earth_5_5\ntap Tile_Earth_6_5\n";
+
+	static readonly string[] Steps = { "TutorialPortal", "TutorialRenameBunny", "TutorialDigBegin", "TutorialOutOfEnergy", "TutorialPlantCarrot",
+		"TutorialPickCarrot", "TutorialFeedCarrot", "TutorialDigEnd", "TutorialInteractGemDig", "TutorialGemCollect", "TutorialPortalBunny",
+		"TutorialFollowBunny", "TutorialQuestLog", "TutorialPlantCarrot2", "TutorialBuyDanceFloor", "TutorialPeckDisappear", "TutorialHowToShop",
+		"TutorialPlaceDanceFloor", "TutorialPlaceFirstFurnItem", "TutorialFindFurnitureInventory" };
+
 	[Fact]
-	public void ANewDenLeadsFromThePortalThroughNamingThePetToTheDenToDig()
+	public void ANewDenLeadsStepByStepFromThePortalToTheDanceFloor()
 	{
 		string log = NewPlayerTests.Run(HostRun.NewPlayerData(), DenSave.NewPlayerToDen + "wait 15\nshow\n" + Ok + Ok + "show\n"
 			// The pet the portal brought: its card, the name button the arrow points at, a new name.
 			+ "tap Tile_Open_13_0\nwait 1\ntap Object_Bunny/buttonCard\nwait 1\nshow\ntap Bunny_Card/buttonNameEdit\nwait 1\ntype Hoppy\nwait 1\nkey Return\nwait 2\n"
-			+ Ok + Ok + "wait 2\n" + Ok + "wait 5\nshow\nquit\n");
+			+ Ok + Ok + "wait 2\n" + Ok + "wait 5\n"
+			// The quest log is not this step's: its button does nothing.
+			+ "tap HUD_LeftButtons/questLogBtn\nwait 1\nshow\n"
+			// The shovel, the den's tiles marked, Go: the pet digs till it tires.
+			+ "tap HUD_RightButtons/digBtn\nwait 1\n" + Ok + MarkDen + "wait 1\nget Random InitState 1\ntap ModeBar_Digging/buttonGo\nwait 30\nshow\n"
+			+ Ok + Ok + "show\n"
+			// Carrot seeds on the first patch, grown at once for a star, picked, fed to the pet from the food bar.
+			+ "wait 3\ntap PlantPatch1\nwait 1\ndrag 000_0000002_CarrotSeeds PlantPatch1\nwait 5\n" + Ok
+			+ "tap Carrot Patch\nwait 1\ntap Object_PlantPatch/buttonFinishNow\nwait 1\ntap YesNo_Dialog/buttonYes\nwait 2\nshow\n"
+			+ "tap Carrot Patch\nwait 9\ntap Level_Up/closeButton\nwait 2\ntap HUD_RightButtons/foodBtn\nwait 1\ndrag *_Carrot Hoppy/mesh\nwait 33\n"
+			// Fed, the pet digs out the geode; set on it, it mines gems, collected with two taps.
+			+ Ok + Ok + "wait 1\nhold Zone/Bunnies/Hoppy 0.3 Geode\nwait 20\n" + "tap Tutorial_Dialog/buttonOK\nwait 6\ntap Geode\nwait 1\ntap Geode\nwait 6\n"
+			// The second pet through the portal, the goals, the quest log.
+			+ "tap Tutorial_Dialog/buttonOK\nwait 10\n" + "tap Tutorial_Dialog/buttonOK\nwait 12\n" + Ok + Ok + "tap Tutorial_Dialog/buttonOK\nwait 2\n"
+			+ "tap HUD_LeftButtons/questLogBtn\nwait 1\n" + Ok + "tap Quest_Log/buttonClose\nwait 2\n"
+			// Carrots again, then the market's store: the dance floor bought and placed from the furniture bar.
+			+ "tap Carrot Patch\nwait 1\ndrag 000_0000002_CarrotSeeds Carrot Patch\nwait 5\ntap Level_Up/closeButton\nwait 2\ntap Level_Up/closeButton\nwait 2\n"
+			+ "tap Tutorial_Dialog/buttonOK\nwait 5\ntap StoreModel\nwait 1\ntap Shop/furnishingButton\nwait 1\n" + Ok
+			+ "tap 001_DanceFloorHearts\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 6\n"
+			+ "tap HUD_RightButtons/decorateBtn\nwait 1\ntap ModeBar_Paint/furnitureButton\nwait 1\ndrag *_DanceFloorHearts Tile_Open_2_5\nwait 3\n"
+			// Breeding: the quest log's new goal, then the arrow at the dance floor.
+			+ Ok + "tap HUD_LeftButtons/questLogBtn\nwait 1\n" + Ok + "tap Quest_Log/buttonClose\nwait 2\n" + Ok + "wait 7\nshow\nquit\n");
 
 		string[] shows = Regex.Split(log, "^level: ", RegexOptions.Multiline);
-		Assert.Equal(5, shows.Length);
+		Assert.Equal(9, shows.Length);
 		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial / wow\n", shows[1]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to open bunny / card\n", shows[2]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to change bunny / name\n", shows[3]);
 		Assert.Contains("den: pet Hoppy at tile", shows[4]);
-		// The den is still to dig: the arrow points at the dig button and waits there.
+		// The den is still to dig: the arrow points at the dig button and waits there; the quest log stays shut.
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap shovel\n", shows[4]);
-		int renamed = log.IndexOf("Quest TutorialRenameBunny completed");
-		Assert.True(log.IndexOf("Quest TutorialPortal completed") < renamed && renamed > 0, log);
-		Assert.DoesNotContain("Quest TutorialDigBegin completed", log);
+		Assert.DoesNotContain("popup: Quest_Log", shows[4]);
+		// The marked den dug till the pet ran out of energy; that step's quest pays the carrot seeds' two gems.
+		Assert.Contains("den: dug 2,1\n", shows[5]);
+		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial / tuckered / out\n", shows[5]);
+		Assert.Contains("HUD_TopBar/labelGems: 2\n", shows[5]);
+		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to open seeds / menu\n", shows[6]);
+		// Grown for one of the 11 stars the tutorial started with.
+		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial carrots ready\n", shows[7]);
+		Assert.Contains("HUD_TopBar/labelStars: 10\n", shows[7]);
+		// The dance floor bought (20 of the 700 gems the second carrots' goal pays) and placed; the arrow waits there for the pets.
+		Assert.Contains("den: furniture Heart Dance Floor at tile", shows[8]);
+		Assert.Contains("HUD_TopBar/labelGems: 684\n", shows[8]);
+		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial put bunnies here\n", shows[8]);
+		for (int i = 0; i < Steps.Length; i++)
+			Assert.True(log.IndexOf("Quest " + Steps[i] + " completed") > (i == 0 ? 0 : log.IndexOf("Quest " + Steps[i - 1] + " completed")), Steps[i]);
+		Assert.DoesNotContain("Quest TutorialStartBreed completed", log);
 		Assert.DoesNotContain("Exception:", log);
 	}
 }

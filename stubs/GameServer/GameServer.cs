@@ -30,7 +30,11 @@ public class GameServer
 
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 	const int ScreenshotAwardSeconds = 24 * 60 * 60;
-	const int MessageSystemProperties = 2, MessageGift = 3, MessageDailyBonus = 7, MessageShareScreenShotBonus = 8;
+	const int MessageSystemProperties = 2, MessageGift = 3, MessageDailyBonus = 7, MessageShareScreenShotBonus = 8, MessageFacebookShareImage = 13;
+	/// <summary>The share page the client shows before posting a picture: the picture it saved beside the page, and a
+	/// comment field whose form the game's web view reports as "form?msg=COMMENT".</summary>
+	const string SharePage = "<html><body><img src=\"screenshot.png\" width=\"100%\">"
+		+ "<form action=\"form\"><input type=\"text\" name=\"msg\" autofocus><input type=\"submit\" value=\"Post\"></form></body></html>";
 
 	readonly object _lock = new object();
 	readonly Dictionary<string, Player> _players = new Dictionary<string, Player>();
@@ -246,6 +250,8 @@ public class GameServer
 			player.messages.Add(new Dictionary<string, object> {
 				{ "cMt", MessageSystemProperties },
 				{ "cMm", new Dictionary<string, object> { { "afA", true }, { "mfA", true }, { "disPImg", 1 } } } });
+			player.messages.Add(new Dictionary<string, object> {
+				{ "cMt", MessageFacebookShareImage }, { "cMm", new Dictionary<string, object> { { "cMFSiHtml", Uri.EscapeDataString(SharePage) } } } });
 			player.messages.AddRange(firstAnswerMessages);
 		}
 		return player;
