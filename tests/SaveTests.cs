@@ -6,11 +6,11 @@ using Xunit;
 [Collection("GameServer")]
 public class SaveTests
 {
-	/// <summary>The top bar's texts and the den's objects of the last `show` in the log.</summary>
+	/// <summary>The top bar's texts and the den's objects of the last `show` in the log (the moon moves with the clock).</summary>
 	static string LastDen(string log)
 	{
 		string screen = log.Substring(log.LastIndexOf("level: "));
-		return string.Join("\n", Regex.Matches(screen, @"HUD_TopBar/label\w+: [^\n]*|den: [^\n]*"));
+		return string.Join("\n", Regex.Matches(screen, @"HUD_TopBar/label\w+: [^\n]*|den: (?!moon)[^\n]*"));
 	}
 
 	[Fact]
