@@ -15,6 +15,12 @@ public static partial class Scenes
 			new Vector2(2, 3), new Vector2(3, 3), new Vector2(4, 3), new Vector2(2, 4), new Vector2(3, 4), new Vector2(4, 4), new Vector2(5, 4),
 			new Vector2(2, 5), new Vector2(3, 5), new Vector2(4, 5), new Vector2(5, 5), new Vector2(6, 5),
 		};
+		// The second room, dug for Peck's mini tramp: on from the den's bottom row to the tile its arrow points at (10,4).
+		fsm.digRoomTiles = new List<Vector2>
+		{
+			new Vector2(7, 5), new Vector2(8, 5), new Vector2(9, 5), new Vector2(10, 5), new Vector2(11, 5),
+			new Vector2(8, 4), new Vector2(9, 4), new Vector2(10, 4), new Vector2(11, 4), new Vector2(9, 3), new Vector2(10, 3),
+		};
 		// The market's store on the surface, under the tutorial's market camera: a tap opens the shop.
 		fsm.storeModel = new GameObject("StoreModel");
 		fsm.storeModel.transform.position = new Vector3(1f, 1f, 0f);
@@ -27,6 +33,10 @@ public static partial class Scenes
 	{
 		foreach (string name in new[] { "Tutorial_Dialog", "Tutorial_Dialog_No_Ok" })
 			hudManager.popupList.Find(p => p.name == name).hidesUI = false;
+		// Peck's gift (the mini tramp): its close button takes the gift into the inventory and shows the next popup.
+		Button giftClose = TapButton(Placeholders.Blank<Button>(hudManager.popupList.Find(p => p.name == "Gift").popupPrefab.gameObject, "buttonClose"), "Hide", -150f, -230f);
+		giftClose.closesParent = false;
+		giftClose.transform.localPosition += Vector3.back * 5f;
 		// The mode bars' own arrows (the furniture bar's points at the tutorial's furniture), as the tutorial's arrow templates.
 		foreach (HUDPopupItem item in hudManager.popupList)
 		{

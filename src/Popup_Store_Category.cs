@@ -115,6 +115,15 @@ public class Popup_Store_Category : Popup
 		button.UpdateUI();
 	}
 
+	/// <summary>Closing the store gives the touches, the underground camera and the world music back, as the sections' Hide does.</summary>
+	public override void Hide()
+	{
+		MonoSingletonNoCreate<InputManager>.instance.SetActiveTouchLayerSetWithName("Normal");
+		MonoSingletonNoCreate<Camera_Underground>.instance.camera.enabled = true;
+		MonoSingletonNoCreate<AudioManager>.instance.SetWorldMusic();
+		base.Hide();
+	}
+
 	public override void ButtonRelease(string inAction)
 	{
 		switch (inAction)

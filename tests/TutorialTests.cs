@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>A new player's den runs the tutorial: its dialogs and arrows lead from step to step, each step a quest.</summary>
+/// <summary>A new player's den runs the tutorial: its dialogs and arrows lead from step to step, each step a quest, to its end.</summary>
 [Collection("GameServer")]
 public class TutorialTests
 {
@@ -12,15 +12,22 @@ public class TutorialTests
 		+ "tap Tile_Earth_2_3\ntap Tile_Earth_3_3\ntap Tile_Earth_4_3\ntap Tile_Earth_2_4\ntap Tile_Earth_3_4\ntap Tile_Earth_4_4\ntap Tile_Earth_5_4\n"
 		+ "tap Tile_Earth_2_5\ntap Tile_Earth_3_5\ntap Tile_Earth_4_5\ntap Tile_Earth_5_5\ntap Tile_Earth_6_5\n";
 
+	/// <summary>The second room (Scenes.TutorialScene's digRoomTiles).</summary>
+	const string MarkRoom = "tap Tile_Earth_7_5\ntap Tile_Earth_8_5\ntap Tile_Earth_9_5\ntap Tile_Earth_10_5\ntap Tile_Earth_11_5\n"
+		+ "tap Tile_Earth_8_4\ntap Tile_Earth_9_4\ntap Tile_Earth_10_4\ntap Tile_Earth_11_4\ntap Tile_Earth_9_3\ntap Tile_Earth_10_3\n";
+
 	static readonly string[] Steps = { "TutorialPortal", "TutorialRenameBunny", "TutorialDigBegin", "TutorialOutOfEnergy", "TutorialPlantCarrot",
 		"TutorialPickCarrot", "TutorialFeedCarrot", "TutorialDigEnd", "TutorialInteractGemDig", "TutorialGemCollect", "TutorialPortalBunny",
 		"TutorialFollowBunny", "TutorialQuestLog", "TutorialPlantCarrot2", "TutorialBuyDanceFloor", "TutorialPeckDisappear", "TutorialHowToShop",
-		"TutorialPlaceDanceFloor", "TutorialPlaceFirstFurnItem", "TutorialFindFurnitureInventory" };
+		"TutorialPlaceDanceFloor", "TutorialPlaceFirstFurnItem", "TutorialFindFurnitureInventory", "TutorialUseDanceFloor", "TutorialUseDanceFloor2",
+		"TutorialStartBreed", "TutorialFinishBreed", "TutorialBabyBunny", "TutorialGetGiftFromPeck", "TutorialDigAnotherRoom", "TutorialPlaceMiniTramp",
+		"TutorialInteractTramp", "TutorialComplete" };
 
 	[Fact]
-	public void ANewDenLeadsStepByStepFromThePortalToTheDanceFloor()
+	public void ANewDenLeadsStepByStepFromThePortalToTheEndOfTheTutorial()
 	{
-		string log = NewPlayerTests.Run(HostRun.NewPlayerData(), DenSave.NewPlayerToDen + "wait 15\nshow\n" + Ok + Ok + "show\n"
+		string data = HostRun.NewPlayerData();
+		string log = NewPlayerTests.Run(data, DenSave.NewPlayerToDen + "wait 15\nshow\n" + Ok + Ok + "show\n"
 			// The pet the portal brought: its card, the name button the arrow points at, a new name.
 			+ "tap Tile_Open_13_0\nwait 1\ntap Object_Bunny/buttonCard\nwait 1\nshow\ntap Bunny_Card/buttonNameEdit\nwait 1\ntype Hoppy\nwait 1\nkey Return\nwait 2\n"
 			+ Ok + Ok + "wait 2\n" + Ok + "wait 5\n"
@@ -42,12 +49,23 @@ public class TutorialTests
 			+ "tap Carrot Patch\nwait 1\ndrag 000_0000002_CarrotSeeds Carrot Patch\nwait 5\ntap Level_Up/closeButton\nwait 2\ntap Level_Up/closeButton\nwait 2\n"
 			+ "tap Tutorial_Dialog/buttonOK\nwait 5\ntap StoreModel\nwait 1\ntap Shop/furnishingButton\nwait 1\n" + Ok
 			+ "tap 001_DanceFloorHearts\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 6\n"
-			+ "tap HUD_RightButtons/decorateBtn\nwait 1\ntap ModeBar_Paint/furnitureButton\nwait 1\ndrag *_DanceFloorHearts Tile_Open_2_5\nwait 3\n"
+			+ "tap HUD_RightButtons/decorateBtn\nwait 1\ntap ModeBar_Paint/furnitureButton\nwait 1\ndrag *_DanceFloorHearts Tile_Open_3_3\nwait 3\n"
 			// Breeding: the quest log's new goal, then the arrow at the dance floor.
-			+ Ok + "tap HUD_LeftButtons/questLogBtn\nwait 1\n" + Ok + "tap Quest_Log/buttonClose\nwait 2\n" + Ok + "wait 7\nshow\nquit\n");
+			+ Ok + "tap HUD_LeftButtons/questLogBtn\nwait 1\n" + Ok + "tap Quest_Log/buttonClose\nwait 2\n" + Ok + "wait 7\nshow\n"
+			// Both pets lifted onto it, the party, breeding finished for a star, the egg hatched.
+			+ "hold Zone/Bunnies/Ray 0.3 Tile_Open_3_3\nwait 2\nhold Zone/Bunnies/Hoppy 0.3 Tile_Open_3_3\nwait 2\n" + Ok
+			+ "tap Heart Dance Floor\nwait 1\ntap Object_BreedStart/buttonBreed\nwait 2\ntap Heart Dance Floor\nwait 1\n" + Ok
+			+ "tap Object_Breeding/buttonFinishNow\nwait 1\ntap YesNo_Dialog/buttonYes\nwait 3\n" + Ok + "wait 1\ntap Egg\nwait 2\n" + Ok + "tap Bunny_Birth/buttonClose\nwait 3\n"
+			// Peck's gift, the mini tramp; the goal; a second room dug, the tramp placed there and a pet put on it.
+			+ Ok + "wait 1\ntap Gift/buttonClose\nwait 2\n" + Ok + "wait 1\ntap HUD_LeftButtons/questLogBtn\nwait 1\n" + Ok + "tap Quest_Log/buttonClose\nwait 2\n"
+			+ "tap HUD_RightButtons/digBtn\nwait 1\n" + Ok + MarkRoom + "wait 1\ntap ModeBar_Digging/buttonGo\nwait 30\n"
+			+ Ok + "tap HUD_RightButtons/decorateBtn\nwait 1\ntap ModeBar_Paint/furnitureButton\nwait 1\ndrag *_MiniTramp Tile_Open_9_4\nwait 3\n"
+			+ Ok + "hold Zone/Bunnies/Ray 0.3 Mini Tramp\nwait 5\n" + Ok + Ok + "wait 1\nshow\n"
+			// The end: the pets bar opens.
+			+ "tap HUD_RightButtons/bunnyBtn\nwait 1\nshow\nquit\n");
 
 		string[] shows = Regex.Split(log, "^level: ", RegexOptions.Multiline);
-		Assert.Equal(9, shows.Length);
+		Assert.Equal(11, shows.Length);
 		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial / wow\n", shows[1]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to open bunny / card\n", shows[2]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to change bunny / name\n", shows[3]);
@@ -67,9 +85,18 @@ public class TutorialTests
 		Assert.Contains("den: furniture Heart Dance Floor at tile", shows[8]);
 		Assert.Contains("HUD_TopBar/labelGems: 684\n", shows[8]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial put bunnies here\n", shows[8]);
+		// The egg hatched (a third pet), the second room dug, the tramp in it; at the end the arrow shows the new goals, the pets bar opens.
+		Assert.Contains("HUD_TopBar/labelBunnies: 3/6\n", shows[9]);
+		Assert.Contains("den: dug 10,4\n", shows[9]);
+		Assert.Contains("den: furniture Mini Tramp turned 0 pets Ray", shows[9]);
+		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial new goals\n", shows[9]);
+		Assert.Contains("popup: ModeBar_Bunnies\n", shows[10]);
 		for (int i = 0; i < Steps.Length; i++)
 			Assert.True(log.IndexOf("Quest " + Steps[i] + " completed") > (i == 0 ? 0 : log.IndexOf("Quest " + Steps[i - 1] + " completed")), Steps[i]);
-		Assert.DoesNotContain("Quest TutorialStartBreed completed", log);
 		Assert.DoesNotContain("Exception:", log);
+
+		// The save holds the tutorial complete: the next start opens the den with it done.
+		log = NewPlayerTests.Run(data, DenSave.ToDen + "get TutorialManager IsEntireTutorialCompleted\nquit\n");
+		Assert.Contains("[Host] get TutorialManager IsEntireTutorialCompleted: True\n", log);
 	}
 }
