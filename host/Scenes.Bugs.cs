@@ -12,9 +12,6 @@ public static partial class Scenes
 		hudManager.leftButtons.bugLogBtn.closesParent = false;
 		Popup_Bugs bugLog = (Popup_Bugs)hudManager.GetPopupPrefabWithName("Bug_Log");
 		TapButton(Placeholders.Blank<Button>(bugLog.gameObject, "buttonClose"), "Hide", 300f, 300f);
-		// Its arrow points at nothing until the first bug caught sets one.
-		bugLog.arrow.follow2DTransform = null;
-		bugLog.arrow.follow3DTransform = null;
 		if (!Game.showParts.Contains(ShowBugs)) Game.showParts.Add(ShowBugs);
 	}
 

@@ -13,7 +13,6 @@ public static partial class Scenes
 			.buttonTemplate = ButtonPrefab(typeof(Button_BunnyCollection), hud.layer);
 		Popup browser = CollectionPopup(hud, hudManager, "Collections", typeof(Popup_Collections));
 		Button collectionsButton = TapButton(Placeholders.Blank<Button>(hudManager.leftButtons.gameObject, "collectionsBtn"), "Show:Collections", 10f, 487f);
-		collectionsButton.GetComponent<BoxCollider>().size = new Vector3(100f, 60f, 10f);	// clear of the debug hide-UI button beside it
 		collectionsButton.targetResponder = hudManager;
 		collectionsButton.closesParent = false;
 		TapButton(Placeholders.Blank<Button>(browser.gameObject, "buttonBunnyCollection"), "Show:Bunny_Collection", 0f, 60f).targetResponder = hudManager;

@@ -229,10 +229,11 @@ public static partial class Scenes
 	static T FillPopup<T>(T popup) where T : Popup
 	{
 		Placeholders.Fill(popup, "followTransform");
-		// Its parts (scrollers, arrows, badges...) hold their own references; buttons get theirs from the popup.
+		// Its parts (scrollers, arrows, badges...) hold their own references; buttons get theirs from the popup. An arrow
+		// points at nothing until the game gives it a target.
 		foreach (Transform child in popup.transform)
 			foreach (MonoBehaviour part in child.GetComponents<MonoBehaviour>())
-				if (!(part is Touchable)) Placeholders.Fill(part);
+				if (!(part is Touchable)) Placeholders.Fill(part, "follow2DTransform", "follow3DTransform");
 		// A text box fit reads the label and the collider on its own object.
 		foreach (TextFitToBox fit in popup.GetComponentsInChildren<TextFitToBox>(true))
 		{
@@ -265,6 +266,15 @@ public static partial class Scenes
 			return g;
 		}
 		finally { EngineHost.assetMode--; }
+	}
+
+	/// <summary>A HUD button (NAME, a child of the HUD) that shows the popup of the release action "Show:POPUP" through the HUDManager.</summary>
+	static Button HudShowButton(GameObject hud, HUDManager hudManager, string name, string releaseAction, float x, float y)
+	{
+		Button button = HudChild<Button>(hud, name, "targetResponder", "parent_Responder", "notificationBadge", "touchCam", "hud_Camera");
+		TapButton(button, releaseAction, x, y).targetResponder = hudManager;
+		button.registerAtStart = true;
+		return button;
 	}
 
 	/// <summary>A button a touch can reach: its collider at a local position, and the action it sends its popup.</summary>

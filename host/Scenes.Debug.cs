@@ -14,10 +14,7 @@ public static partial class Scenes
 	static void DebugParts(GameObject hud, HUDManager hudManager)
 	{
 		Vector2 res = MonoSingletonNoCreate<PlatformManager>.instance.resolution;
-		Button debugButton = HudChild<Button>(hud, "DebugBtn", "targetResponder", "parent_Responder", "notificationBadge", "touchCam", "hud_Camera");
-		TapButton(debugButton, "Show:Debug", 120f, res.y - 60f).targetResponder = hudManager;
-		debugButton.registerAtStart = true;
-		debugButton.gameObject.AddComponent<DebugHideInReleaseMode>();
+		HudShowButton(hud, hudManager, "DebugBtn", "Show:Debug", 120f, res.y - 60f).gameObject.AddComponent<DebugHideInReleaseMode>();
 		GameObject hideUI = new GameObject("DebugHideUI");
 		hideUI.layer = hud.layer;
 		hideUI.transform.parent = hud.transform;

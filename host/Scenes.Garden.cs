@@ -55,8 +55,6 @@ public static partial class Scenes
 		Button_Inventory button = bar.buttonTemplate.GetComponent<Button_Inventory>();
 		button.draggable = true;
 		if (button.iconQuad.GetComponent<Renderer>() == null) button.iconQuad.AddComponent<Renderer>();
-		bar.arrow.follow2DTransform = null;
-		bar.arrow.follow3DTransform = null;
 		bar.arrow.gameObject.SetActive(false);
 	}
 }

@@ -1,5 +1,5 @@
 // The quest log's prefab parts (3_Core HUD): the left bar's quest button with its count badge, the
-// modal backdrop's sprite, the log's close button and idle arrow, and the complete goal's collect button.
+// modal backdrop's sprite, the log's close button and the complete goal's collect button.
 using UnityEngine;
 
 public static partial class Scenes
@@ -17,11 +17,8 @@ public static partial class Scenes
 		if (hudManager.modalPopupBG == null) hudManager.modalPopupBG = Placeholders.Blank<TouchBlocker>(hudManager.gameObject, "modalPopupBG");
 		hudManager.modalPopupBG.sprite = Placeholders.Blank<exSprite>(hudManager.modalPopupBG.gameObject, "sprite");
 
-		Popup_Quest_Items questLog = (Popup_Quest_Items)hudManager.popupList.Find(p => p.name == "Quest_Log").popupPrefab;
+		Popup questLog = hudManager.popupList.Find(p => p.name == "Quest_Log").popupPrefab;
 		TapButton(Placeholders.Blank<Button>(questLog.gameObject, "buttonClose"), "Hide", 300f, 300f);
-		// Its arrow points at nothing until the tutorial hands it one.
-		questLog.arrow.follow2DTransform = null;
-		questLog.arrow.follow3DTransform = null;
 		Popup questComplete = hudManager.popupList.Find(p => p.name == "Quest_Complete").popupPrefab;
 		TapButton(Placeholders.Blank<Button>(questComplete.gameObject, "buttonCollect"), "Hide", 0f, -300f);
 	}

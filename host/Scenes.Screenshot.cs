@@ -7,9 +7,7 @@ public static partial class Scenes
 	static void ScreenshotPopup(GameObject hud, HUDManager hudManager)
 	{
 		Vector2 res = MonoSingletonNoCreate<PlatformManager>.instance.resolution;
-		Button cameraButton = HudChild<Button>(hud, "ScreenshotBtn", "targetResponder", "parent_Responder", "notificationBadge", "touchCam", "hud_Camera");
-		TapButton(cameraButton, "Show:Screenshot", res.x - 100f, res.y - 140f).targetResponder = hudManager;
-		cameraButton.registerAtStart = true;
+		HudShowButton(hud, hudManager, "ScreenshotBtn", "Show:Screenshot", res.x - 100f, res.y - 140f);
 
 		Popup_Screenshot screenshot = (Popup_Screenshot)hudManager.popupList.Find(p => p.name == "Screenshot").popupPrefab;
 		screenshot.quadIcon.AddComponent<Renderer>();

@@ -7,9 +7,7 @@ public static partial class Scenes
 	static void SettingsPopups(GameObject hud, HUDManager hudManager)
 	{
 		Vector2 res = MonoSingletonNoCreate<PlatformManager>.instance.resolution;
-		Button settingsButton = HudChild<Button>(hud, "SettingsBtn", "targetResponder", "parent_Responder", "notificationBadge", "touchCam", "hud_Camera");
-		TapButton(settingsButton, "Show:Settings", res.x - 100f, res.y - 60f).targetResponder = hudManager;
-		settingsButton.registerAtStart = true;
+		HudShowButton(hud, hudManager, "SettingsBtn", "Show:Settings", res.x - 100f, res.y - 60f);
 
 		Popup_Settings settings = (Popup_Settings)hudManager.popupList.Find(p => p.name == "Settings").popupPrefab;
 		settings.soundFXSlider.prefsKey = "SFXVolume";

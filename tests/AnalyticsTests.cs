@@ -7,10 +7,7 @@ public class AnalyticsTests
 	[Fact]
 	public void TheStoreScreensAndThePurchaseReachTheServerAndTheSentBatchesAreEmptied()
 	{
-		string data;
-		GameServer first = NetworkTests.StartServer(new StringWriter());
-		try { data = DenSave.NewDenPastTutorial(); }
-		finally { first.Stop(); }
+		string data = DenSave.NewDenPastTutorialOnItsOwnServer();
 
 		StringWriter serverLog = new StringWriter();
 		GameServer server = NetworkTests.StartServer(serverLog);

@@ -37,10 +37,7 @@ public class AssetBundleTests
 	[Fact]
 	public void ANewBundleVersionFromTheServerAsksForARestart()
 	{
-		string data;
-		GameServer first = NetworkTests.StartServer(new StringWriter());
-		try { data = DenSave.NewDenPastTutorial(); }
-		finally { first.Stop(); }
+		string data = DenSave.NewDenPastTutorialOnItsOwnServer();
 		GameServer server = NetworkTests.StartServer(new StringWriter());
 		server.firstAnswerMessages.Add(new Dictionary<string, object> { { "cMt", 9 }, { "cMm", new Dictionary<string, object> { { "abAsd", "2" } } } });
 		string log;

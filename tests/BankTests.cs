@@ -27,10 +27,7 @@ public class BankTests
 	[Fact]
 	public void APurchaseTheBillerApprovesCreditsThePacksGemsAndLogsIt()
 	{
-		string data;
-		GameServer first = NetworkTests.StartServer(new StringWriter());
-		try { data = DenSave.NewDenPastTutorial(); }
-		finally { first.Stop(); }
+		string data = DenSave.NewDenPastTutorialOnItsOwnServer();
 		StringWriter serverLog = new StringWriter();
 		GameServer server = NetworkTests.StartServer(serverLog);
 		StringWriter log = new StringWriter();

@@ -28,6 +28,14 @@ public static class DenSave
 		return data;
 	}
 
+	/// <summary>A new den past the tutorial, made with a game server stand-in of its own, for a test that then starts the one it watches.</summary>
+	public static string NewDenPastTutorialOnItsOwnServer()
+	{
+		GameServer server = NetworkTests.StartServer(new StringWriter());
+		try { return NewDenPastTutorial(); }
+		finally { server.Stop(); }
+	}
+
 	/// <summary>With the game server stand-in up: a new den past the tutorial, its save changed by edit, then a start running the commands from the den.</summary>
 	public static string RunPastTutorial(string commands, Action<BVModels.GlobalState> edit = null)
 	{

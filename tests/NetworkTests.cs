@@ -27,10 +27,7 @@ public class NetworkTests
 	[Fact]
 	public void NetworkControlRequestsGuidsAndAnalyticsLinesReachTheServer()
 	{
-		string data;
-		GameServer first = StartServer(new StringWriter());
-		try { data = DenSave.NewDenPastTutorial(); }
-		finally { first.Stop(); }
+		string data = DenSave.NewDenPastTutorialOnItsOwnServer();
 
 		// A new server run sends the client its settings (analytics on) with its first answer, the
 		// GUID block the den asks for as it loads. Then two visits to the shop make an analytics

@@ -36,8 +36,8 @@ public class ScreenshotTests
 		{
 			string data = DenSave.NewDenPastTutorial();
 			SocialTests.SignInAs(data, "1301", "Ann", "Smith");
-			log = HostRun.Run(data, DenSave.ToDen + LevelUpTests.CloseDialogs + "tap SettingsBtn\nwait 1\ntap Settings/buttonAccount\nwait 1\ntap buttonFBLink\nwait 1\n"
-				+ "tap MM_Confirm_Account/buttonYes\nwait 1\ntap OK_Dialog/buttonOK\nwait 1\ntap Quest_Complete/buttonCollect\nwait 1\ntap ScreenshotBtn\nwait 1\nget PlayerData stars\n"
+			log = HostRun.Run(data, DenSave.ToDen + LevelUpTests.CloseDialogs + SocialTests.LinkFacebook
+				+ "tap Quest_Complete/buttonCollect\nwait 1\ntap ScreenshotBtn\nwait 1\nget PlayerData stars\n"
 				+ "tap postToFacebook\nwait 1\nshow\ntype Nice den!\nwait 1\nshow\ntap OK_Dialog/buttonOK\nwait 5\nshow\n"
 				+ "tap Star_Reward/buttonClose\nwait 1\nget PlayerData stars\ntap ScreenshotBtn\nframes 5\nshow\nquit\n");
 		}

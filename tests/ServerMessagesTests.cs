@@ -11,10 +11,7 @@ public class ServerMessagesTests
 	/// <summary>A den past the tutorial, then each commands in a start of its own, the server stand-in sending the messages with its first answer to the first.</summary>
 	static string[] RunWithMessages(Dictionary<int, Dictionary<string, object>> messages, params string[] runs)
 	{
-		string data;
-		GameServer first = NetworkTests.StartServer(new StringWriter());
-		try { data = DenSave.NewDenPastTutorial(); }
-		finally { first.Stop(); }
+		string data = DenSave.NewDenPastTutorialOnItsOwnServer();
 		string[] logs = new string[runs.Length];
 		for (int i = 0; i < runs.Length; i++)
 		{
@@ -74,10 +71,7 @@ public class ServerMessagesTests
 	[Fact]
 	public void TheServersSystemPropertiesSetHowOftenAnalyticsAreSent()
 	{
-		string data;
-		GameServer first = NetworkTests.StartServer(new StringWriter());
-		try { data = DenSave.NewDenPastTutorial(); }
-		finally { first.Stop(); }
+		string data = DenSave.NewDenPastTutorialOnItsOwnServer();
 		GameServer server = NetworkTests.StartServer(new StringWriter());
 		server.firstAnswerMessages.Add(new Dictionary<string, object> { { "cMt", 2 }, { "cMm", new Dictionary<string, object> { { "svToStat", 5 } } } });
 		string log;

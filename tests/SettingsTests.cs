@@ -41,10 +41,7 @@ public class SettingsTests
 	[Fact]
 	public void AMessageFromTheNewsPageIsIgnoredAndThePageStaysOpen()
 	{
-		string data, log;
-		GameServer first = NetworkTests.StartServer(new StringWriter());
-		try { data = DenSave.NewDenPastTutorial(); }
-		finally { first.Stop(); }
+		string data = DenSave.NewDenPastTutorialOnItsOwnServer(), log;
 		// The server points the news at a page of its own with a form (its "/ingame" path gets the language).
 		Directory.CreateDirectory(Path.Combine(data, "en"));
 		File.WriteAllText(Path.Combine(data, "en", "ingame"), "<html><body><form action=\"form\"><input type=\"text\" name=\"msg\" autofocus></form></body></html>");

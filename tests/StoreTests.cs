@@ -12,10 +12,7 @@ public class StoreTests
 	/// game server stand-in (which turns metrics on with its first answer).</summary>
 	public static string RunInDen(string commands, StringWriter serverLog = null)
 	{
-		string data;
-		GameServer first = NetworkTests.StartServer(new StringWriter());
-		try { data = DenSave.NewDenPastTutorial(); }
-		finally { first.Stop(); }
+		string data = DenSave.NewDenPastTutorialOnItsOwnServer();
 		GameServer server = NetworkTests.StartServer(serverLog ?? new StringWriter());
 		try { return HostRun.Run(data, DenSave.ToDen + commands + "quit\n"); }
 		finally { server.Stop(); }
