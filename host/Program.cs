@@ -1,6 +1,5 @@
 // The start: runs the game as a player does. Arguments: [--data DIR] [--lang LANGUAGE]
-// [--resources DIR] [--device MODEL]; or TT_PLAYER_DATA, TT_LANGUAGE, TT_RESOURCES, TT_DEVICE;
-// TT_SEED seeds Random, so a run repeats the same draws.
+// [--resources DIR] [--device MODEL]; or TT_PLAYER_DATA, TT_LANGUAGE, TT_RESOURCES, TT_DEVICE.
 // Commands are read from standard input (see Game).
 using System;
 using UnityEngine;
@@ -21,8 +20,6 @@ public static class Program
 			else if (args[i] == "--device") device = args[++i];
 		}
 		if (!string.IsNullOrEmpty(device)) SystemInfo.deviceModel = device;
-		string seed = Environment.GetEnvironmentVariable("TT_SEED");
-		if (!string.IsNullOrEmpty(seed)) UnityEngine.Random.seed = int.Parse(seed);
 		Game game = new Game(data, lang, string.IsNullOrEmpty(resources) ? null : resources);
 		game.Boot();
 		string line;

@@ -28,11 +28,10 @@ public static class HostRun
 			WorkingDirectory = AppContext.BaseDirectory,
 		};
 		foreach (string a in new[] { "exec", host, "--data", playerData, "--lang", language }) psi.ArgumentList.Add(a);
-		psi.Environment["TT_SEED"] = "1"; // the same draws each run: a pet wanders the same way
 		if (env != null) foreach (var e in env) psi.Environment[e.Key] = e.Value;
 		using (Process p = Process.Start(psi))
 		{
-			p.StandardInput.Write(commands);
+			p.StandardInput.Write("get Random InitState 1\n" + commands); // the same draws each run: a pet wanders the same way
 			p.StandardInput.Close();
 			var err = p.StandardError.ReadToEndAsync();
 			string output = p.StandardOutput.ReadToEnd();
