@@ -1,5 +1,5 @@
 // Stand-in for Loom: RunAsync runs work on a worker thread; QueueOnMainThread queues work that the Loom object runs
-// on the main thread in its next Update.
+// on the main thread in its next Update, which first waits for the running work, so a run's frames repeat.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -9,6 +9,7 @@ public class Loom : MonoBehaviour
 {
 	static Loom current;
 	static readonly List<Action> queued = new List<Action>();
+	static int running;
 
 	// Called from the main thread; makes the Loom object that runs queued work.
 	public static void RunAsync(Action work)
@@ -19,6 +20,10 @@ public class Loom : MonoBehaviour
 			DontDestroyOnLoad(go);
 			current = go.AddComponent<Loom>();
 		}
+		lock (queued)
+		{
+			running++;
+		}
 		ThreadPool.QueueUserWorkItem(state =>
 		{
 			try
@@ -28,6 +33,11 @@ public class Loom : MonoBehaviour
 			catch (Exception e)
 			{
 				Debug.LogError(e.ToString());
+			}
+			lock (queued)
+			{
+				running--;
+				Monitor.PulseAll(queued);
 			}
 		});
 	}
@@ -45,6 +55,7 @@ public class Loom : MonoBehaviour
 		Action[] toRun;
 		lock (queued)
 		{
+			while (running > 0) Monitor.Wait(queued);
 			toRun = queued.ToArray();
 			queued.Clear();
 		}
