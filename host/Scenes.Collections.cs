@@ -29,7 +29,7 @@ public static partial class Scenes
 		popupObject.transform.parent = hud.transform;
 		popupObject.transform.localPosition = new Vector3(res.x / 2f, res.y / 2f, 0f);
 		popupObject.SetActive(false);
-		Popup popup = FillPopup((Popup)popupObject.AddComponent(type));
+		Popup popup = FillPopup(LocalizedLabels((Popup)popupObject.AddComponent(type)));
 		TapButton(Placeholders.Blank<Button>(popupObject, "buttonClose"), "Hide", 0f, -200f);
 		hudManager.popupList.Add(new HUDPopupItem { name = name, popupPrefab = popup });
 		return popup;

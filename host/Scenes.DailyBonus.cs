@@ -15,7 +15,7 @@ public static partial class Scenes
 		TapButton(Placeholders.Blank<Button>(dailyBonus.gameObject, "buttonCollect"), "Hide", 0f, -300f);
 		// Each day's card says which day is today and which is tomorrow.
 		Button_Daily_Bonus_Item card = dailyBonus.dailyBonusItemTemplate.GetComponent<Button_Daily_Bonus_Item>();
-		Placeholders.Blank<TextMesh>(card.groupToday, "labelToday").gameObject.AddComponent<TextMeshLocalize>().key = LocalizationDefIds.C_DAILY_BONUS_TODAY;
-		Placeholders.Blank<TextMesh>(card.groupTomorrow, "labelTomorrow").gameObject.AddComponent<TextMeshLocalize>().key = LocalizationDefIds.C_DAILY_BONUS_TOMORROW;
+		Localized(Placeholders.Blank<TextMesh>(card.groupToday, "labelToday"), LocalizationDefIds.C_DAILY_BONUS_TODAY);
+		Localized(Placeholders.Blank<TextMesh>(card.groupTomorrow, "labelTomorrow"), LocalizationDefIds.C_DAILY_BONUS_TOMORROW);
 	}
 }

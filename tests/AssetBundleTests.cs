@@ -45,7 +45,7 @@ public class AssetBundleTests
 		finally { server.Stop(); }
 
 		// The den's bundles are version 1: the warning says the game restarts, and OK goes back through the main menu.
-		Assert.Contains("Warning/labelDialogText: An / update / to / Tunnel / Town / has / been / downloaded.", log);
+		Assert.Contains("Warning/labelDialogText: An update to Tunnel Town has been / downloaded.", log);
 		Assert.Contains("Loading level 4_MainMenu", log.Substring(log.IndexOf("popup: Warning")));
 		Assert.DoesNotContain("Exception:", log);
 	}

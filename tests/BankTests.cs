@@ -19,7 +19,7 @@ public class BankTests
 		Assert.DoesNotContain("buttonsGroup/001_Gems1/bonusAmountName", log);
 		Assert.Contains("purchase failed : com.example.bunnies.gems2", log);
 		Assert.Contains("Generic_Dialog/titleLabel: Alert", log);
-		Assert.Contains("Generic_Dialog/labelDialogText: Unibill / purchase / failed / Google", log);
+		Assert.Contains("Generic_Dialog/labelDialogText: Unibill purchase failed Google", log);
 		Assert.Contains("[Host] get PlayerData gems: 1000", log);
 		Assert.DoesNotContain("Exception:", log);
 	}
@@ -49,7 +49,7 @@ public class BankTests
 			server.Stop();
 		}
 
-		Assert.Contains("Generic_Dialog/labelDialogText: Unibill / purchase / success", log.ToString());
+		Assert.Contains("Generic_Dialog/labelDialogText: Unibill purchase success", log.ToString());
 		Assert.Contains("labelGems: 1,600", log.ToString());
 		string seen;
 		lock (serverLog) seen = serverLog.ToString();

@@ -67,7 +67,7 @@ public class BreedingTests
 		});
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
-		Assert.Contains("OK_Dialog/labelDialogText: Error / need / gems / to / breed", shows[2]);
+		Assert.Contains("OK_Dialog/labelDialogText: Error need gems to breed", shows[2]);
 		Assert.Contains("labelGems: 5", shows[2]);
 		Assert.DoesNotContain("Object_Breeding", shows[2]);
 		Assert.DoesNotContain("Exception:", log);

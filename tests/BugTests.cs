@@ -35,7 +35,7 @@ public class BugTests
 		Assert.DoesNotContain("den: bug", shows[3]);
 		Assert.DoesNotContain("den: gem", shows[3]);
 		Assert.Contains("HUD_TopBar/labelGems: " + (1000 + value).ToString("N0", CultureInfo.InvariantCulture) + "\n", shows[3]);
-		Assert.Contains("OK_Dialog/labelDialogText: Bug / collection / caught / start", shows[3]);
+		Assert.Contains("OK_Dialog/labelDialogText: Bug collection caught start", shows[3]);
 		// The log counts it under its pattern's name; the others are still unknown.
 		string name = PatternNames[int.Parse(bug.Groups[1].Value)];
 		Assert.Contains("popup: Bug_Log", shows[4]);

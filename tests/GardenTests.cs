@@ -32,7 +32,7 @@ public class GardenTests
 		Assert.Contains("ModeBar_Seed/scroller/buttonsGroup/000_0000002_CarrotSeeds/labelTime: 30 Time sec", shows[1]);
 		// Radish seeds cost more than the player has: refused with a dialog, the patch stays clear.
 		Assert.Contains("HUD_TopBar/labelGems: 3\n", shows[2]);
-		Assert.Contains("OK_Dialog/labelDialogText: Error / cant / afford", shows[2]);
+		Assert.Contains("OK_Dialog/labelDialogText: Error cant afford", shows[2]);
 		Assert.Contains("den: plant patch 1 PlantPatch1 (Clear)", shows[2]);
 		// Carrot seeds planted: the gems are taken and the patch grows carrots, small at first.
 		Assert.Contains("HUD_TopBar/labelGems: 1\n", shows[3]);

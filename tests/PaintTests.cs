@@ -37,7 +37,7 @@ public class PaintTests
 		Assert.Matches(@"den: decoration wall Wall_Stripes_Blue floor - pipe - on \d+ tiles\n", shows[2]);
 		Assert.DoesNotContain("den: decoration wall -", shows[2]);
 		// The level 9 wallpaper can't be chosen at level 4: the room keeps its stripes.
-		Assert.Contains("OK_Dialog/labelDialogText: Too / low / level / 9", shows[3]);
+		Assert.Contains("OK_Dialog/labelDialogText: Too low level 9", shows[3]);
 		Assert.Contains("HUD_TopBar/labelGems: 995\n", shows[3]);
 		Assert.Contains("den: decoration wall Wall_Stripes_Blue floor - pipe -", shows[3]);
 		// The wood floor goes on under the stripes.

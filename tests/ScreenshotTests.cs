@@ -47,7 +47,7 @@ public class ScreenshotTests
 		Assert.Contains("HTML/titleLabel: Social share screenshot", log);
 		Assert.Contains("CallFromJS[form?msg=Nice+den!]", log);
 		Assert.Contains("Facebook stand-in: photo posted as 1301_1", log);
-		Assert.Contains("OK_Dialog/labelDialogText: Share / burrow / success / msg", log);
+		Assert.Contains("OK_Dialog/labelDialogText: Share burrow success msg", log);
 		// The award (gift 721's star) is credited once: the next screenshot offers none.
 		Assert.Contains("popup: Star_Reward", log);
 		MatchCollection stars = Regex.Matches(log, @"get PlayerData stars: (\d+)");

@@ -35,13 +35,13 @@ public class SocialTests
 		lock (serverLog) seen = serverLog.ToString();
 
 		Assert.Contains("MM_Confirm_Account/labelUserName: Ann Smith", link);
-		Assert.Contains("OK_Dialog/labelDialogText: Social / link / success / Facebook", link);
+		Assert.Contains("OK_Dialog/labelDialogText: Social link success Facebook", link);
 		Assert.Contains("gateway lATS", seen);
 		// After a restart the account popup shows the linked account; unlinking asks, then the den is local again.
 		Assert.Contains("Settings_Account_Android/labelFBText: Ann Smith", restart);
 		Assert.Contains("Settings_Account_Android/labelBottomText: Settings burrow saved online", restart);
 		Assert.Contains("MM_Confirm_Account/labelDialogText: Confirm account unlink from Facebook", restart);
-		Assert.Contains("OK_Dialog/labelDialogText: Social / unlink / success / Facebook", restart);
+		Assert.Contains("OK_Dialog/labelDialogText: Social unlink success Facebook", restart);
 		Assert.StartsWith("labelBottomText: Settings burrow not saved", restart.Substring(restart.LastIndexOf("labelBottomText: ")));
 		Assert.Contains("-> {\"s\":true,\"sAtUn\":\"fb\"}", seen);
 		Assert.DoesNotContain("Exception:", link + restart);

@@ -42,8 +42,8 @@ public class StoreTests
 		Assert.Contains("Store_Buy_Item/labelName: Comfy Bed", log);
 		// Gems for the bed, stars for the lamp; the 5000-gem bed and the level 9 bed change nothing.
 		Assert.Equal("1,000/11 990/11 990/8 990/8 990/8", Balances(log));
-		Assert.Contains("OK_Dialog/labelDialogText: Error / cant / afford", log);
-		Assert.Contains("OK_Dialog/labelDialogText: Store / level / up / first", log);
+		Assert.Contains("OK_Dialog/labelDialogText: Error cant afford", log);
+		Assert.Contains("OK_Dialog/labelDialogText: Store level up first", log);
 		Assert.Matches(@"GetInventoryItem 5300: \{ownedNumber=1,", log);
 		Assert.Matches(@"GetInventoryItem 5310: \{ownedNumber=1,", log);
 		Assert.Contains("GetInventoryItem 5311: null", log);

@@ -66,7 +66,7 @@ public class TutorialTests
 
 		string[] shows = Regex.Split(log, "^level: ", RegexOptions.Multiline);
 		Assert.Equal(11, shows.Length);
-		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial / wow\n", shows[1]);
+		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial wow\n", shows[1]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to open bunny / card\n", shows[2]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to change bunny / name\n", shows[3]);
 		Assert.Contains("den: pet Hoppy at tile", shows[4]);
@@ -75,7 +75,7 @@ public class TutorialTests
 		Assert.DoesNotContain("popup: Quest_Log", shows[4]);
 		// The marked den dug till the pet ran out of energy; that step's quest pays the carrot seeds' two gems.
 		Assert.Contains("den: dug 2,1\n", shows[5]);
-		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial / tuckered / out\n", shows[5]);
+		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial tuckered out\n", shows[5]);
 		Assert.Contains("HUD_TopBar/labelGems: 2\n", shows[5]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to open seeds / menu\n", shows[6]);
 		// Grown for one of the 11 stars the tutorial started with.
