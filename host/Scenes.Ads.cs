@@ -1,6 +1,6 @@
 // 3_Core's rewarded video parts: the FyberSDK object (SponsorPaySDK, its button responder and log, the
-// UIFyberAdds test panel) with its settings, the store's watch button it shows, and the reward popup's button
-// (both in front of the HUD's buttons).
+// UIFyberAdds test panel; its settings come from AdControlChart as it inits), the store's watch button it
+// shows, and the reward popup's button (both in front of the HUD's buttons).
 using UnityEngine;
 
 public static partial class Scenes
@@ -17,17 +17,6 @@ public static partial class Scenes
 		watch.label = Placeholders.Blank<TextMesh>(watch.gameObject, "label");
 		watch.closesParent = false;
 		sdk.rewardVideoButtons = new[] { watch };
-		// Its settings as the prefab holds them: AdControlChart's rows (the chart's asset bundle copy is not there to load).
-		sdk.adControlDef = CSVReader<AdControlDef>.LoadCSV("AdControl_1", ((TextAsset)Resources.Load("Charts/AdControlChart")).text).ToArray();
-		AdControlDef first = sdk.adControlDef[0];
-		sdk.dontUseTimer = first.dontUseTimer;
-		sdk.useRewardVideoTimer = first.useRewardTimer;
-		sdk.useGroupTimer = first.useGroupTimer;
-		sdk.showRewardVideoCount = first.showRewardCount;
-		sdk.rewardGroupCount = first.rewardGroupCount;
-		sdk.rewardValue = first.rewardValue;
-		sdk.rewardVideoTimer = first.rewardVideoTimer;
-		sdk.rewardVideoGroupTimer = first.rewardGroupTimer;
 		Placeholders.Fill(sdk);
 		watch.targetResponder = sdk.buttonResponder;
 		UIFyberAdds panel = Placeholders.Blank<UIFyberAdds>(sdkObject, "UIFyberAdds");

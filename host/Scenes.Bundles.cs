@@ -1,5 +1,6 @@
 // 2_Control's asset bundles, as the scene's AssetBundleControl holds them: the versions are asked from the server
-// (reloadVersionNumbersFromServer), and the SD atlas bundle's texture goes to its atlas's material;
+// (reloadVersionNumbersFromServer), the SD atlas bundle's texture goes to its atlas's material, and the charts' bundle
+// carries the charts' version;
 // beside it, for the session, the unloader that frees unused assets every half hour.
 using UnityEngine;
 
@@ -15,6 +16,8 @@ public static partial class Scenes
 		AssetBundleItem bundle = new AssetBundleItem { name = "AtlasesSD", fileName = "AtlasesSD", quality = AssetBundleQuality.SD };
 		bundle.assets.Add(texture);
 		assetBundles.bundleList.Add(bundle);
+		// The charts' bundle: its version, saved in versions.txt, tells whether the charts are downloaded again.
+		assetBundles.bundleList.Add(new AssetBundleItem { name = "CSVCharts", fileName = "CSVCharts" });
 		assetBundles.gameObject.AddComponent<UnusedAssetsUnloader>();
 	}
 }

@@ -33,8 +33,8 @@ public static partial class Scenes
 				"Items Unlock", "Items Unlock2", "Plants Picked", "Plants Ready", "Portal", "Rollover2", "Rollover4", "Star Counter", "Star Counter2", "Star Used", "Typing"),
 		};
 
-		// The charts it serves: every chart shipped in Resources/Charts, read from the saved copies
-		// (local and server CSV versions are equal), else from Resources.
+		// The charts it serves: every chart shipped in Resources/Charts, downloaded from the server when
+		// its CSVCharts version differs from the saved one, else read from the saved copies.
 		AssetBundleControl assetBundles = new GameObject("AssetBundleControl").AddComponent<AssetBundleControl>();
 		assetBundles.audioController = audioController;
 		assetBundles.csvFiles = System.Array.ConvertAll(System.IO.Directory.GetFiles(System.IO.Path.Combine(EngineHost.resourcesPath, "Charts"), "*.csv"),

@@ -156,13 +156,13 @@ public class SaveLoadManager : MonoSingletonNoCreate<SaveLoadManager>
 	}
 
 	/// <summary>
-	/// The file's lines, or an empty list when there is no file.
+	/// The file's lines, or null when there is no file.
 	/// </summary>
 	public List<string> readFile(string path)
 	{
 		if (!File.Exists(path))
 		{
-			return new List<string>();
+			return null;
 		}
 		return new List<string>(File.ReadAllLines(path));
 	}

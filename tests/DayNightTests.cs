@@ -28,15 +28,8 @@ public class DayNightTests
 	[Fact]
 	public void TheDenIsNightAtMidnightDayAtNoonAlwaysNightInItsSeasonAndLowQualityUnlessTheDeviceIsListed()
 	{
-		// Data of its own: the night-only world's season runs from two days before today to two days after.
-		string resources = Environment.GetEnvironmentVariable("TT_RESOURCES") ?? Game.FindResources();
-		string season = Path.Combine(HostRun.NewPlayerData(), "Resources");
-		foreach (string file in Directory.GetFiles(resources, "*", SearchOption.AllDirectories))
-		{
-			string to = Path.Combine(season, Path.GetRelativePath(resources, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(to));
-			File.Copy(file, to);
-		}
+		// Data of its own, served by the game server: the night-only world's season runs from two days before today to two days after.
+		string season = NetworkTests.CopyOfResources();
 		string chart = Path.Combine(season, "Charts", "WorldChart.csv");
 		File.WriteAllText(chart, File.ReadAllText(chart).Replace(",1,10-25,11-01", ",1," + DateTime.UtcNow.AddDays(-2).ToString("MM-dd") + "," + DateTime.UtcNow.AddDays(2).ToString("MM-dd")));
 
@@ -50,7 +43,9 @@ public class DayNightTests
 			string day = Den(12, "TT_DEVICE", "Nexus 7");
 			Assert.Matches(@"world: WorldMain day cycle 0\.0\d quality High\nden: moon at height 1[12]\.\d, sky sparkles\n", day);
 
-			string seasonal = Den(12, "TT_RESOURCES", season);
+			server.Stop();
+			server = NetworkTests.StartServer(new StringWriter(), season);
+			string seasonal = Den(12);
 			Assert.Contains("WorldData: Using seasonal world WorldMainHalloween", seasonal);
 			Assert.Matches(@"world: WorldMainHalloween day cycle 1\.00 quality Low\nden: moon at height 4\.0\n", seasonal);
 		}

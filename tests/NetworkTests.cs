@@ -9,8 +9,9 @@ public class GameServerCollection { }
 [Collection("GameServer")]
 public class NetworkTests
 {
-	/// <summary>The stand-in started on the gateway and analytics ports of the conf the start reads, its log kept.</summary>
-	public static GameServer StartServer(StringWriter serverLog)
+	/// <summary>The stand-in started on the gateway and analytics ports of the conf the start reads, its log kept; it serves
+	/// the assets from that Resources folder, or from the folder assets.</summary>
+	public static GameServer StartServer(StringWriter serverLog, string assets = null)
 	{
 		string resources = Environment.GetEnvironmentVariable("TT_RESOURCES") ?? Game.FindResources();
 		int gatewayPort = 0, analyticsPort = 0;
@@ -20,8 +21,22 @@ public class NetworkTests
 			if (line.StartsWith("AnalyticsURL=")) analyticsPort = int.Parse(line.Substring(line.LastIndexOf(':') + 1).Trim());
 		}
 		GameServer server = new GameServer { log = serverLog };
-		server.Start(gatewayPort, analyticsPort, resources);
+		server.Start(gatewayPort, analyticsPort, assets ?? resources);
 		return server;
+	}
+
+	/// <summary>A copy of the Resources folder the start reads, for a test's own data.</summary>
+	public static string CopyOfResources()
+	{
+		string resources = Environment.GetEnvironmentVariable("TT_RESOURCES") ?? Game.FindResources();
+		string copy = Path.Combine(HostRun.NewPlayerData(), "Resources");
+		foreach (string file in Directory.GetFiles(resources, "*", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(copy, Path.GetRelativePath(resources, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.Copy(file, to);
+		}
+		return copy;
 	}
 
 	[Fact]

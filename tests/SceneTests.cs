@@ -44,8 +44,9 @@ public class SceneTests
 		Assert.Matches(@"get ItemData GetItemDefWithDefID 4706: \{.*itemType=Bunny, .*defName=Dust0, defID=4706,", log);
 		Assert.Contains("get LocalizationData GetString 4300: Menu welcome", log);
 		Assert.Contains("get PlayerData GetExperienceNeededForLevel 2: 100", log);
-		// UnibillControl logs each product's parsed price as an error line of its own ("** currency").
-		Assert.DoesNotMatch(@"Error: (?!\*\* currency)", log);
+		// UnibillControl logs each product's parsed price as an error line of its own ("** currency"), and AssetBundleControl
+		// a first start's missing versions.txt ("*** no versions.txt").
+		Assert.DoesNotMatch(@"Error: (?!\*\* currency|\*\*\* no versions.txt)", log);
 		Assert.DoesNotContain("ERROR", log);
 		Assert.DoesNotContain("Exception:", log);
 	}

@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -139,8 +140,10 @@ public class GameServer
 			}
 			else if (path.StartsWith("/assets/"))
 			{
-				string file = FindAsset(Uri.UnescapeDataString(path.Substring("/assets/".Length)));
-				if (file == null)
+				string relative = Uri.UnescapeDataString(path.Substring("/assets/".Length));
+				string file = FindAsset(relative);
+				byte[] content = file != null ? File.ReadAllBytes(file) : relative.EndsWith("bundles/CSVCharts" + ChartsVersion() + ".unity3d") ? ChartsBundle() : null;
+				if (content == null)
 				{
 					Log("asset not found " + path);
 					Send(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
@@ -148,7 +151,7 @@ public class GameServer
 				else
 				{
 					Log("asset " + path);
-					Send(context, 200, "application/octet-stream", File.ReadAllBytes(file));
+					Send(context, 200, "application/octet-stream", content);
 				}
 			}
 			else
@@ -189,16 +192,17 @@ public class GameServer
 		return form.TryGetValue(key, out value) ? value : string.Empty;
 	}
 
-	/// <summary>A file under the assets folder; charts ("/charts/NameChart.txt") are found in Charts/ under any extension.</summary>
+	/// <summary>A file under the assets folder; a chart ("/charts/NAMEChart.txt", the client's URL of chart NAME) is found in
+	/// Charts/ as NAME under any extension.</summary>
 	string FindAsset(string relative)
 	{
 		if (relative.Contains("..")) return null;
 		string direct = Path.Combine(_assetsRoot, relative);
 		if (File.Exists(direct)) return direct;
 		int charts = relative.IndexOf("/charts/", StringComparison.OrdinalIgnoreCase);
-		if (charts >= 0)
+		if (charts >= 0 && relative.EndsWith("Chart.txt"))
 		{
-			string stem = Path.GetFileNameWithoutExtension(relative.Substring(charts + 8));
+			string stem = relative.Substring(charts + 8, relative.Length - charts - 8 - "Chart.txt".Length);
 			string dir = Path.Combine(_assetsRoot, "Charts");
 			if (Directory.Exists(dir))
 			{
@@ -440,7 +444,8 @@ public class GameServer
 	}
 
 	/// <summary>Bundle files "NameVERSION.unity3d" in a bundles/ folder of the assets (VersionFolder/bundles/, where the
-	/// client downloads them) give the bundle's short name (as the client translates it back) -> VERSION.</summary>
+	/// client downloads them) give the bundle's short name (as the client translates it back) -> VERSION; the charts give
+	/// CSVCharts (abCC) its version.</summary>
 	Dictionary<string, string> AssetVersions()
 	{
 		Dictionary<string, string> shortNames = new Dictionary<string, string> {
@@ -455,6 +460,40 @@ public class GameServer
 			if (Path.GetFileName(Path.GetDirectoryName(file)) == "bundles" && digits < stem.Length && shortNames.TryGetValue(stem.Substring(0, digits), out name))
 				versions[name] = stem.Substring(digits);
 		}
+		versions["abCC"] = ChartsVersion().ToString();
 		return versions;
+	}
+
+	/// <summary>The charts' files (Charts/ of the assets), by name.</summary>
+	string[] ChartFiles()
+	{
+		string dir = Path.Combine(_assetsRoot, "Charts");
+		string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir) : new string[0];
+		Array.Sort(files, StringComparer.Ordinal);
+		return files;
+	}
+
+	/// <summary>The CSVCharts version: a number (1 and up) worked out from the charts' names and contents, so a changed chart
+	/// gives another.</summary>
+	int ChartsVersion()
+	{
+		uint hash = 2166136261;
+		foreach (string file in ChartFiles())
+		{
+			foreach (byte b in Encoding.UTF8.GetBytes(Path.GetFileName(file))) hash = (hash ^ b) * 16777619;
+			foreach (byte b in File.ReadAllBytes(file)) hash = (hash ^ b) * 16777619;
+		}
+		return (int)(hash % 1000000000) + 1;
+	}
+
+	/// <summary>The charts' bundle (bundles/CSVChartsVERSION.unity3d): a zip of the charts' files.</summary>
+	byte[] ChartsBundle()
+	{
+		MemoryStream bundle = new MemoryStream();
+		using (ZipArchive zip = new ZipArchive(bundle, ZipArchiveMode.Create, true))
+		{
+			foreach (string file in ChartFiles()) zip.CreateEntryFromFile(file, Path.GetFileName(file));
+		}
+		return bundle.ToArray();
 	}
 }
