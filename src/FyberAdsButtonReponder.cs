@@ -12,7 +12,7 @@ public class FyberAdsButtonReponder : ButtonResponder
 			ads.ShowAdRequestPopup();
 			break;
 		case "Yes":
-			ads.ShowVideo();
+			ads.startMBE();
 			break;
 		case "RewardStars":
 			ads.RewardStars();
