@@ -1,5 +1,5 @@
 // The store's prefab parts (3_Core HUD): the left bar's shop button, the section menu and its sections,
-// a section's list, the item popup with its buy animations, the yes/no and OK dialogs' buttons, and
+// a section's list, the item popup with its buy animations, the yes/no and OK dialogs' buttons, the bank alert's hide button and
 // the bank button's bonus badge; each button apart from the others of its popup.
 using UnityEngine;
 
@@ -50,6 +50,10 @@ public static partial class Scenes
 		buyItem.animPrice.AddComponent<Animation>();
 		buyItem.animQuantity.AddComponent<Animation>();
 		buyItem.animStarburst.AddComponent<Animation>().AddClip(new AnimationClip { name = "buy_starburst", length = 1f }, "buy_starburst");
+
+		// The bank's alert: its hide button closes it.
+		Popup_Description alert = (Popup_Description)hudManager.GetPopupPrefabWithName("Generic_Dialog");
+		TapButton(alert.hideButton.AddComponent<Button>(), "Hide", 0f, -250f);
 
 		Popup_YesNo_Dialog yesNo = (Popup_YesNo_Dialog)hudManager.popupList.Find(p => p.name == "YesNo_Dialog").popupPrefab;
 		if (yesNo.transform.Find("buttonYes") == null)

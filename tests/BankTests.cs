@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("GameServer")]
@@ -8,9 +9,10 @@ public class BankTests
 	const string ToGemPack = "tap Tutorial_Dialog/buttonOK\nwait 1\ntap shopBtn\nwait 1\ntap Shop/starsButton\nwait 1\nshow\ntap 001_Gems2\nwait 1\n";
 
 	[Fact]
-	public void TheBankListsTheBillersPacksAndAnUnpaidPurchaseFailsWithoutGems()
+	public void TheBankListsTheBillersPacksAndAnUnpaidPurchaseFailsWithoutGemsItsAlertClosedByItsButton()
 	{
-		string log = StoreTests.RunInDen(ToGemPack + "tap Store_Buy_Item/buttonBuy\nwait 1\nshow\nget PlayerData gems\n");
+		const string BuyAndClose = "tap Store_Buy_Item/buttonBuy\nwait 1\nshow\ntap Generic_Dialog/hideButton\nwait 1\nshow\n";
+		string log = StoreTests.RunInDen(ToGemPack + BuyAndClose + "tap 001_Gems1\nwait 1\n" + BuyAndClose + "get PlayerData gems\n");
 
 		Assert.Contains("*** Products received from Apple: numReceived=3", log);
 		Assert.Contains("buttonsGroup/001_Gems1/labelPrice: 0.99", log);
@@ -21,6 +23,14 @@ public class BankTests
 		Assert.Contains("Generic_Dialog/titleLabel: Alert", log);
 		Assert.Contains("Generic_Dialog/labelDialogText: Unibill / purchase / failed / Google", log);
 		Assert.Contains("[Host] get PlayerData gems: 1000", log);
+		// Each alert closes by its button, and the bank takes the next purchase.
+		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
+		Assert.Contains("popup: Generic_Dialog", shows[2]);
+		Assert.DoesNotContain("popup: Generic_Dialog", shows[3]);
+		Assert.Contains("purchase failed : com.example.bunnies.gems1", shows[3]);
+		Assert.Contains("popup: Generic_Dialog", shows[4]);
+		Assert.DoesNotContain("popup: Generic_Dialog", shows[5]);
+		Assert.Contains("popup: ShopCategory", shows[5]);
 		Assert.DoesNotContain("Exception:", log);
 	}
 
