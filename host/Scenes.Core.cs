@@ -18,8 +18,8 @@ public static partial class Scenes
 	static void ShowPopups(System.Text.StringBuilder sb)
 	{
 		if (HUDManager.instance == null) return;
-		foreach (HUDPopupItem item in HUDManager.instance.popupList)
-			if (item.popupPrefab != null && item.popupPrefab.shown) sb.Append("popup: ").Append(item.name).Append('\n');
+		foreach (HUDPopupItem item in HUDManager.instance.popupList) // a popup shown under several names: the name of its option
+			if (item.popupPrefab != null && item.popupPrefab.shown && item.option == item.popupPrefab.managerOption) sb.Append("popup: ").Append(item.name).Append('\n');
 	}
 
 	/// <summary>The world prefabs (bunnies, furniture, plants, eggs, bugs) in their groups: host/Scenes.Main.cs.</summary>

@@ -22,16 +22,20 @@ public static partial class Scenes
 		// A bar shown from here takes its place (and its interact mode) at once: this bar does not fade out after it.
 		paint.fadesIn = false;
 		foreach (Button button in new[] { paint.furnitureButton, paint.wallButton, paint.floorButton, paint.pipeButton }) button.closesParent = false;
-		InventoryModeBar(hudManager, "ModeBar_Furniture", "Furniture", "4253", InventoryType.Furniture);
-		Popup_ModeBar_Option furniture = ((Popup_ModeBar_Inventory)hudManager.GetPopupPrefabWithName("ModeBar_Furniture")).options[0];
+		Popup_ModeBar_Option furniture = InventoryModeBar(hudManager, "ModeBar_Furniture", "Furniture", "4253", InventoryType.Furniture);
 		furniture.isDrilldown = true;
 		furniture.emptyStoreCategory = "Furnishing";
-		((Popup_ModeBar_Inventory)hudManager.GetPopupPrefabWithName("ModeBar_Furniture")).previousPopup = "ModeBar_Paint";
+		Popup_ModeBar_Inventory bar = (Popup_ModeBar_Inventory)hudManager.GetPopupPrefabWithName("ModeBar_Furniture");
+		bar.previousPopup = "ModeBar_Paint";
 
 		// The wall, floor and pipe bars list the decorations of their kind; a chosen one paints the room tapped.
 		DecorationModeBar(hudManager, "ModeBar_Wallpaper", "Wallpaper", "4271", DecorationType.Wallpaper);
 		DecorationModeBar(hudManager, "ModeBar_Floors", "Floor", "4243", DecorationType.Floor);
 		DecorationModeBar(hudManager, "ModeBar_Pipes", "Pipe", "4206", DecorationType.Pipe);
+		Button_Inventory itemButton = bar.buttonTemplate.GetComponent<Button_Inventory>();
+		itemButton.closesParent = false;
+		itemButton.labelPrice.gameObject.AddComponent<Renderer>();
+		itemButton.iconDecoration.gameObject.AddComponent<Renderer>();
 
 		Popup_Furniture_Edit edit = (Popup_Furniture_Edit)hudManager.GetPopupPrefabWithName("Object_Furniture");
 		TapButton(edit.ReturnToInventoryButton, "ReturnToInventory", -150f, -100f);
@@ -59,16 +63,10 @@ public static partial class Scenes
 
 	static void DecorationModeBar(HUDManager hudManager, string popupName, string option, string title, DecorationType type)
 	{
-		InventoryModeBar(hudManager, popupName, option, title, InventoryType.Decoration);
-		Popup_ModeBar_Inventory bar = (Popup_ModeBar_Inventory)hudManager.GetPopupPrefabWithName(popupName);
-		bar.options[0].decorationType = type;
-		bar.options[0].interactMode = InteractMode.Paint;
-		bar.options[0].isDrilldown = true;
-		bar.previousPopup = "ModeBar_Paint";
-		Button_Inventory button = bar.buttonTemplate.GetComponent<Button_Inventory>();
-		button.closesParent = false;
-		button.labelPrice.gameObject.AddComponent<Renderer>();
-		button.iconDecoration.gameObject.AddComponent<Renderer>();
+		Popup_ModeBar_Option decoration = InventoryModeBar(hudManager, popupName, option, title, InventoryType.Decoration);
+		decoration.decorationType = type;
+		decoration.interactMode = InteractMode.Paint;
+		decoration.isDrilldown = true;
 	}
 
 	/// <summary>A tile's art: the wall, floor and pipe a room's decorations go on.</summary>

@@ -1,6 +1,6 @@
 // The garden's popups (3_Core HUD): ModeBar_Seed lists seed packets, ModeBar_Food the food (Plant)
-// items (opened by the food button), each bar reading its option by the name HUDManager passes it;
-// Object_PlantPatch acts on a patch.
+// items (opened by the food button), each name the one inventory bar reading its option by the name
+// HUDManager passes it; Object_PlantPatch acts on a patch.
 using UnityEngine;
 
 public static partial class Scenes
@@ -42,19 +42,42 @@ public static partial class Scenes
 		sb.Append("inventory: ").Append(food).Append(" food\n");
 	}
 
-	static void InventoryModeBar(HUDManager hudManager, string popupName, string option, string title, InventoryType type)
+	/// <summary>The inventory bar: one Popup_ModeBar_Inventory (the game keeps one instance), shown under each popup name with that
+	/// name's option; the first name's popup becomes the bar, ModeBar_Inventory, and the others' blanks go. The option lists the items of type.</summary>
+	static Popup_ModeBar_Option InventoryModeBar(HUDManager hudManager, string popupName, string option, string title, InventoryType type)
 	{
 		HUDPopupItem item = hudManager.popupList.Find(p => p.name == popupName);
 		item.option = option;
+		HUDPopupItem shared = hudManager.popupList.Find(p => p.popupPrefab.name == "ModeBar_Inventory");
+		if (shared != null)
+		{
+			Object.DestroyImmediate(item.popupPrefab.gameObject);
+			item.popupPrefab = shared.popupPrefab;
+		}
 		Popup_ModeBar_Inventory bar = (Popup_ModeBar_Inventory)item.popupPrefab;
-		bar.options = new[] { new Popup_ModeBar_Option { name = option, title = title, inventoryType = type } };
-		// The prefab's parts: the bar slides in; the scroller at its middle with its touch box behind the buttons, the item button dragged off the bar with its icon's quad, the arrow hidden until the bar points it.
+		Popup_ModeBar_Option barOption = new Popup_ModeBar_Option { name = option, title = title, inventoryType = type };
+		System.Array.Resize(ref bar.options, bar.options.Length + 1);
+		bar.options[bar.options.Length - 1] = barOption;
+		if (shared != null) return barOption;
+		bar.name = "ModeBar_Inventory";
+		// The prefab's parts: the bar slides in, and out before it goes inactive (its item buttons back in their pool as they are); the scroller at its middle with its touch box behind the buttons, the item button dragged off the bar with its icon's quad, the arrow hidden until the bar points it, the close button above the list.
 		bar.movesIn = true;
+		bar.deactivatesOnClose = false;
 		bar.scroller.transform.localPosition = Vector3.zero;
 		bar.scroller.gameObject.AddComponent<BoxCollider>().center = new Vector3(0f, 0f, 5f);
 		Button_Inventory button = bar.buttonTemplate.GetComponent<Button_Inventory>();
 		button.draggable = true;
 		if (button.iconQuad.GetComponent<Renderer>() == null) button.iconQuad.AddComponent<Renderer>();
+		// The item button's price, level, growth time and energy parts in their groups, shown and hidden with them.
+		foreach (Component part in new Component[] { button.labelPrice, button.iconPriceGems, button.iconPriceStars }) part.transform.parent = button.groupPrice.transform;
+		button.labelLevel.transform.parent = button.groupLevel.transform;
+		button.labelTime.transform.parent = button.groupTime.transform;
+		foreach (Component part in new Component[] { button.labelEnergy, button.iconEnergy, button.spriteEnergyBG }) part.transform.parent = button.groupPlant.transform;
+		// The status icons are the den's pets list's (its own button): this one has none, so its level group shows as its item asks.
+		foreach (GameObject icon in new[] { button.iconHungry, button.iconResting, button.iconMining, button.iconDanceFloor, button.iconFurniture }) Object.DestroyImmediate(icon);
+		button.iconHungry = button.iconResting = button.iconMining = button.iconDanceFloor = button.iconFurniture = null;
 		bar.arrow.gameObject.SetActive(false);
+		TapButton(bar.buttonClose, "Close", 0f, 120f);
+		return barOption;
 	}
 }

@@ -21,7 +21,7 @@ public class FeedingTests
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
 		// The food bar lists the carrots with the energy they give.
-		Assert.Contains("ModeBar_Food/scroller/buttonsGroup/9002_Carrot/labelEnergy: 5", shows[1]);
+		Assert.Contains("ModeBar_Inventory/scroller/buttonsGroup/9002_Carrot/groupPlant/labelEnergy: 5", shows[1]);
 		Assert.Contains("den: pet Puff energy 2 experience 1000\ninventory: 2 food", shows[1]);
 		// Dropped on the pet: it eats, gains energy and experience, and the carrot leaves the inventory.
 		Assert.Contains("den: pet Puff at tile 13,0 (Eat Food From Drag)", shows[2]);

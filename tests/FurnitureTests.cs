@@ -50,13 +50,13 @@ public class FurnitureTests
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
 		// The decorate bar's furniture bar lists the inventory's furniture.
-		Assert.Contains("ModeBar_Furniture/scroller/buttonsGroup/9001_ChairRed/labelName: Chair", shows[1]);
-		Assert.Contains("ModeBar_Furniture/scroller/buttonsGroup/9002_Bed/labelName: Comfy Bed", shows[1]);
+		Assert.Contains("ModeBar_Inventory/scroller/buttonsGroup/9001_ChairRed/labelName: Chair", shows[1]);
+		Assert.Contains("ModeBar_Inventory/scroller/buttonsGroup/9002_Bed/labelName: Comfy Bed", shows[1]);
 		// Dropped on a free dug tile the chair stands there; the bed, dropped on the chair, in the earth and with its end
 		// in the earth, goes back to the bar each time.
 		Assert.Contains("den: furniture Chair at tile 10,3", shows[2]);
 		Assert.DoesNotContain("den: furniture Comfy Bed", shows[2]);
-		Assert.Contains("ModeBar_Furniture/scroller/buttonsGroup/9002_Bed/labelName: Comfy Bed", shows[2]);
+		Assert.Contains("ModeBar_Inventory/scroller/buttonsGroup/9002_Bed/labelName: Comfy Bed", shows[2]);
 		// Tapped, the chair's popup turns it; held, it is moved to another free tile.
 		Assert.Contains("popup: Object_Furniture", shows[3]);
 		Assert.Contains("den: furniture Chair turned 117 pets gems 0", shows[3]);
@@ -64,7 +64,7 @@ public class FurnitureTests
 		Assert.Contains("den: furniture Comfy Bed at tile 8,4", shows[4]);
 		// Put away, the bed is back in the inventory; placed again and sold, it pays its sell value (half its 10 gems).
 		Assert.DoesNotContain("den: furniture Comfy Bed", shows[5]);
-		Assert.Contains("ModeBar_Furniture/scroller/buttonsGroup/9002_Bed/labelName: Comfy Bed", shows[5]);
+		Assert.Contains("ModeBar_Inventory/scroller/buttonsGroup/9002_Bed/labelName: Comfy Bed", shows[5]);
 		Assert.Contains("HUD_TopBar/labelGems: 1,005\n", shows[6]);
 		Assert.DoesNotContain("den: furniture Comfy Bed", shows[6]);
 		// A pet dropped on the gem lode digs gems, 15 a minute (its 10 times the pet's 1.5) for 42 s; tapped, they go to the top bar.

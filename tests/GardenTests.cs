@@ -28,8 +28,8 @@ public class GardenTests
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
 		// The patch's seed bar lists the seeds with their price and growth time.
-		Assert.Contains("ModeBar_Seed/scroller/buttonsGroup/000_0000002_CarrotSeeds/labelPrice: 2", shows[1]);
-		Assert.Contains("ModeBar_Seed/scroller/buttonsGroup/000_0000002_CarrotSeeds/labelTime: 30 Time sec", shows[1]);
+		Assert.Contains("ModeBar_Inventory/scroller/buttonsGroup/000_0000002_CarrotSeeds/groupPrice/labelPrice: 2", shows[1]);
+		Assert.Contains("ModeBar_Inventory/scroller/buttonsGroup/000_0000002_CarrotSeeds/groupTime/labelTime: 30 Time sec", shows[1]);
 		// Radish seeds cost more than the player has: refused with a dialog, the patch stays clear.
 		Assert.Contains("HUD_TopBar/labelGems: 3\n", shows[2]);
 		Assert.Contains("OK_Dialog/labelDialogText: Error / cant / afford", shows[2]);

@@ -59,7 +59,7 @@ public class PetCareTests
 		Assert.Contains("labelGems: 1,021", shows[5]);
 		Assert.DoesNotContain("den: pet Puff", shows[5]);
 		// Put away: it waits in the pets bar; dragged onto an open tile it is back in the den.
-		Assert.Contains("ModeBar_Bunnies/scroller/buttonsGroup/9101_Bunny4708/labelName: Sunny", shows[5]);
+		Assert.Contains("ModeBar_Inventory/scroller/buttonsGroup/9101_Bunny4708/labelName: Sunny", shows[5]);
 		Assert.DoesNotContain("den: pet Sunny", shows[5]);
 		Assert.Contains("labelBunnies: 1/6", shows[5]);
 		Assert.Matches(@"den: pet Sunny at tile \d+,3 ", shows[6]);
