@@ -113,7 +113,7 @@ public class Game
 				default: Console.Out.WriteLine("[Host] unknown command: " + line); break;
 			}
 		}
-		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is TargetException)
 		{
 			Console.Out.WriteLine("[Host] bad command: " + line + " (" + e.Message + ")");
 		}

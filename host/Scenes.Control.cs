@@ -30,7 +30,9 @@ public static partial class Scenes
 		{
 			AudioCategory(audio.musicCategory, audio.worldMusic, audio.shopMusic),
 			AudioCategory(audio.sfxCategory, "Bunny Birth", "Bunny Poked", "Button Slide 2", "Buy", "Gem 1", "Gem Counter", "Gem Dig", "Gem Splash",
-				"Items Unlock", "Items Unlock2", "Plants Picked", "Plants Ready", "Portal", "Rollover2", "Rollover4", "Star Counter", "Star Counter2", "Star Used", "Typing"),
+				"Items Unlock", "Items Unlock2", "Plants Picked", "Plants Ready", "Portal", "Rollover2", "Rollover4", "Star Counter", "Star Counter2", "Star Used", "Typing",
+				"ajj_cameraFlash", "bv_bug_chirp", "bv_bug_squish", "bv_buyButton", "bv_dig", "bv_eat", "bv_furniFallLarge", "bv_furniFallMed", "bv_furniFallSmall",
+				"bv_plantSignEnter", "bv_seedsPour", "bv_seedsSelect", "bv_seedsShake", "bv_select", "bv_tabSelect"),
 		};
 
 		// The charts it serves: every chart shipped in Resources/Charts, read from the saved copies

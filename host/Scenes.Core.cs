@@ -256,11 +256,11 @@ public static partial class Scenes
 			Button_QuestItem questItem = button as Button_QuestItem;
 			if (questItem != null)
 			{
-				// A goal shows up to four requirements, a row of parts each.
+				// A goal shows up to four requirements, a row of parts each (icon, count, check), shown and hidden with its row.
 				questItem.groupReqs = Array.ConvertAll(Placeholders.Children<Transform>(g, "groupReq", 4), t => t.gameObject);
-				questItem.iconReqs = Placeholders.Children<TextureLoader>(g, "iconReq", 4);
-				questItem.countReqs = Placeholders.Children<TextMesh>(g, "countReq", 4);
-				questItem.checkReqs = Array.ConvertAll(Placeholders.Children<Transform>(g, "checkReq", 4), t => t.gameObject);
+				questItem.iconReqs = Array.ConvertAll(questItem.groupReqs, row => Placeholders.Blank<TextureLoader>(row, row.name.Replace("group", "icon")));
+				questItem.countReqs = Array.ConvertAll(questItem.groupReqs, row => Placeholders.Blank<TextMesh>(row, row.name.Replace("group", "count")));
+				questItem.checkReqs = Array.ConvertAll(questItem.groupReqs, row => Placeholders.Blank<GameObject>(row, row.name.Replace("group", "check")));
 			}
 			Placeholders.Fill(button, "targetResponder", "parent_Responder", "notificationBadge", "touchCam");
 			return g;

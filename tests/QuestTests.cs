@@ -35,8 +35,8 @@ public class QuestTests
 		Assert.Contains("HUD_TopBar/labelGems: 1,010", screens[3]);
 		Assert.Contains("questLogBtn/notificationBadge/label: 4", screens[3]);
 		Assert.DoesNotContain("Harvest Time", screens[3]);
-		Assert.Contains("Quest_Log/scroller/buttonsGroup/0102icn_furn_chair_Take a Seat/countReq0: 0/1", screens[3]);
-		Assert.Contains("Quest_Log/scroller/buttonsGroup/0102icn_furn_chair_Take a Seat/countReq1: 0/1", screens[3]);
+		Assert.Contains("Quest_Log/scroller/buttonsGroup/0102icn_furn_chair_Take a Seat/groupReq0/countReq0: 0/1", screens[3]);
+		Assert.Contains("Quest_Log/scroller/buttonsGroup/0102icn_furn_chair_Take a Seat/groupReq1/countReq1: 0/1", screens[3]);
 		// The den's 450 XP, 5 for the pick and 20 for the goal.
 		Assert.Contains("get PlayerData experience: 475", log);
 		Assert.DoesNotContain("Exception:", log);
