@@ -2,17 +2,12 @@
 // OK buttons of the no-account, logged-out and warning popups (apart from the main menu's buttons and in front, so a
 // touch reaches them; those popups and the loading spinner show over the popup they came from), and the buddy parts
 // (BuddyPopups). The device's Facebook user is the file facebook_user.txt in the player-data folder.
-using System;
-using System.IO;
 using UnityEngine;
 
 public static partial class Scenes
 {
 	static void SocialPopups(HUDManager hudManager)
 	{
-		// The device's Facebook user (see stubs/Facebook): a file in the player-data folder unless FB_USER_FILE names one.
-		if (Facebook.Unity.FB.userFile == null && Environment.GetEnvironmentVariable("FB_USER_FILE") == null)
-			Facebook.Unity.FB.userFile = Path.Combine(Application.persistentDataPath, "facebook_user.txt");
 		Popup_Settings_Account account = (Popup_Settings_Account)hudManager.popupList.Find(p => p.name == "Settings_Account_Android").popupPrefab;
 		// The account popup stays open while linking, so it shows the new state.
 		TapButton(account.buttonFBLink, "FBLink", 0f, 100f).closesParent = false;

@@ -1,11 +1,13 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity): sign-in, Graph API, app events and app invites.
 // Nobody is signed in until the game asks to log in. Then the user is read from a small text file
-// (FB.userFile, or the FB_USER_FILE environment variable), lines "key=value":
+// (facebook_user.txt in the player-data folder, or the file the FB_USER_FILE environment variable names), lines "key=value":
 //   id=1001
 //   first_name=Ann
 //   last_name=Smith
 //   friend=1002,Bob,Jones        (one line a friend: id,first_name,last_name)
 // With no such file the login answers cancelled, as a player who closes the dialog.
+// A sign-in is kept (user id, token, permissions) in facebook_session.txt in the player-data folder until
+// LogOut, and FB.Init restores it, as the SDK keeps its session across starts.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -59,18 +61,15 @@ namespace Facebook.Unity
 		public IEnumerable<string> Permissions { get { return _permissions; } }
 		internal List<string> _permissions = new List<string>();
 
-		internal AccessToken(string userId)
+		internal AccessToken(string userId, string tokenString = null)
 		{
 			UserId = userId;
-			TokenString = "token-" + userId + "-" + DateTime.UtcNow.Ticks;
+			TokenString = tokenString ?? "token-" + userId + "-" + DateTime.UtcNow.Ticks;
 		}
 	}
 
 	public static class FB
 	{
-		/// <summary>File the start points at for the signed-in user; null reads FB_USER_FILE.</summary>
-		public static string userFile;
-
 		static bool _initialized;
 		static Dictionary<string, string> _user;
 		static List<Dictionary<string, object>> _friends;
@@ -82,6 +81,7 @@ namespace Facebook.Unity
 		public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
 		{
 			_initialized = true;
+			RestoreSession();
 			if (onInitComplete != null) onInitComplete();
 		}
 
@@ -98,6 +98,20 @@ namespace Facebook.Unity
 		public static void LogOut()
 		{
 			AccessToken.CurrentAccessToken = null;
+			File.Delete(SessionFile);
+		}
+
+		static string SessionFile { get { return Path.Combine(Application.persistentDataPath, "facebook_session.txt"); } }
+
+		/// <summary>The kept sign-in, if it is the user's of the user file: lines user id, token, permissions.</summary>
+		static void RestoreSession()
+		{
+			if (IsLoggedIn || !File.Exists(SessionFile) || !ReadUser()) return;
+			string[] lines = File.ReadAllLines(SessionFile);
+			if (lines.Length < 3 || lines[0] != _user["id"]) return;
+			AccessToken token = new AccessToken(lines[0], lines[1]);
+			token._permissions.AddRange(lines[2].Split(',', StringSplitOptions.RemoveEmptyEntries));
+			AccessToken.CurrentAccessToken = token;
 		}
 
 		static void LogIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
@@ -117,6 +131,7 @@ namespace Facebook.Unity
 						if (!token._permissions.Contains(perm)) token._permissions.Add(perm);
 					}
 				}
+				File.WriteAllLines(SessionFile, new[] { token.UserId, token.TokenString, string.Join(",", token._permissions) });
 				result = new Result(new Dictionary<string, object> {
 					{ "user_id", token.UserId }, { "access_token", token.TokenString },
 					{ "granted_permissions", string.Join(",", token._permissions) } });
@@ -131,7 +146,7 @@ namespace Facebook.Unity
 
 		static bool ReadUser()
 		{
-			string path = userFile ?? Environment.GetEnvironmentVariable("FB_USER_FILE");
+			string path = Environment.GetEnvironmentVariable("FB_USER_FILE") ?? Path.Combine(Application.persistentDataPath, "facebook_user.txt");
 			if (string.IsNullOrEmpty(path) || !File.Exists(path)) return false;
 			_user = new Dictionary<string, string>();
 			_friends = new List<Dictionary<string, object>>();
