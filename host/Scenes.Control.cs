@@ -66,6 +66,7 @@ public static partial class Scenes
 			Singleton<BatchManagerControl>(),
 			Singleton<FacebookControl>(),
 			Singleton<GameCenterControl>(),
+			Singleton<BuddyControl>(),
 			Singleton<GiftingControl>(),
 			Singleton<ServerMessagesControl>(),
 		};

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The buddy list: the player's Facebook and Game Center friends, each marked with whether they
 /// play (the gateway's "gB" answer gives their den's level). Friends lists are kept as the social
-/// controls' caches, and buddy info is asked again every BI_EXPIRE_TIME seconds.
+/// controls' caches, in PlayerPrefs as their expiry is (DataStateControl.UpdateTimeElapsedPlayerPref),
+/// and buddy info is asked again every BI_EXPIRE_TIME seconds.
 /// </summary>
 public class BuddyControl : MonoSingleton<BuddyControl>
 {
@@ -20,6 +21,15 @@ public class BuddyControl : MonoSingleton<BuddyControl>
 	private List<FacebookPlayerObj> _facebookBuddies = new List<FacebookPlayerObj>();
 	private List<GameCenterPlayerObj> _gameCenterBuddies = new List<GameCenterPlayerObj>();
 
+	/// <summary>
+	/// The social controls' caches start as the lists kept from the last start.
+	/// </summary>
+	public override void InitFromSingleton()
+	{
+		MonoSingletonNoCreate<FacebookControl>.instance.cachedBuddyList = keptCache("FacebookBuddyList");
+		MonoSingletonNoCreate<GameCenterControl>.instance.cachedBuddyList = keptCache("GameCenterBuddyList");
+	}
+
 	public List<FacebookPlayerObj> facebookBuddies
 	{
 		set
@@ -31,6 +41,7 @@ public class BuddyControl : MonoSingleton<BuddyControl>
 				cache.Add(new CachedSocialBuddy(player.socialId, player.alias));
 			}
 			MonoSingletonNoCreate<FacebookControl>.instance.cachedBuddyList = cache;
+			keepCache("FacebookBuddyList", cache);
 			rebuildBuddyList();
 		}
 	}
@@ -46,6 +57,7 @@ public class BuddyControl : MonoSingleton<BuddyControl>
 				cache.Add(new CachedSocialBuddy(player.socialId, player.alias));
 			}
 			MonoSingletonNoCreate<GameCenterControl>.instance.cachedBuddyList = cache;
+			keepCache("GameCenterBuddyList", cache);
 			rebuildBuddyList();
 		}
 	}
@@ -53,13 +65,43 @@ public class BuddyControl : MonoSingleton<BuddyControl>
 	public void PurgeFacebookCacheList()
 	{
 		_facebookBuddies = new List<FacebookPlayerObj>();
+		keepCache("FacebookBuddyList", new List<CachedSocialBuddy>());
 		rebuildBuddyList();
 	}
 
 	public void PurgeGameCenterCacheList()
 	{
 		_gameCenterBuddies = new List<GameCenterPlayerObj>();
+		keepCache("GameCenterBuddyList", new List<CachedSocialBuddy>());
 		rebuildBuddyList();
+	}
+
+	/// <summary>
+	/// A cache as PlayerPrefs keeps it: one line a buddy, its social id and alias apart by a tab.
+	/// </summary>
+	private static void keepCache(string key, List<CachedSocialBuddy> cache)
+	{
+		List<string> lines = new List<string>();
+		foreach (CachedSocialBuddy buddy in cache)
+		{
+			lines.Add(buddy.socialId + "\t" + buddy.alias);
+		}
+		PlayerPrefs.SetString(key, string.Join("\n", lines.ToArray()));
+		PlayerPrefs.Save();
+	}
+
+	private static List<CachedSocialBuddy> keptCache(string key)
+	{
+		List<CachedSocialBuddy> cache = new List<CachedSocialBuddy>();
+		foreach (string line in PlayerPrefs.GetString(key, string.Empty).Split('\n'))
+		{
+			string[] parts = line.Split('\t');
+			if (parts.Length == 2)
+			{
+				cache.Add(new CachedSocialBuddy(parts[0], parts[1]));
+			}
+		}
+		return cache;
 	}
 
 	public void SetBuddyIntervals()

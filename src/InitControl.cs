@@ -73,6 +73,12 @@ public class InitControl : MonoSingleton<InitControl>
 		PlayerData.instance.UpdatePlayerUI();
 		HUDManager.instance.SetMainButtonsVisible(!SceneControl.isVisitingBuddy);
 		DailyBonusControl.GameInitted();
+		if (UserControl.IsMyDen)
+		{
+			// The buddy list: each social control's friends list, from its cache while that is fresh.
+			MonoSingletonNoCreate<FacebookControl>.instance.RequestBuddyList();
+			MonoSingletonNoCreate<GameCenterControl>.instance.RequestBuddyList();
+		}
 		if (MonoSingletonNoCreate<SplashScreen>.instance != null)
 		{
 			MonoSingletonNoCreate<SplashScreen>.instance.Hide();

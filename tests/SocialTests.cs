@@ -110,7 +110,7 @@ public class SocialTests
 	public void TheBuddyListShowsFriendsAVisitLooksAtTheirDenAndGoHomeBringsTheOwnDenBack()
 	{
 		GameServer server = NetworkTests.StartServer(new StringWriter());
-		string ann;
+		string ann, again;
 		try
 		{
 			// Bob links his den and leaves for the main menu, which saves it to the server.
@@ -122,7 +122,13 @@ public class SocialTests
 			NamePets(annData, "Pepper");
 			SignInAs(annData, "1001", "Ann", "Smith", "1002,Bob,Jones", "1003,Cid,Moss");
 			ann = HostRun.Run(annData, DenSave.ToDen + LinkFacebook + "tap buddyListBtn\nwait 1\nshow\ntap 0_Bob Jones/buttonVisit\nwait 5\nshow\n"
-				+ "tap buttonGoHome\nwait 5\nshow\nquit\n");
+				+ "tap buttonGoHome\nwait 5\nshow\ntap buddyListBtn\nwait 1\ntap 1_Cid Moss/buttonVisit\nwait 5\nshow\nquit\n");
+			// She starts again within the hour: the list comes from the cache (its expiry set ten minutes back, as the
+			// stand-in's clock runs with the frames).
+			string prefs = Path.Combine(annData, "PlayerPrefs.txt");
+			File.WriteAllText(prefs, Regex.Replace(File.ReadAllText(prefs), @"(?m)^(FacebookBuddyListExpire\ts\t).*$",
+				m => m.Groups[1].Value + (System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 600)));
+			again = HostRun.Run(annData, DenSave.ToDen + "tap buddyListBtn\nwait 1\nshow\nquit\n");
 		}
 		finally { server.Stop(); }
 
@@ -138,7 +144,13 @@ public class SocialTests
 		Assert.DoesNotContain("den: pet Pepper", shows[2]);
 		Assert.Contains("den: pet Pepper", shows[3]);
 		Assert.DoesNotContain("den: pet Biscuit", shows[3]);
-		Assert.DoesNotContain("Exception:", ann);
+		// The list is still there at home, and a second visit goes to Cid.
+		Assert.Contains("HUD_TopBar/labelName: Cid Moss", shows[4]);
+		Assert.DoesNotContain("den: pet Pepper", shows[4]);
+		Assert.Contains("Get from cache", again);
+		Assert.Contains("buttonsGroup/0_Bob Jones/labelUserName: Bob Jones", again);
+		Assert.Contains("buttonsGroup/1_Cid Moss/labelUserName: Cid Moss", again);
+		Assert.DoesNotContain("Exception:", ann + again);
 	}
 
 	[Fact]
