@@ -112,6 +112,7 @@ public class DataStateControl : MonoSingleton<DataStateControl>
 		SeqPopUpStateDataControl.instance.dataManager.saveData();
 		_loadedState.dataVersion = CURRENT_DATA_VERSION;
 		_loadedState.lastStateTs = EpochUtils.getNowUTCSeconds();
+		EpochUtils.keepClock();
 		_loadedState.stateId++;
 		if (toDisk)
 		{

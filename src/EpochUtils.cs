@@ -2,17 +2,33 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Seconds since 1970-01-01 UTC. "Now" is the clock read once at start plus the game's own running
-/// time, so timers measured with it follow the frames the game has run.
+/// Seconds since 1970-01-01 UTC. "Now" runs with the game's own running time, so timers measured
+/// with it follow the frames the game has run; at start it goes on from where the last session's
+/// clock stood plus the real time since then (the clock's lead over the real one is kept).
 /// </summary>
 public class EpochUtils
 {
+	const string CLOCK_LEAD_PREF = "EpochClockLead";
 	static readonly DateTime _epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-	static readonly double _startSeconds = (DateTime.UtcNow - _epoch).TotalSeconds;
+	static readonly double _startSeconds = getRealSeconds() + double.Parse(PlayerPrefs.GetString(CLOCK_LEAD_PREF, "0"), System.Globalization.CultureInfo.InvariantCulture);
+
+	static double getRealSeconds()
+	{
+		return (DateTime.UtcNow - _epoch).TotalSeconds;
+	}
 
 	public static double getNowUTCSeconds()
 	{
 		return _startSeconds + Time.realtimeSinceStartup;
+	}
+
+	/// <summary>
+	/// Keeps the clock's lead over the real one, so that the next start goes on from now.
+	/// </summary>
+	public static void keepClock()
+	{
+		PlayerPrefs.SetString(CLOCK_LEAD_PREF, (getNowUTCSeconds() - getRealSeconds()).ToString("R", System.Globalization.CultureInfo.InvariantCulture));
+		PlayerPrefs.Save();
 	}
 
 	public static double getSeconds(DateTime time)

@@ -49,7 +49,7 @@ public class PlantPatchDataControl
 
 	/// <summary>
 	/// Inits the zone's patches and puts the saved plants back into them, matched by worldID; a
-	/// patch with nothing saved starts overgrown.
+	/// patch with nothing saved starts overgrown unless the player's level unlocks it.
 	/// </summary>
 	public void restore()
 	{
@@ -63,10 +63,10 @@ public class PlantPatchDataControl
 				patch.guid = state.guid;
 			}
 			patch.Init();
-			// A patch never saved starts clear where the player's level unlocks it, else overgrown.
+			// A patch never saved or saved overgrown starts clear where the player's level unlocks it, else overgrown.
 			LevelDef levelDef = (PlayerData.instance.levelDefs != null && PlayerData.instance.level < PlayerData.instance.levelDefs.Length) ? PlayerData.instance.levelDefs[PlayerData.instance.level] : null;
 			bool unlocked = levelDef != null && System.Array.IndexOf(levelDef.patchesUnlocked, patch.worldID) >= 0;
-			PlantPatchCurrentState savedState = (state == null) ? (unlocked ? PlantPatchCurrentState.Clear : PlantPatchCurrentState.Overgrown) : (PlantPatchCurrentState)state.state;
+			PlantPatchCurrentState savedState = (state == null || state.state == (int)PlantPatchCurrentState.Overgrown) ? (unlocked ? PlantPatchCurrentState.Clear : PlantPatchCurrentState.Overgrown) : (PlantPatchCurrentState)state.state;
 			if (state != null && !string.IsNullOrEmpty(state.plantDefId) && (savedState == PlantPatchCurrentState.GrowingPlant || savedState == PlantPatchCurrentState.FullGrownPlant || savedState == PlantPatchCurrentState.PaidPlant))
 			{
 				patch.PlantSeed(state.plantDefId, state.reservedFoodGuid, state.timeSincePlanted, state.growthTime, state.pickTime, state.bonusTime);

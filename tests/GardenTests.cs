@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -34,6 +35,8 @@ public class GardenTests
 		Assert.Contains("HUD_TopBar/labelGems: 3\n", shows[2]);
 		Assert.Contains("OK_Dialog/labelDialogText: Error / cant / afford", shows[2]);
 		Assert.Contains("den: plant patch 1 PlantPatch1 (Clear)", shows[2]);
+		// Patch 3, saved overgrown at level 1, opens at level 4.
+		Assert.Contains("den: plant patch 3 PlantPatch3 (Clear)", shows[2]);
 		// Carrot seeds planted: the gems are taken and the patch grows carrots, small at first.
 		Assert.Contains("HUD_TopBar/labelGems: 1\n", shows[3]);
 		Assert.Contains("den: plant patch 1 Carrot Patch (GrowingPlant)", shows[3]);
@@ -51,15 +54,23 @@ public class GardenTests
 	[Fact]
 	public void PlantsGrowOnWhileTheGameIsClosed()
 	{
-		// Radishes (45 s to grow) saved 5 s after planting, with the game closed for a minute since.
-		string log = DenSave.RunPastTutorial("show\n", s =>
+		// Carrots (30 s to grow) planted just before quitting a session that ran a minute; the save then made 30 s older, as a real wait before the next start.
+		GameServer server = NetworkTests.StartServer(new StringWriter());
+		try
 		{
-			foreach (BVModels.PlantPatchState patch in s.gameData.plantPatchList.serializableItems.Values)
-				if (patch.worldID == 1) { patch.state = (int)PlantPatchCurrentState.GrowingPlant; patch.plantDefId = "301"; patch.timeSincePlanted = 5; patch.growthTime = 45; }
-			s.lastStateTs = EpochUtils.getNowUTCSeconds() - 60;
-		});
+			string data = DenSave.NewDenPastTutorial();
+			DenSave.EditSave(data, s => { s.playerData.gems = 2; s.gameData.gameCamera.position.x = 5f; });
+			string planted = HostRun.Run(data, DenSave.ToDen + CloseDialogs + "wait 60\ntap PlantPatch1\nwait 1\ndrag 000_0000002_CarrotSeeds PlantPatch1\nwait 2\nshow\nquit\n");
+			DenSave.EditSave(data, s => s.lastStateTs -= 30);
+			string log = HostRun.Run(data, DenSave.ToDen + "show\nquit\n");
 
-		Assert.Contains("den: plant patch 1 Radish Patch (FullGrownPlant)", log);
-		Assert.DoesNotContain("Exception:", log);
+			Assert.Contains("den: plant patch 1 Carrot Patch (GrowingPlant)", planted);
+			Assert.Contains("den: plant patch 1 Carrot Patch (FullGrownPlant)", log);
+			Assert.DoesNotContain("Exception:", planted + log);
+		}
+		finally
+		{
+			server.Stop();
+		}
 	}
 }
