@@ -747,7 +747,9 @@ public class Zone : Touchable
 		else if (danceFloor != null)
 		{
 			selectedFurniture = inTouchable.transform;
-			selectionPopup = (danceFloor.state == DanceFloorStateEnum.Breeding) ? (Popup)popup_Breeding : popup_BreedStart;
+			// Breeding shows its time left; two pets on an idle floor may breed; otherwise the floor is edited as furniture.
+			selectionPopup = (danceFloor.state == DanceFloorStateEnum.Breeding) ? (Popup)popup_Breeding
+				: (danceFloor.state == DanceFloorStateEnum.Idle && danceFloor.getInteractBunnies().Count == 2) ? (Popup)popup_BreedStart : popup_Furniture_Actions;
 		}
 		else if (furniture != null)
 		{

@@ -18,40 +18,49 @@ public class BreedingTests
 	[Fact]
 	public void TwoPetsOnADanceFloorBreedAnEggThatHatchesANewPetWithItsFirstBirthReward()
 	{
-		string log = DenSave.RunPastTutorial(OntoTheFloor
+		// Tapped empty, the floor is edited (moved to 13,3); with one pet on it, still edited; with two, they may breed.
+		string log = DenSave.RunPastTutorial("tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\n"
+			+ "tap Heart Dance Floor\nwait 1\nshow\nhold *Floor 0.3 Tile_Open_13_3\nwait 1\n"
+			+ "hold Smudge 0.3 Tile_Open_13_3\nwait 2\ntap Heart Dance Floor\nwait 1\nshow\nhold Sunny 0.3 Tile_Open_13_3\nwait 2\ntap Heart Dance Floor\nwait 1\nshow\n"
 			+ "tap Object_BreedStart/buttonBreed\nwait 1\ntap Heart Dance Floor\nwait 1\nshow\n"
 			+ "tap Object_Breeding/buttonFinishNow\nwait 1\nshow\ntap YesNo_Dialog/buttonYes\nwait 1\nshow\n"
 			+ "tap Egg\nwait 2\nshow\ntap Bunny_Birth/buttonClose\nwait 2\nshow\ntap Star_Reward/buttonClose\nwait 1\nshow\n"
 			+ "tap DebugBtn\nwait 1\ntap buttonBirthAnnoucements\nwait 1\nshow\n", OverTheFloor);
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
+		// Empty, or with one pet on it, the floor opens the furniture editor: moved, it stands at 13,3.
+		Assert.Contains("popup: Object_Furniture\n", shows[1]);
+		Assert.Contains("den: furniture Heart Dance Floor at tile 13,3", shows[2]);
+		Assert.Contains("den: furniture Heart Dance Floor turned 0 pets Smudge gems", shows[2]);
+		Assert.Contains("popup: Object_Furniture\n", shows[2]);
+		Assert.DoesNotContain("Object_BreedStart", shows[1] + shows[2]);
 		// The offspring of a Dust and a Sun pet, none born yet: silhouettes (the rare one shows as it is), and the price.
-		Assert.Contains("den: furniture Heart Dance Floor turned 0 pets Smudge Sunny", shows[1]);
-		Assert.Contains("breed: offspring Dust Bunny icon icn_bunny_dust0_sil\n", shows[1]);
-		Assert.Contains("breed: offspring Sun Bunny icon icn_bunny_sun0_sil\n", shows[1]);
-		Assert.Contains("Bunny icon icn_bunny_cactus0 rare\n", shows[1]);
-		Assert.Contains("Object_BreedStart/labelPrice: 10", shows[1]);
+		Assert.Contains("den: furniture Heart Dance Floor turned 0 pets Sunny Smudge", shows[3]);
+		Assert.Contains("breed: offspring Dust Bunny icon icn_bunny_dust0_sil\n", shows[3]);
+		Assert.Contains("breed: offspring Sun Bunny icon icn_bunny_sun0_sil\n", shows[3]);
+		Assert.Contains("Bunny icon icn_bunny_cactus0 rare\n", shows[3]);
+		Assert.Contains("Object_BreedStart/labelPrice: 10", shows[3]);
 		// Breeding took the price; the floor shows the time left.
-		Assert.Contains("labelGems: 990", shows[2]);
-		Assert.Contains("Object_Breeding/labelTimeLeft: 00:5", shows[2]);
+		Assert.Contains("labelGems: 990", shows[4]);
+		Assert.Contains("Object_Breeding/labelTimeLeft: 00:5", shows[4]);
 		// Finish now asks, then takes a star and lays the egg.
-		Assert.Contains("YesNo_Dialog/labelDialogText: Breed use one star", shows[3]);
-		Assert.Contains("labelStars: 10", shows[4]);
-		Assert.Contains("den: furniture Egg at tile 16,3", shows[4]);
+		Assert.Contains("YesNo_Dialog/labelDialogText: Breed use one star", shows[5]);
+		Assert.Contains("labelStars: 10", shows[6]);
+		Assert.Contains("den: furniture Egg at tile 13,3", shows[6]);
 		// Tapped, the egg hatches: the birth popup, then the species' one-time star reward.
-		string species = Regex.Match(shows[5], "Bunny_Birth/speciesLabel: (\\w+) Bunny").Groups[1].Value;
+		string species = Regex.Match(shows[7], "Bunny_Birth/speciesLabel: (\\w+) Bunny").Groups[1].Value;
 		Assert.Contains(species, new[] { "Dust", "Sun", "Cactus" });
-		Assert.DoesNotContain("den: furniture Egg", shows[5]);
-		Assert.Contains("Star_Reward/labelDescription: Breed star for first / " + species + " Bunny", shows[6]);
-		Assert.Contains("labelStars: " + (species == "Cactus" ? 13 : 11), shows[7]);
+		Assert.DoesNotContain("den: furniture Egg", shows[7]);
+		Assert.Contains("Star_Reward/labelDescription: Breed star for first / " + species + " Bunny", shows[8]);
+		Assert.Contains("labelStars: " + (species == "Cactus" ? 13 : 11), shows[9]);
 		// The new pet lives in the den: four pets now.
-		Assert.Contains("den: pet Puff at tile 18,0", shows[7]);
-		Assert.Matches("den: pet \\w+ energy 10 experience 0\n", shows[7]);
-		Assert.Contains("labelBunnies: 4/6", shows[7]);
+		Assert.Contains("den: pet Puff at tile 18,0", shows[9]);
+		Assert.Matches("den: pet \\w+ energy 10 experience 0\n", shows[9]);
+		Assert.Contains("labelBunnies: 4/6", shows[9]);
 		// The debug popup's birth announcements panel: a toggle for each species.
-		Assert.DoesNotContain("UI_BirthAnouncements", shows[7]);
-		Assert.Contains("UI_BirthAnouncements/bunnyGroup/Dust/Label: Dust", shows[8]);
-		Assert.Contains("UI_BirthAnouncements/bunnyGroup/Cactus/Label: Cactus", shows[8]);
+		Assert.DoesNotContain("UI_BirthAnouncements", shows[9]);
+		Assert.Contains("UI_BirthAnouncements/bunnyGroup/Dust/Label: Dust", shows[10]);
+		Assert.Contains("UI_BirthAnouncements/bunnyGroup/Cactus/Label: Cactus", shows[10]);
 		Assert.DoesNotContain("Exception:", log);
 	}
 
