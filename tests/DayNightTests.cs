@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
-/// <summary>The den by day and by night on the device's clock, in a seasonal world by today's date, and at the quality level of the device.</summary>
+/// <summary>The den by day and by night on the device's clock (the moon, its light on the sky), in a seasonal world by today's date, and at the quality level
+/// of the device (the sky's sparkles, the splash art); the sky's texture scrolls.</summary>
 [Collection("GameServer")]
 public class DayNightTests
 {
@@ -45,10 +46,10 @@ public class DayNightTests
 		{
 			string night = Den(0);
 			Assert.Contains("WorldData: Using default world WorldMain", night);
-			Assert.Matches(@"world: WorldMain day cycle (0\.9\d|1\.00) quality Low\nden: moon at height 4\.\d\n", night);
+			Assert.Matches(@"world: WorldMain day cycle (0\.9\d|1\.00) quality Low\nden: moon at height 4\.\d\nsky: lit from height 4\.\d, its texture at -2\.\d\d\nsplash: SplashScreen_LQ\(Clone\)\n", night);
 
 			string day = Den(12, "TT_DEVICE", "Nexus 7");
-			Assert.Matches(@"world: WorldMain day cycle 0\.0\d quality High\nden: moon at height 1[12]\.\d, sky sparkles\n", day);
+			Assert.Matches(@"world: WorldMain day cycle 0\.0\d quality High\nden: moon at height 1[12]\.\d, sky sparkles\nsky: lit from height 1[12]\.\d, its texture at -2\.\d\d\nsplash: SplashScreen\(Clone\)\n", day);
 
 			string seasonal = Den(12, "TT_RESOURCES", season);
 			Assert.Contains("WorldData: Using seasonal world WorldMainHalloween", seasonal);
