@@ -346,8 +346,8 @@ public class PlayerData : MonoSingleton<PlayerData>
 	/// </summary>
 	public bool CanAfford(InventoryItemDef itemDef, bool showPopup, int extraGems = 0, int extraStars = 0, Action onAffordable = null)
 	{
-		int needGems = extraGems + (itemDef != null ? itemDef.storeCost : 0);
-		int needStars = extraStars + (itemDef != null ? itemDef.storeStarCost : 0);
+		int needGems = extraGems + (itemDef != null ? GetGemCost(itemDef) : 0);
+		int needStars = extraStars + (itemDef != null ? GetStarCost(itemDef) : 0);
 		if (gems >= needGems && stars >= needStars)
 		{
 			return true;
@@ -365,6 +365,20 @@ public class PlayerData : MonoSingleton<PlayerData>
 			});
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// The price the store shows: an item on sale (saleStatus 2) costs its saleCost in place of its
+	/// star price, or of its gem price when it has none.
+	/// </summary>
+	private int GetGemCost(InventoryItemDef itemDef)
+	{
+		return (itemDef.saleStatus == (int)eSaleStatus.SALE && itemDef.storeStarCost <= 0) ? itemDef.saleCost : itemDef.storeCost;
+	}
+
+	private int GetStarCost(InventoryItemDef itemDef)
+	{
+		return (itemDef.saleStatus == (int)eSaleStatus.SALE && itemDef.storeStarCost > 0) ? itemDef.saleCost : itemDef.storeStarCost;
 	}
 
 	private void CheckRetryWhenAffordable()
@@ -396,10 +410,12 @@ public class PlayerData : MonoSingleton<PlayerData>
 			}
 			return;
 		}
-		gems -= itemDef.storeCost;
-		stars -= itemDef.storeStarCost;
+		int gemCost = GetGemCost(itemDef);
+		int starCost = GetStarCost(itemDef);
+		gems -= gemCost;
+		stars -= starCost;
 		LogCurrencySourceId sourceId = itemDef.itemType == InventoryType.Bunny ? LogCurrencySourceId.Bunny : itemDef.itemType == InventoryType.SeedPacket ? LogCurrencySourceId.Seed : itemDef.itemType == InventoryType.Plant ? LogCurrencySourceId.Food : LogCurrencySourceId.Furniture;
-		LoggingControl.logCurrencyAction(itemDef.storeStarCost > 0 ? LogCurrencyType.Stars : LogCurrencyType.Gems, -(itemDef.storeStarCost > 0 ? itemDef.storeStarCost : itemDef.storeCost), itemDef.storeStarCost > 0 ? stars : gems, LogCurrencySourceType.Store, sourceId, itemDef.defID);
+		LoggingControl.logCurrencyAction(starCost > 0 ? LogCurrencyType.Stars : LogCurrencyType.Gems, -(starCost > 0 ? starCost : gemCost), starCost > 0 ? stars : gems, LogCurrencySourceType.Store, sourceId, itemDef.defID);
 		AddInventoryItemWithDefID(itemDef.defID, true);
 		MonoSingleton<QuestData>.instance.IncrementQuestWithID(itemDef.storeBuyQuest);
 		UpdatePlayerUI();

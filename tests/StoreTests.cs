@@ -35,13 +35,15 @@ public class StoreTests
 			+ "tap 001_Bed\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 1\nshow\ntap Store_Buy_Item/buttonClose\nwait 1\n"
 			+ "tap 001_StarLamp\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 1\nshow\ntap Store_Buy_Item/buttonClose\nwait 1\n"
 			+ "tap 001_RoyalBed\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 1\nshow\ntap OK_Dialog/buttonOK\nwait 1\n"
-			+ "tap 009_GoldBed\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 1\nshow\n"
+			+ "tap 009_GoldBed\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 1\nshow\ntap OK_Dialog/buttonOK\nwait 1\n"
+			+ "tap ShopCategory/buttonBack\nwait 1\ntap Shop/bunniesButton\nwait 1\ntap 002_Sun1\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 1\nshow\n"
 			+ "get PlayerData GetInventoryItem 5300\nget PlayerData GetInventoryItem 5310\nget PlayerData GetInventoryItem 5311\nget PlayerData GetInventoryItem 5312\nwait 62\n", serverLog);
 
 		Assert.Contains("ShopCategory/scroller/buttonsGroup/001_Bed/labelPrice: 10", log);
 		Assert.Contains("Store_Buy_Item/labelName: Comfy Bed", log);
-		// Gems for the bed, stars for the lamp; the 5000-gem bed and the level 9 bed change nothing.
-		Assert.Equal("1,000/11 990/11 990/8 990/8 990/8", Balances(log));
+		// Gems for the bed, stars for the lamp; the 5000-gem bed and the level 9 bed change nothing; the pet on sale costs its sale price.
+		Assert.Contains("ShopCategory/scroller/buttonsGroup/002_Sun1/labelPrice: 35", log);
+		Assert.Equal("1,000/11 990/11 990/8 990/8 990/8 955/8", Balances(log));
 		Assert.Contains("OK_Dialog/labelDialogText: Error / cant / afford", log);
 		Assert.Contains("OK_Dialog/labelDialogText: Store / level / up / first", log);
 		Assert.Matches(@"GetInventoryItem 5300: \{ownedNumber=1,", log);
@@ -54,6 +56,7 @@ public class StoreTests
 		lock (serverLog) seen = serverLog.ToString();
 		Assert.Contains("|currency|Gems|-10|990|Store|Furniture|5300", seen);
 		Assert.Contains("|currency|Stars|-3|8|Store|Furniture|5310", seen);
+		Assert.Contains("|currency|Gems|-35|955|Store|Bunny|4709", seen);
 		Assert.DoesNotContain("|5311", seen);
 	}
 
