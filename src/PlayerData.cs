@@ -213,12 +213,18 @@ public class PlayerData : MonoSingleton<PlayerData>
 	}
 
 	/// <summary>
-	/// Adds experience and goes up every level it reaches; each new level queues its level-up
-	/// popup when showLevelUp is set.
+	/// Adds experience and recomputes the level from it: up every level it reaches, each new level
+	/// queuing its level-up popup when showLevelUp is set, or down below a level it no longer reaches.
 	/// </summary>
 	public void AddExperience(int inExperience, bool showLevelUp)
 	{
 		experience += inExperience;
+		while (levelDefs != null && level > 1 && level < levelDefs.Length && levelDefs[level] != null && experience < levelDefs[level].requiredExperience)
+		{
+			level--;
+			Debug.Log("PlayerData: level down to " + level);
+			RefreshPlantPatches();
+		}
 		while (levelDefs != null && level + 1 < levelDefs.Length && levelDefs[level + 1] != null && experience >= levelDefs[level + 1].requiredExperience)
 		{
 			level++;

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -6,6 +7,7 @@ using Xunit;
 public class DebugPopupTests
 {
 	const string Values = "get PlayerData level\nget PlayerData gems\nget PlayerData stars\nget DayCycleManager timeMultiplier\nget DebugManager freeEnergy\n";
+	const string Levels = "get PlayerData level\nget PlayerData experience\n";
 
 	static int Value(string log, string member, int nth)
 	{
@@ -23,13 +25,19 @@ public class DebugPopupTests
 		{
 			log = HostRun.Run(DenSave.NewDenPastTutorial(), DenSave.ToDen + Values + "tap DebugBtn\nwait 1\nshow\n"
 				+ "tap buttonGiveGems\ntap buttonGiveStars\ntap buttonLevelPlus\ntap buttonTime50X\ntap buttonFreeEnergy\ntap buttonNewSaleSil\n"
-				+ "wait 1\nshow\n" + Values + "tap buttonClose\nwait 1\ntap DebugHideUI\nframes 2\nshow\nquit\n");
+				+ "wait 1\nshow\n" + Values + string.Concat(Enumerable.Repeat("tap buttonLevelPlus\n", 36)) + Levels
+				+ "tap buttonLevelMinus\n" + Levels + "tap buttonLevelMinus\nwait 1\nshow\n" + Levels
+				+ "tap buttonClose\nwait 1\ntap DebugHideUI\nframes 2\nshow\nquit\n");
 		}
 		finally { server.Stop(); }
 
 		Assert.Contains("popup: Debug", log);
 		Assert.Contains("Debug/newSaleSilText: On", log);
 		Assert.Equal(Value(log, "level", 0) + 1, Value(log, "level", 1));
+		// Up to the top level (LevelChart's last row) and no further, then down a level a tap with the experience.
+		Assert.Equal(new[] { 40, 39, 38 }, new[] { Value(log, "level", 2), Value(log, "level", 3), Value(log, "level", 4) });
+		Assert.Equal(new[] { 70700, 67000, 63400 }, new[] { Value(log, "experience", 0), Value(log, "experience", 1), Value(log, "experience", 2) });
+		Assert.Contains("labelLevel: Level 38", log);
 		Assert.Equal(Value(log, "gems", 0) + 1000, Value(log, "gems", 1));
 		Assert.Equal(Value(log, "stars", 0) + 100, Value(log, "stars", 1));
 		Assert.Equal(1, Value(log, "timeMultiplier", 0));
