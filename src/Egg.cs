@@ -55,8 +55,10 @@ public class Egg : Furniture
 		zone.furnitureCount--;
 		FurnitureDataControl.instance.dataManager.removeChild(this);
 		TouchUnregister();
-		// Taken out of the furniture group now, so the egg count drops this frame.
+		// Taken out of the furniture group now, so the egg count drops this frame and the top bar's
+		// pet count counts the baby alone.
 		transform.parent = null;
+		PlayerData.instance.UpdatePlayerUI();
 		Destroy(gameObject);
 	}
 }

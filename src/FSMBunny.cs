@@ -165,6 +165,8 @@ public class FSMBunny : SimpleState
 		transform.parent = zone.bunniesGroup;
 		lastGoodPosition = transform.position;
 		BunnyDataControl.instance.dataManager.addChild(this);
+		// One more pet in the den: the top bar's pet count follows.
+		PlayerData.instance.UpdatePlayerUI();
 		if (startInLiftState)
 		{
 			stateMachine.SetState("Lift");

@@ -656,7 +656,8 @@ public class FSMTutorial : SimpleState
 			MonoSingleton<FXManager>.instance.CreateDroppedEffect("Portal_Burst", 0f, 0.5f, 3f, portalEffectLoc, Quaternion.identity);
 			// The first bunny spawns at tile (14, -4), beside the portal effect, with low energy
 			// so that digging drains it and OutOfEnergy can fire.
-			MonoSingleton<BunnySpawner>.instance.SpawnBunny(new BunnySpawnProps() { guid = MonoSingletonNoCreate<NetworkControl>.instance.guidControl.requestGUID("normal"), tilePos = new Vector2(14, -4), bunnyDefID = "4706", experience = 1000, energy = 9f });
+			FSMBunny starter = MonoSingleton<BunnySpawner>.instance.SpawnBunny(new BunnySpawnProps() { guid = MonoSingletonNoCreate<NetworkControl>.instance.guidControl.requestGUID("normal"), tilePos = new Vector2(14, -4), bunnyDefID = "4706", experience = 1000, energy = 9f });
+			CountData.instance.IncrementCount(starter.breedSpeciesID, CountType.BunnyOwned, 1);
 			SetWandering(false);
 			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("697", 1);
 		}
@@ -1622,6 +1623,7 @@ public class FSMTutorial : SimpleState
 
 			MonoSingleton<FXManager>.instance.CreateDroppedEffect("Portal_Burst", 0f, 0.5f, 3f, portalBurstEffectLoc, Quaternion.identity);
 			FSMBunny bunny = MonoSingleton<BunnySpawner>.instance.SpawnBunny(new BunnySpawnProps() { guid = MonoSingletonNoCreate<NetworkControl>.instance.guidControl.requestGUID("normal"), tilePos = new Vector2(14, -4), bunnyDefID = "4708", experience = 1000, energy = 10f });
+			CountData.instance.IncrementCount(bunny.breedSpeciesID, CountType.BunnyOwned, 1);
 
 			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("247", 1);
 			portalBunnyStage = 4;

@@ -422,7 +422,15 @@ public class PlayerData : MonoSingleton<PlayerData>
 		stars -= starCost;
 		LogCurrencySourceId sourceId = itemDef.itemType == InventoryType.Bunny ? LogCurrencySourceId.Bunny : itemDef.itemType == InventoryType.SeedPacket ? LogCurrencySourceId.Seed : itemDef.itemType == InventoryType.Plant ? LogCurrencySourceId.Food : LogCurrencySourceId.Furniture;
 		LoggingControl.logCurrencyAction(starCost > 0 ? LogCurrencyType.Stars : LogCurrencyType.Gems, -(starCost > 0 ? starCost : gemCost), starCost > 0 ? stars : gems, LogCurrencySourceType.Store, sourceId, itemDef.defID);
-		AddInventoryItemWithDefID(itemDef.defID, true);
+		InventoryItem item = AddInventoryItemWithDefID(itemDef.defID, true);
+		if (itemDef.itemType == InventoryType.Bunny)
+		{
+			// A bought pet is named as a spawned one is (BunnySpawner), starts with full energy, as a
+			// hatched one does, and its species counts as owned in the pet collection.
+			item.bunnyName = BreedData.instance.GetSpeciesDefWithID(itemDef.bunnySpeciesID).GetRandomName();
+			item.bunnyEnergy = 10f;
+			CountData.instance.IncrementCount(itemDef.bunnySpeciesID, CountType.BunnyOwned, 1);
+		}
 		MonoSingleton<QuestData>.instance.IncrementQuestWithID(itemDef.storeBuyQuest);
 		UpdatePlayerUI();
 		if (onPurchaseComplete != null)

@@ -16,7 +16,6 @@ public class CollectionsTests
 		try
 		{
 			string data = DenSave.NewDenPastTutorial();
-			DenSave.EditSave(data, s => s.gameData.countStateList.serializableItems.Add(1, new CountState { defID = "4706", countType = CountType.BunnyOwned, count = 2 }));
 			// Two striped bugs caught before (the bug log's counts live in the player's prefs).
 			File.AppendAllText(Path.Combine(data, "PlayerPrefs.txt"), "BugOwned2\ti\t2\n");
 			log = HostRun.Run(data, DenSave.ToDen + "tap Tutorial_Dialog/buttonOK\nwait 1\ntap Tutorial_Dialog/buttonOK\nwait 1\n" + OpenPets
@@ -31,11 +30,11 @@ public class CollectionsTests
 		// The browser, the world hidden behind it (the start runs at low quality).
 		Assert.Contains("popup: Collections", shows[1]);
 		Assert.Contains("camera: world hidden behind the backdrop\n", shows[1]);
-		// A card a pet definition: the owned species by name and count, the others unknown; the browser gave way.
+		// A card a pet definition: the owned species (the starter's) by name and count, the others unknown; the browser gave way.
 		Assert.Contains("popup: Bunny_Collection", shows[2]);
 		Assert.DoesNotContain("popup: Collections", shows[2]);
 		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Dust Bunny/labelName: Dust Bunny\n", shows[2]);
-		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Dust Bunny/labelOwnedNumber: 2\n", shows[2]);
+		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Dust Bunny/labelOwnedNumber: 1\n", shows[2]);
 		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Sun Bunny/labelName: ???\n", shows[2]);
 		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Sun Bunny/labelOwnedNumber: 0\n", shows[2]);
 		// A card a bug pattern: the caught one named with its count, the others unknown.
@@ -63,11 +62,11 @@ public class CollectionsTests
 			});
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
-		// The hatched pet is counted under its species, so its card shows it; the pets already in the den are not (only a birth counts).
+		// The hatched pet is counted under its species, so its card shows it, as the starter's does; pets only written into the save are not.
 		Assert.Contains("Bunny_Birth/speciesLabel: Cactus Bunny", shows[2]);
 		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Cactus Bunny/labelName: Cactus Bunny\n", shows[4]);
 		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Cactus Bunny/labelOwnedNumber: 1\n", shows[4]);
-		Assert.Equal(4, Regex.Matches(shows[4], "labelName: \\?\\?\\?").Count);
+		Assert.Equal(2, Regex.Matches(shows[4], "labelName: \\?\\?\\?").Count);
 		Assert.DoesNotContain("Exception:", log);
 	}
 }

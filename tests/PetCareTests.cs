@@ -16,7 +16,7 @@ public static class PetDenSave
 	}
 }
 
-/// <summary>Caring for a pet: its actions popup, rename, info card, sell, put away and place back, the active pets list.</summary>
+/// <summary>Caring for a pet: its actions popup, rename, info card, sell, put away and place back, the active pets list; pets bought in the store.</summary>
 [Collection("GameServer")]
 public class PetCareTests
 {
@@ -29,6 +29,13 @@ public class PetCareTests
 			+ "tap Puff\nwait 1\ntap Object_Bunny/sellButton\nwait 1\nshow\ntap YesNo_Dialog/buttonYes\nwait 1\n"
 			+ "tap Sunny\nwait 1\ntap Object_Bunny/putAwayButton\nwait 1\ntap bunnyBtn\nwait 1\nshow\n"
 			+ "drag 9101_Bunny4708 Tile_Open_12_3\nwait 3\ntap activeBunniesBtn\nwait 1\nshow\ntap 0_0_Fluffy\nwait 6\nshow\nwait 60\nquit\n";
+		// After a restart: a pet of each species bought, both placed from the pets bar, one put away (the store replaces the
+		// emptied bar) and placed again, then the pet collection.
+		const string Bought = "show\ntap shopBtn\nwait 1\ntap Shop/bunniesButton\nwait 1\ntap 001_Dust0\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 1\n"
+			+ "tap Store_Buy_Item/buttonClose\nwait 1\ntap 002_Sun1\nwait 1\ntap Store_Buy_Item/buttonBuy\nwait 1\ntap Store_Buy_Item/buttonClose\nwait 1\n"
+			+ "tap ShopCategory/buttonClose\nwait 1\ntap bunnyBtn\nwait 1\nshow\ndrag *_Bunny4706 Tile_Open_11_3\nwait 3\ndrag *_Bunny4709 Tile_Open_14_3\nwait 3\nshow\n"
+			+ "tap Smudge\nwait 1\ntap Object_Bunny/putAwayButton\nwait 1\ntap shopBtn\nwait 1\ntap Shop/closeButton\nwait 1\ntap bunnyBtn\nwait 1\nshow\n"
+			+ "drag *_Bunny4706 Tile_Open_15_3\nwait 3\nshow\ntap collectionsBtn\nwait 2\ntap Collections/buttonBunnyCollection\nwait 2\nshow\nquit\n";
 		string log, restarted;
 		GameServer server = NetworkTests.StartServer(new StringWriter());
 		try
@@ -36,7 +43,7 @@ public class PetCareTests
 			string data = DenSave.NewDenPastTutorial();
 			DenSave.EditSave(data, PetDenSave.ThreePetsAndADanceFloor);
 			log = HostRun.Run(data, DenSave.ToDen + Commands);
-			restarted = HostRun.Run(data, DenSave.ToDen + "show\nquit\n");
+			restarted = HostRun.Run(data, DenSave.ToDen + Bought);
 		}
 		finally
 		{
@@ -63,15 +70,32 @@ public class PetCareTests
 		Assert.DoesNotContain("den: pet Sunny", shows[5]);
 		Assert.Contains("labelBunnies: 1/6", shows[5]);
 		Assert.Matches(@"den: pet Sunny at tile \d+,3 ", shows[6]);
+		Assert.Contains("labelBunnies: 2/6", shows[6]);
 		// The active list: the den's pets; a tap centres the camera on the pet.
 		Assert.Contains("ActiveBunnies/scroller/buttonsGroup/0_0_Fluffy/labelName: Fluffy", shows[6]);
 		Assert.Contains("ActiveBunnies/scroller/buttonsGroup/0_0_Sunny/labelName: Sunny", shows[6]);
 		Assert.Contains("camera: at 13.1,0.0", shows[7]);
 		Assert.DoesNotContain("popup: ActiveBunnies", shows[7]);
 		// The new name and the gems are saved.
-		Assert.Contains("den: pet Fluffy at tile 13,0", restarted);
-		Assert.Contains("labelGems: 1,021", restarted);
-		Assert.DoesNotContain("Exception:", log);
+		string[] after = Regex.Split(restarted, "(?=level: 5_Main)");
+		Assert.Contains("den: pet Fluffy at tile 13,0", after[1]);
+		Assert.Contains("labelGems: 1,021", after[1]);
+		// Bought pets wait in the pets bar with a species' name; placed, they have full energy and the top bar counts them.
+		Assert.Matches(@"ModeBar_Bunnies/scroller/buttonsGroup/\d+_Bunny4706/labelName: Smudge\n", after[2]);
+		Assert.Matches(@"ModeBar_Bunnies/scroller/buttonsGroup/\d+_Bunny4709/labelName: (Sunny|Goldie|Ray)\n", after[2]);
+		Assert.Contains("labelBunnies: 4/6", after[3]);
+		Assert.Contains("den: pet Smudge energy 10 experience 0\n", after[3]);
+		Assert.Matches(@"den: pet (Sunny|Goldie|Ray) energy 10 experience 0\n", after[3]);
+		// Put away and placed again, it keeps them.
+		Assert.Contains("labelBunnies: 3/6", after[4]);
+		Assert.Matches(@"ModeBar_Bunnies/scroller/buttonsGroup/\d+_Bunny4706/labelName: Smudge\n", after[4]);
+		Assert.Contains("labelBunnies: 4/6", after[5]);
+		Assert.Contains("den: pet Smudge energy 10 experience 0\n", after[5]);
+		// The collection counts the starter and the bought pets.
+		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Dust Bunny/labelOwnedNumber: 2\n", after[6]);
+		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Sun Bunny/labelName: Sun Bunny\n", after[6]);
+		Assert.Contains("Bunny_Collection/scroller/buttonsGroup/Sun Bunny/labelOwnedNumber: 1\n", after[6]);
+		Assert.DoesNotContain("Exception:", log + restarted);
 	}
 
 	[Fact]
