@@ -213,12 +213,18 @@ public class PlayerData : MonoSingleton<PlayerData>
 	}
 
 	/// <summary>
-	/// Adds experience and goes up every level it reaches; each new level queues its level-up
-	/// popup when showLevelUp is set.
+	/// Adds experience and recomputes the level from it: up every level it reaches, each new level
+	/// queuing its level-up popup when showLevelUp is set, or down below a level it no longer reaches.
 	/// </summary>
 	public void AddExperience(int inExperience, bool showLevelUp)
 	{
 		experience += inExperience;
+		while (levelDefs != null && level > 1 && level < levelDefs.Length && levelDefs[level] != null && experience < levelDefs[level].requiredExperience)
+		{
+			level--;
+			Debug.Log("PlayerData: level down to " + level);
+			RefreshPlantPatches();
+		}
 		while (levelDefs != null && level + 1 < levelDefs.Length && levelDefs[level + 1] != null && experience >= levelDefs[level + 1].requiredExperience)
 		{
 			level++;
@@ -346,8 +352,8 @@ public class PlayerData : MonoSingleton<PlayerData>
 	/// </summary>
 	public bool CanAfford(InventoryItemDef itemDef, bool showPopup, int extraGems = 0, int extraStars = 0, Action onAffordable = null)
 	{
-		int needGems = extraGems + (itemDef != null ? itemDef.storeCost : 0);
-		int needStars = extraStars + (itemDef != null ? itemDef.storeStarCost : 0);
+		int needGems = extraGems + (itemDef != null ? GetGemCost(itemDef) : 0);
+		int needStars = extraStars + (itemDef != null ? GetStarCost(itemDef) : 0);
 		if (gems >= needGems && stars >= needStars)
 		{
 			return true;
@@ -365,6 +371,20 @@ public class PlayerData : MonoSingleton<PlayerData>
 			});
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// The price the store shows: an item on sale (saleStatus 2) costs its saleCost in place of its
+	/// star price, or of its gem price when it has none.
+	/// </summary>
+	private int GetGemCost(InventoryItemDef itemDef)
+	{
+		return (itemDef.saleStatus == (int)eSaleStatus.SALE && itemDef.storeStarCost <= 0) ? itemDef.saleCost : itemDef.storeCost;
+	}
+
+	private int GetStarCost(InventoryItemDef itemDef)
+	{
+		return (itemDef.saleStatus == (int)eSaleStatus.SALE && itemDef.storeStarCost > 0) ? itemDef.saleCost : itemDef.storeStarCost;
 	}
 
 	private void CheckRetryWhenAffordable()
@@ -396,11 +416,21 @@ public class PlayerData : MonoSingleton<PlayerData>
 			}
 			return;
 		}
-		gems -= itemDef.storeCost;
-		stars -= itemDef.storeStarCost;
+		int gemCost = GetGemCost(itemDef);
+		int starCost = GetStarCost(itemDef);
+		gems -= gemCost;
+		stars -= starCost;
 		LogCurrencySourceId sourceId = itemDef.itemType == InventoryType.Bunny ? LogCurrencySourceId.Bunny : itemDef.itemType == InventoryType.SeedPacket ? LogCurrencySourceId.Seed : itemDef.itemType == InventoryType.Plant ? LogCurrencySourceId.Food : LogCurrencySourceId.Furniture;
-		LoggingControl.logCurrencyAction(itemDef.storeStarCost > 0 ? LogCurrencyType.Stars : LogCurrencyType.Gems, -(itemDef.storeStarCost > 0 ? itemDef.storeStarCost : itemDef.storeCost), itemDef.storeStarCost > 0 ? stars : gems, LogCurrencySourceType.Store, sourceId, itemDef.defID);
-		AddInventoryItemWithDefID(itemDef.defID, true);
+		LoggingControl.logCurrencyAction(starCost > 0 ? LogCurrencyType.Stars : LogCurrencyType.Gems, -(starCost > 0 ? starCost : gemCost), starCost > 0 ? stars : gems, LogCurrencySourceType.Store, sourceId, itemDef.defID);
+		InventoryItem item = AddInventoryItemWithDefID(itemDef.defID, true);
+		if (itemDef.itemType == InventoryType.Bunny)
+		{
+			// A bought pet is named as a spawned one is (BunnySpawner), starts with full energy, as a
+			// hatched one does, and its species counts as owned in the pet collection.
+			item.bunnyName = BreedData.instance.GetSpeciesDefWithID(itemDef.bunnySpeciesID).GetRandomName();
+			item.bunnyEnergy = 10f;
+			CountData.instance.IncrementCount(itemDef.bunnySpeciesID, CountType.BunnyOwned, 1);
+		}
 		MonoSingleton<QuestData>.instance.IncrementQuestWithID(itemDef.storeBuyQuest);
 		UpdatePlayerUI();
 		if (onPurchaseComplete != null)
