@@ -100,6 +100,7 @@ public class Button_Store : Button_RubberBandBase {
 			popup.sellItem = this.sellItem;
 			popup.sellMode = this.sellMode;
 			popup.levelUpMode = false;
+			popup.analyticsURISoFar = popup.popupStoreCategory.analyticsURI;
 			HUDManager.instance.ShowPopup("Store_Buy_Item", false, false);
 		}
 		

@@ -25,6 +25,11 @@ public class InitControl : MonoSingleton<InitControl>
 		yield return WaitFor(callBack => MonoSingleton<QuestData>.instance.init(callBack));
 		QuestStateDataControl.instance.restore();
 		yield return WaitFor(callBack => MonoSingleton<QuestData>.instance.initQuestDefs(callBack));
+		if (UserControl.IsMyDen)
+		{
+			// The player is known now: the log batches go to their folder.
+			MonoSingletonNoCreate<BatchManagerControl>.instance.switchBvId(UserControl.bvIdOfCurrentPlayer);
+		}
 		yield return WaitFor(callBack => AnalyticsControl.init(UserControl.bvIdOfCurrentPlayer, callBack));
 
 		if (MonoSingletonNoCreate<Camera_Underground>.instance != null)

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Client of the game's gateway (ConfControl.gatewayURL). Each command is a POST with the fields
-/// c (command), pId (the current player's bvId, the visitor's during a buddy visit) and d (the command's data as JSON); the reply is a
+/// c (command), pId (the current player's bvId, the visitor's during a buddy visit), sesId (this start's SceneControl.sessionId)
+/// and d (the command's data as JSON); the reply is a
 /// JSON object whose "s" tells success. Messages the server queued for the client come along as
 /// "cM" and go to ServerMessagesControl. A reply goes to callBack; when the gateway can't be
 /// reached, failCallBack gets {"s": false} (callBack when there is no failCallBack).
@@ -164,6 +165,7 @@ public class NetworkControl : MonoSingletonNoCreate<NetworkControl>
 		WWWForm form = new WWWForm();
 		form.AddField("c", command);
 		form.AddField("pId", UserControl.IsVisitingBuddy ? UserControl.bvIdOfUserWhoIsVisitingBuddy : UserControl.bvIdOfCurrentPlayer);
+		form.AddField("sesId", SceneControl.sessionId.ToString());
 		form.AddField("d", System.Text.Json.JsonSerializer.Serialize(data));
 		Debug.Log("NetworkControl: " + command + " -> " + ConfControl.gatewayURL);
 		WWW www = new WWW(ConfControl.gatewayURL, form);

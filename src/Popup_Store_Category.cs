@@ -20,6 +20,12 @@ public class Popup_Store_Category : Popup
 
 	private CategoryType currentCategory;
 
+	/// <summary>The section's analytics URI, "/store/" and the name the sections track it under (e.g. /store/furnishing).</summary>
+	public string analyticsURI
+	{
+		get { return "/store/" + Popup_Store_Categories.getCategoryAnalytic(currentCategory.ID); }
+	}
+
 	public void SetCategoryWithID(string inID)
 	{
 		currentCategory = null;

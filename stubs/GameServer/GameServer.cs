@@ -1,7 +1,8 @@
 // Stand-in for the game's own servers, on 127.0.0.1 (ports from Resources/conf):
-//  - the gateway NetworkControl posts commands to (http://127.0.0.1:PORT/gateway; form fields c, pId, d),
+//  - the gateway NetworkControl posts commands to (http://127.0.0.1:PORT/gateway; form fields c, pId, sesId, d),
 //    each answered from this program's memory: player ids, id blocks, social links, saved states,
-//    screenshot awards, asset versions, buddies and gifts, and the messages queued for each player;
+//    screenshot awards, asset versions, buddies and gifts, and the messages queued for each player
+//    (the server's settings with the first answer of each start of the game, that is of each session the client names);
 //  - the asset files AssetBundleControl downloads (http://127.0.0.1:PORT/assets/...), from a folder;
 //  - the analytics receiver AsyncSocket writes lines to (TCP), printing each line it gets.
 using System;
@@ -20,6 +21,7 @@ public class GameServer
 	{
 		public string bvId;
 		public string alias = string.Empty;
+		public string session;
 		public int level = 1;
 		public Dictionary<string, int> lastGuid = new Dictionary<string, int>();
 		public Dictionary<string, string> states = new Dictionary<string, string>();
@@ -134,7 +136,7 @@ public class GameServer
 				string body;
 				using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
 				Dictionary<string, string> form = ParseForm(body);
-				string reply = Gateway(Get(form, "c"), Get(form, "pId"), Get(form, "d"));
+				string reply = Gateway(Get(form, "c"), Get(form, "pId"), Get(form, "d"), Get(form, "sesId"));
 				Send(context, 200, "application/json", Encoding.UTF8.GetBytes(reply));
 			}
 			else if (path.StartsWith("/assets/"))
@@ -214,13 +216,21 @@ public class GameServer
 	//--- Gateway ---------------------------------------------------------
 
 	/// <summary>Answers one gateway command; the reply is a JSON object with "s" and any queued messages as "cM".</summary>
-	public string Gateway(string command, string bvId, string dataJson)
+	public string Gateway(string command, string bvId, string dataJson, string session)
 	{
 		JsonElement data = string.IsNullOrEmpty(dataJson) ? default(JsonElement) : JsonDocument.Parse(dataJson).RootElement;
 		Dictionary<string, object> reply;
 		lock (_lock)
 		{
 			Player player = string.IsNullOrEmpty(bvId) ? null : GetPlayer(bvId);
+			if (player != null && player.session != session)
+			{
+				// A new start of the game (another session): the server's settings for the client come first.
+				player.session = session;
+				player.messages.Insert(0, new Dictionary<string, object> {
+					{ "cMt", MessageSystemProperties },
+					{ "cMm", new Dictionary<string, object> { { "afA", true }, { "mfA", true }, { "disPImg", 1 } } } });
+			}
 			reply = Answer(command, player, data);
 			if (player != null && dailyBonusDay > 0 && player.lastDailyBonus != DateTime.UtcNow.Date)
 			{
@@ -246,10 +256,7 @@ public class GameServer
 		{
 			player = new Player { bvId = bvId };
 			_players[bvId] = player;
-			// First contact in this run: the server's settings for the client.
-			player.messages.Add(new Dictionary<string, object> {
-				{ "cMt", MessageSystemProperties },
-				{ "cMm", new Dictionary<string, object> { { "afA", true }, { "mfA", true }, { "disPImg", 1 } } } });
+			// First contact in this run: the share page.
 			player.messages.Add(new Dictionary<string, object> {
 				{ "cMt", MessageFacebookShareImage }, { "cMm", new Dictionary<string, object> { { "cMFSiHtml", Uri.EscapeDataString(SharePage) } } } });
 			player.messages.AddRange(firstAnswerMessages);
