@@ -14,7 +14,12 @@ public class SequentialPopupItem
 	public string analyticURI = string.Empty;
 	public string yesNoOption = string.Empty;
 	public int value;
-	public int giftCount;
+	/// <summary>What a gift pays: the item's value, which the save keeps, so a restored gift pays the same.</summary>
+	public int giftCount
+	{
+		get { return value; }
+		set { this.value = value; }
+	}
 	public QuestDef questDef;
 	public GiftDef giftDef;
 	public Texture2D iconTexture;

@@ -6,19 +6,19 @@ using Xunit;
 [Collection("GameServer")]
 public class ServerMessagesTests
 {
-	const string StarsToGive = "tap Star_Gift_To_Share/buttonClose\nwait 1\n", ScreenshotStars = "tap Star_Reward/buttonClose\nwait 1\n";
+	const string StarsToGive = "tap Star_Gift_To_Share/buttonClose\nwait 1\n", ScreenshotStars = "tap Star_Reward/buttonClose\nwait 1\n",
+		FriendsGift = "tap Gift_From_Friend/buttonClose\nwait 1\n";
 
-	/// <summary>A den past the tutorial, then each commands in a start of its own, the server stand-in sending the messages with its first answer to the first.</summary>
-	static string[] RunWithMessages(Dictionary<int, Dictionary<string, object>> messages, params string[] runs)
+	/// <summary>A den past the tutorial, then each commands in a start of its own; the messages ("TYPE BODY" lines, as the
+	/// server stand-in's start reads them) go with the stand-in's next answer to the player, in the first.</summary>
+	static string[] RunWithMessages(string messages, params string[] runs)
 	{
 		string data = DenSave.NewDenPastTutorialOnItsOwnServer();
 		string[] logs = new string[runs.Length];
 		for (int i = 0; i < runs.Length; i++)
 		{
 			GameServer server = NetworkTests.StartServer(new StringWriter());
-			if (i == 0)
-				foreach (KeyValuePair<int, Dictionary<string, object>> message in messages)
-					server.firstAnswerMessages.Add(new Dictionary<string, object> { { "cMt", message.Key }, { "cMm", message.Value } });
+			if (i == 0) server.ReadMessages(new StringReader(messages));
 			try { logs[i] = HostRun.Run(data, DenSave.ToDen + LevelUpTests.CloseDialogs + "wait 4\n" + runs[i] + "quit\n"); }
 			finally { server.Stop(); }
 		}
@@ -36,35 +36,36 @@ public class ServerMessagesTests
 
 	const string Show = "show\nget PlayerData starGifts\n";
 
-	static Dictionary<int, Dictionary<string, object>> ThreeMessages() => new Dictionary<int, Dictionary<string, object>>
-	{
-		{ 3, new Dictionary<string, object> { { "gT", "Gem" }, { "gA", 5 }, { "fAl", "Ann" } } },   // a friend's gift of 5 gems
-		{ 5, new Dictionary<string, object> { { "cMnS", 2 } } },                                   // 2 stars to give
-		{ 8, new Dictionary<string, object> { { "cMBl", 1 } } },                                   // the screenshot bonus: gift 721, 1 star
-	};
+	// A friend's gift of 5 gems, 2 stars to give, the screenshot bonus (gift 721, 1 star).
+	const string GemGift = "3 {\"gT\":\"Gem\",\"gA\":5,\"fAl\":\"Ann\"}\n", TwoStarsToGive = "5 {\"cMnS\":2}\n", ScreenshotBonus = "8 {\"cMBl\":1}\n";
 
 	[Fact]
-	public void ThreeMessagesShowTheirPopupsOneAfterAnotherAndEachRewardIsCredited()
+	public void EachMessageReachesItsHandlerThePopupsShowOneAfterAnotherAndEachRewardIsCredited()
 	{
-		string log = RunWithMessages(ThreeMessages(), Show + StarsToGive + Show + ScreenshotStars + Show + "tap Gift_From_Friend/buttonClose\nwait 1\n" + Show)[0];
+		// With a gem bonus (6) and the news page's address (10).
+		string log = RunWithMessages(GemGift + TwoStarsToGive + ScreenshotBonus + "6 {}\n10 {\"npU\":\"file:///news\"}\n",
+			Show + StarsToGive + Show + ScreenshotStars + Show + FriendsGift + Show + "get GemSpawner gemSpawnBonus\nget ConfControl NewsURL\n")[0];
 
 		Assert.Equal("Star_Gift_To_Share 1,000/11/0 Star_Reward 1,000/11/2 Gift_From_Friend 1,000/12/2 - 1,005/12/2", Screens(log));
 		Assert.Contains("Star_Gift_To_Share/labelDescription: 2", log);
 		Assert.Contains("Gift_From_Friend/labelDialogText: Ann", log);
+		Assert.Contains("get GemSpawner gemSpawnBonus: True", log);
+		Assert.Contains("get ConfControl NewsURL: file:///news", log);
 		Assert.DoesNotContain("Exception:", log);
 	}
 
 	[Fact]
 	public void QueuedPopupsNotClosedShowAgainAfterARestartAndPayOnce()
 	{
-		Dictionary<int, Dictionary<string, object>> messages = ThreeMessages();
-		messages.Remove(3);
-		// Each start saves on the disk interval (60 s): the first with the star gift popup open.
-		string[] logs = RunWithMessages(messages, Show + "wait 60\n", Show + StarsToGive + Show + ScreenshotStars + Show + "wait 60\n", Show);
+		// Three friends' gifts behind them: 5 gems, 3 stars, 7 gems; restored, each pays what it would have.
+		string gifts = GemGift + "3 {\"gT\":\"Star\",\"gA\":3,\"fAl\":\"Bob\"}\n3 {\"gT\":\"Gem\",\"gA\":7,\"fAl\":\"Cy\"}\n";
+		// Each start saves on the disk interval (60 s): the first with the star gift popup open, the second with one gift collected.
+		string[] logs = RunWithMessages(TwoStarsToGive + ScreenshotBonus + gifts, Show + "wait 60\n",
+			Show + StarsToGive + Show + ScreenshotStars + Show + FriendsGift + Show + "wait 60\n", Show + FriendsGift + Show + FriendsGift + Show);
 
 		Assert.Equal("Star_Gift_To_Share 1,000/11/0", Screens(logs[0]));
-		Assert.Equal("Star_Gift_To_Share 1,000/11/0 Star_Reward 1,000/11/2 - 1,000/12/2", Screens(logs[1]));
-		Assert.Equal("- 1,000/12/2", Screens(logs[2]));
+		Assert.Equal("Star_Gift_To_Share 1,000/11/0 Star_Reward 1,000/11/2 Gift_From_Friend 1,000/12/2 Gift_From_Friend 1,005/12/2", Screens(logs[1]));
+		Assert.Equal("Gift_From_Friend 1,005/12/2 Gift_From_Friend 1,005/15/2 - 1,012/15/2", Screens(logs[2]));
 		Assert.DoesNotContain("Exception:", logs[0] + logs[1] + logs[2]);
 	}
 

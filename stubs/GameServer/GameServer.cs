@@ -55,6 +55,7 @@ public class GameServer
 	public int dailyBonusDay;
 	/// <summary>Messages ("cMt" type, "cMm" body) each player gets with its first answer of this run, after the settings.</summary>
 	public readonly List<Dictionary<string, object>> firstAnswerMessages = new List<Dictionary<string, object>>();
+	readonly List<Dictionary<string, object>> _nextAnswerMessages = new List<Dictionary<string, object>>();
 
 	public int GatewayPort { get; private set; }
 	public int AnalyticsPort { get; private set; }
@@ -215,6 +216,23 @@ public class GameServer
 
 	//--- Gateway ---------------------------------------------------------
 
+	/// <summary>Messages to send, one a line: the type ("cMt") and the body ("cMm") as JSON, e.g. `6 {}` or
+	/// `10 {"npU":"file:///tmp/news.html"}`; each goes with the next answer to a player.</summary>
+	public void ReadMessages(TextReader input)
+	{
+		string line;
+		while ((line = input.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0) continue;
+			int space = line.IndexOf(' ');
+			Dictionary<string, object> message = new Dictionary<string, object> {
+				{ "cMt", int.Parse(line.Substring(0, space)) }, { "cMm", JsonDocument.Parse(line.Substring(space + 1)).RootElement.Clone() } };
+			lock (_lock) _nextAnswerMessages.Add(message);
+			Log("message queued " + JsonSerializer.Serialize(message, Json));
+		}
+	}
+
 	/// <summary>Answers one gateway command; the reply is a JSON object with "s" and any queued messages as "cM".</summary>
 	public string Gateway(string command, string bvId, string dataJson, string session)
 	{
@@ -230,6 +248,11 @@ public class GameServer
 				player.messages.Insert(0, new Dictionary<string, object> {
 					{ "cMt", MessageSystemProperties },
 					{ "cMm", new Dictionary<string, object> { { "afA", true }, { "mfA", true }, { "disPImg", 1 } } } });
+			}
+			if (player != null)
+			{
+				player.messages.AddRange(_nextAnswerMessages);
+				_nextAnswerMessages.Clear();
 			}
 			reply = Answer(command, player, data);
 			if (player != null && dailyBonusDay > 0 && player.lastDailyBonus != DateTime.UtcNow.Date)

@@ -1,9 +1,11 @@
 // Start of the game servers' stand-in: reads the ports from Resources/conf (ServerGateway, AnalyticsURL),
 // serves the assets from Resources/, and runs until stopped (Ctrl+C or end of the process).
 // Usage: GameServer [RESOURCES_DIR [DAILY_BONUS_DAY]] (the daily bonus row sent with each player's first answer of a day)
+// Lines on standard input are messages to send, "TYPE BODY" (see GameServer.ReadMessages), each with the next answer to a player.
 using System;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 
 public static class Program
 {
@@ -26,6 +28,7 @@ public static class Program
 		GameServer server = new GameServer();
 		if (args.Length > 1) server.dailyBonusDay = int.Parse(args[1]);
 		server.Start(gatewayPort, analyticsPort, resources);
+		Task.Run(() => server.ReadMessages(Console.In));
 		ManualResetEvent stopped = new ManualResetEvent(false);
 		Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stopped.Set(); };
 		AppDomain.CurrentDomain.ProcessExit += (sender, e) => stopped.Set();
