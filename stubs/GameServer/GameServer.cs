@@ -1,7 +1,8 @@
 // Stand-in for the game's own servers, on 127.0.0.1 (ports from Resources/conf):
-//  - the gateway NetworkControl posts commands to (http://127.0.0.1:PORT/gateway; form fields c, pId, d),
+//  - the gateway NetworkControl posts commands to (http://127.0.0.1:PORT/gateway; form fields c, pId, sesId, d),
 //    each answered from this program's memory: player ids, id blocks, social links, saved states,
-//    screenshot awards, asset versions, buddies and gifts, and the messages queued for each player;
+//    screenshot awards, asset versions, buddies and gifts, and the messages queued for each player
+//    (the server's settings with the first answer of each start of the game, that is of each session the client names);
 //  - the asset files AssetBundleControl downloads (http://127.0.0.1:PORT/assets/...), from a folder;
 //  - the analytics receiver AsyncSocket writes lines to (TCP), printing each line it gets.
 using System;
@@ -21,6 +22,7 @@ public class GameServer
 	{
 		public string bvId;
 		public string alias = string.Empty;
+		public string session;
 		public int level = 1;
 		public Dictionary<string, int> lastGuid = new Dictionary<string, int>();
 		public Dictionary<string, string> states = new Dictionary<string, string>();
@@ -54,6 +56,7 @@ public class GameServer
 	public int dailyBonusDay;
 	/// <summary>Messages ("cMt" type, "cMm" body) each player gets with its first answer of this run, after the settings.</summary>
 	public readonly List<Dictionary<string, object>> firstAnswerMessages = new List<Dictionary<string, object>>();
+	readonly List<Dictionary<string, object>> _nextAnswerMessages = new List<Dictionary<string, object>>();
 
 	public int GatewayPort { get; private set; }
 	public int AnalyticsPort { get; private set; }
@@ -135,7 +138,7 @@ public class GameServer
 				string body;
 				using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
 				Dictionary<string, string> form = ParseForm(body);
-				string reply = Gateway(Get(form, "c"), Get(form, "pId"), Get(form, "d"));
+				string reply = Gateway(Get(form, "c"), Get(form, "pId"), Get(form, "d"), Get(form, "sesId"));
 				Send(context, 200, "application/json", Encoding.UTF8.GetBytes(reply));
 			}
 			else if (path.StartsWith("/assets/"))
@@ -217,14 +220,44 @@ public class GameServer
 
 	//--- Gateway ---------------------------------------------------------
 
+	/// <summary>Messages to send, one a line: the type ("cMt") and the body ("cMm") as JSON, e.g. `6 {}` or
+	/// `10 {"npU":"file:///tmp/news.html"}`; each goes with the next answer to a player.</summary>
+	public void ReadMessages(TextReader input)
+	{
+		string line;
+		while ((line = input.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0) continue;
+			int space = line.IndexOf(' ');
+			Dictionary<string, object> message = new Dictionary<string, object> {
+				{ "cMt", int.Parse(line.Substring(0, space)) }, { "cMm", JsonDocument.Parse(line.Substring(space + 1)).RootElement.Clone() } };
+			lock (_lock) _nextAnswerMessages.Add(message);
+			Log("message queued " + JsonSerializer.Serialize(message, Json));
+		}
+	}
+
 	/// <summary>Answers one gateway command; the reply is a JSON object with "s" and any queued messages as "cM".</summary>
-	public string Gateway(string command, string bvId, string dataJson)
+	public string Gateway(string command, string bvId, string dataJson, string session)
 	{
 		JsonElement data = string.IsNullOrEmpty(dataJson) ? default(JsonElement) : JsonDocument.Parse(dataJson).RootElement;
 		Dictionary<string, object> reply;
 		lock (_lock)
 		{
 			Player player = string.IsNullOrEmpty(bvId) ? null : GetPlayer(bvId);
+			if (player != null && player.session != session)
+			{
+				// A new start of the game (another session): the server's settings for the client come first.
+				player.session = session;
+				player.messages.Insert(0, new Dictionary<string, object> {
+					{ "cMt", MessageSystemProperties },
+					{ "cMm", new Dictionary<string, object> { { "afA", true }, { "mfA", true }, { "disPImg", 1 } } } });
+			}
+			if (player != null)
+			{
+				player.messages.AddRange(_nextAnswerMessages);
+				_nextAnswerMessages.Clear();
+			}
 			reply = Answer(command, player, data);
 			if (player != null && dailyBonusDay > 0 && player.lastDailyBonus != DateTime.UtcNow.Date)
 			{
@@ -250,10 +283,7 @@ public class GameServer
 		{
 			player = new Player { bvId = bvId };
 			_players[bvId] = player;
-			// First contact in this run: the server's settings for the client.
-			player.messages.Add(new Dictionary<string, object> {
-				{ "cMt", MessageSystemProperties },
-				{ "cMm", new Dictionary<string, object> { { "afA", true }, { "mfA", true }, { "disPImg", 1 } } } });
+			// First contact in this run: the share page.
 			player.messages.Add(new Dictionary<string, object> {
 				{ "cMt", MessageFacebookShareImage }, { "cMm", new Dictionary<string, object> { { "cMFSiHtml", Uri.EscapeDataString(SharePage) } } } });
 			player.messages.AddRange(firstAnswerMessages);
