@@ -81,14 +81,14 @@ public class PetCareTests
 		Assert.Contains("den: pet Fluffy at tile 13,0", after[1]);
 		Assert.Contains("labelGems: 1,021", after[1]);
 		// Bought pets wait in the pets bar with a species' name; placed, they have full energy and the top bar counts them.
-		Assert.Matches(@"ModeBar_Bunnies/scroller/buttonsGroup/\d+_Bunny4706/labelName: Smudge\n", after[2]);
-		Assert.Matches(@"ModeBar_Bunnies/scroller/buttonsGroup/\d+_Bunny4709/labelName: (Sunny|Goldie|Ray)\n", after[2]);
+		Assert.Matches(@"ModeBar_Inventory/scroller/buttonsGroup/\d+_Bunny4706/labelName: Smudge\n", after[2]);
+		Assert.Matches(@"ModeBar_Inventory/scroller/buttonsGroup/\d+_Bunny4709/labelName: (Sunny|Goldie|Ray)\n", after[2]);
 		Assert.Contains("labelBunnies: 4/6", after[3]);
 		Assert.Contains("den: pet Smudge energy 10 experience 0\n", after[3]);
 		Assert.Matches(@"den: pet (Sunny|Goldie|Ray) energy 10 experience 0\n", after[3]);
 		// Put away and placed again, it keeps them.
 		Assert.Contains("labelBunnies: 3/6", after[4]);
-		Assert.Matches(@"ModeBar_Bunnies/scroller/buttonsGroup/\d+_Bunny4706/labelName: Smudge\n", after[4]);
+		Assert.Matches(@"ModeBar_Inventory/scroller/buttonsGroup/\d+_Bunny4706/labelName: Smudge\n", after[4]);
 		Assert.Contains("labelBunnies: 4/6", after[5]);
 		Assert.Contains("den: pet Smudge energy 10 experience 0\n", after[5]);
 		// The collection counts the starter and the bought pets.
