@@ -123,11 +123,7 @@ public class SocialTests
 			SignInAs(annData, "1001", "Ann", "Smith", "1002,Bob,Jones", "1003,Cid,Moss");
 			ann = HostRun.Run(annData, DenSave.ToDen + LinkFacebook + "tap buddyListBtn\nwait 1\nshow\ntap 0_Bob Jones/buttonVisit\nwait 5\nshow\n"
 				+ "tap buttonGoHome\nwait 5\nshow\ntap buddyListBtn\nwait 1\ntap 1_Cid Moss/buttonVisit\nwait 5\nshow\nquit\n");
-			// She starts again within the hour: the list comes from the cache (its expiry set ten minutes back, as the
-			// stand-in's clock runs with the frames).
-			string prefs = Path.Combine(annData, "PlayerPrefs.txt");
-			File.WriteAllText(prefs, Regex.Replace(File.ReadAllText(prefs), @"(?m)^(FacebookBuddyListExpire\ts\t).*$",
-				m => m.Groups[1].Value + (System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 600)));
+			// She starts again at once: the list comes from the cache.
 			again = HostRun.Run(annData, DenSave.ToDen + "tap buddyListBtn\nwait 1\nshow\nquit\n");
 		}
 		finally { server.Stop(); }
