@@ -54,14 +54,14 @@ public class GardenTests
 	[Fact]
 	public void PlantsGrowOnWhileTheGameIsClosed()
 	{
-		// Carrots (30 s to grow) planted just before quitting a session that ran a minute; the save then made 30 s older, as a real wait before the next start.
+		// Carrots (30 s to grow) planted just before quitting a session that ran a minute, then a real wait of their growing time before the next start.
 		GameServer server = NetworkTests.StartServer(new StringWriter());
 		try
 		{
 			string data = DenSave.NewDenPastTutorial();
 			DenSave.EditSave(data, s => { s.playerData.gems = 2; s.gameData.gameCamera.position.x = 5f; });
 			string planted = HostRun.Run(data, DenSave.ToDen + CloseDialogs + "wait 60\ntap PlantPatch1\nwait 1\ndrag 000_0000002_CarrotSeeds PlantPatch1\nwait 2\nshow\nquit\n");
-			DenSave.EditSave(data, s => s.lastStateTs -= 30);
+			System.Threading.Thread.Sleep(30000);
 			string log = HostRun.Run(data, DenSave.ToDen + "show\nquit\n");
 
 			Assert.Contains("den: plant patch 1 Carrot Patch (GrowingPlant)", planted);
