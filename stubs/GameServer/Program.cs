@@ -28,7 +28,7 @@ public static class Program
 		GameServer server = new GameServer();
 		if (args.Length > 1) server.dailyBonusDay = int.Parse(args[1]);
 		server.Start(gatewayPort, analyticsPort, resources);
-		Task.Run(() => server.ReadMessages(Console.In));
+		if (Console.IsInputRedirected) Task.Run(() => server.ReadMessages(Console.In)); // a terminal stays free for a job in the background
 		ManualResetEvent stopped = new ManualResetEvent(false);
 		Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stopped.Set(); };
 		AppDomain.CurrentDomain.ProcessExit += (sender, e) => stopped.Set();
