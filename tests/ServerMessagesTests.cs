@@ -55,6 +55,32 @@ public class ServerMessagesTests
 	}
 
 	[Fact]
+	public void AGemBonusSpreadsGemsInTheDenLoadedFromTheServerThatPayWhenCollected()
+	{
+		// The bonus counts when it comes before the den is made: with the den loaded from the server, as on another device.
+		GameServer server = NetworkTests.StartServer(new StringWriter());
+		string log;
+		try
+		{
+			string bob = DenSave.NewDenPastTutorial();
+			SocialTests.SignInAs(bob, "1002", "Bob", "Jones");
+			HostRun.Run(bob, DenSave.ToDen + SocialTests.LinkFacebook + "tap SettingsBtn\nwait 1\ntap Settings/buttonMainMenu\nwait 3\nquit\n");
+			string other = HostRun.NewPlayerData();
+			SocialTests.SignInAs(other, "1002", "Bob", "Jones");
+			server.ReadMessages(new StringReader("6 {}\n"));
+			log = HostRun.Run(other, "wait 3\ntap IntroSceneControl\nwait 10\ntap MM_New_User_First_Start/buttonExisting\nwait 1\n"
+				+ "tap MM_Confirm_Account/buttonYes\nwait 5\nshow\ntap Gem_5(Clone)\nwait 3\nshow\nquit\n");
+		}
+		finally { server.Stop(); }
+
+		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
+		Assert.Matches(@"den: gem Gem_5\(Clone\)", shows[1]);
+		Assert.Contains("HUD_TopBar/labelGems: 1,000\n", shows[1]);
+		Assert.Contains("HUD_TopBar/labelGems: 1,005\n", shows[2]);
+		Assert.DoesNotContain("Exception:", log);
+	}
+
+	[Fact]
 	public void QueuedPopupsNotClosedShowAgainAfterARestartAndPayOnce()
 	{
 		// Three friends' gifts behind them: 5 gems, 3 stars, 7 gems; restored, each pays what it would have.
