@@ -62,14 +62,9 @@ public class ServerMessagesTests
 		string log;
 		try
 		{
-			string bob = DenSave.NewDenPastTutorial();
-			SocialTests.SignInAs(bob, "1002", "Bob", "Jones");
-			HostRun.Run(bob, DenSave.ToDen + SocialTests.LinkFacebook + "tap SettingsBtn\nwait 1\ntap Settings/buttonMainMenu\nwait 3\nquit\n");
-			string other = HostRun.NewPlayerData();
-			SocialTests.SignInAs(other, "1002", "Bob", "Jones");
+			string other = SocialTests.LinkedDenAndAnotherDevice();
 			server.ReadMessages(new StringReader("6 {}\n"));
-			log = HostRun.Run(other, "wait 3\ntap IntroSceneControl\nwait 10\ntap MM_New_User_First_Start/buttonExisting\nwait 1\n"
-				+ "tap MM_Confirm_Account/buttonYes\nwait 5\nshow\ntap Gem_5(Clone)\nwait 3\nshow\nquit\n");
+			log = HostRun.Run(other, SocialTests.ExistingAccount + "tap MM_Confirm_Account/buttonYes\nwait 5\nshow\ntap Gem_5(Clone)\nwait 3\nshow\nquit\n");
 		}
 		finally { server.Stop(); }
 

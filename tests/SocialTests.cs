@@ -54,7 +54,7 @@ public class SocialTests
 		string refused, noDen;
 		try
 		{
-			const string existing = "wait 3\ntap IntroSceneControl\nwait 10\ntap MM_New_User_First_Start/buttonExisting\nwait 1\nshow\n";
+			const string existing = ExistingAccount + "show\n";
 			refused = HostRun.Run(HostRun.NewPlayerData(), existing + "tap MM_Notice_LogOut/buttonOK\nwait 1\nshow\nquit\n");
 			string data = HostRun.NewPlayerData();
 			SignInAs(data, "1002", "Bob", "Jones");
@@ -79,6 +79,22 @@ public class SocialTests
 		DenSave.EditSave(data, state => { foreach (BVModels.BunnyState pet in state.gameData.bunnyList.serializableItems.Values) pet.name = name; });
 	}
 
+	/// <summary>With the game server stand-in up: Bob's den (pets named Biscuit) linked to his Facebook account and saved to
+	/// the server, and the player-data folder of another device where Bob is signed in to Facebook.</summary>
+	internal static string LinkedDenAndAnotherDevice()
+	{
+		string bob = DenSave.NewDenPastTutorial();
+		NamePets(bob, "Biscuit");
+		SignInAs(bob, "1002", "Bob", "Jones");
+		HostRun.Run(bob, DenSave.ToDen + LinkFacebook + "tap SettingsBtn\nwait 1\ntap Settings/buttonMainMenu\nwait 3\nquit\n");
+		string other = HostRun.NewPlayerData();
+		SignInAs(other, "1002", "Bob", "Jones");
+		return other;
+	}
+
+	/// <summary>From a start without a player: the new-player popup's button for an existing account.</summary>
+	internal const string ExistingAccount = "wait 3\ntap IntroSceneControl\nwait 10\ntap MM_New_User_First_Start/buttonExisting\nwait 1\n";
+
 	[Fact]
 	public void SigningInOnAnotherDeviceLoadsTheLinkedDenFromTheServer()
 	{
@@ -86,14 +102,8 @@ public class SocialTests
 		string device, again;
 		try
 		{
-			string bob = DenSave.NewDenPastTutorial();
-			NamePets(bob, "Biscuit");
-			SignInAs(bob, "1002", "Bob", "Jones");
-			HostRun.Run(bob, DenSave.ToDen + LinkFacebook + "tap SettingsBtn\nwait 1\ntap Settings/buttonMainMenu\nwait 3\nquit\n");
-			string other = HostRun.NewPlayerData();
-			SignInAs(other, "1002", "Bob", "Jones");
-			device = HostRun.Run(other, "wait 3\ntap IntroSceneControl\nwait 10\ntap MM_New_User_First_Start/buttonExisting\nwait 1\nshow\n"
-				+ "tap MM_Confirm_Account/buttonYes\nwait 5\nshow\nquit\n");
+			string other = LinkedDenAndAnotherDevice();
+			device = HostRun.Run(other, ExistingAccount + "show\ntap MM_Confirm_Account/buttonYes\nwait 5\nshow\nquit\n");
 			again = HostRun.Run(other, DenSave.ToDen + ToAccount + "show\nquit\n");
 		}
 		finally { server.Stop(); }
