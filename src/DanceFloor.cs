@@ -42,13 +42,13 @@ public class DanceFloor : Furniture
 		Dictionary<int, FSMBunny> bunnies = getInteractBunnies();
 		BreedSpeciesDef baby = BreedData.instance.PickBaby(bunnies[0].breedSpeciesDef, bunnies[1].breedSpeciesDef);
 		int cost = BreedData.instance.breedingCost;
+		state = DanceFloorStateEnum.Breeding; // before the gems, whose top-bar refresh counts the pet being bred
 		PlayerData.instance.SubtractGemsWithText(cost, transform.position);
 		LoggingControl.logCurrencyAction(LogCurrencyType.Gems, -cost, PlayerData.instance.gems, LogCurrencySourceType.Store, LogCurrencySourceId.Bunny, baby.defID);
 
 		breedSpeciesID = baby.defID;
 		breedTime = BreedData.instance.breedTime * upgradeSpeedFactors[upgradeSpeedLevel];
 		timeSinceStartedBreeding = 0;
-		state = DanceFloorStateEnum.Breeding;
 		Debug.Log("DanceFloor: " + bunnies[0].name + " and " + bunnies[1].name + " breed for " + breedTime + " seconds");
 
 		if (!MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_START_BREED))

@@ -25,6 +25,8 @@ public class BreedingTests
 			+ "tap Object_BreedStart/buttonBreed\nwait 1\ntap Heart Dance Floor\nwait 1\nshow\n"
 			+ "tap Object_Breeding/buttonFinishNow\nwait 1\nshow\ntap YesNo_Dialog/buttonYes\nwait 1\nshow\n"
 			+ "tap Egg\nwait 2\nshow\ntap Bunny_Birth/buttonClose\nwait 2\nshow\ntap Star_Reward/buttonClose\nwait 1\nshow\n"
+			+ "tap Heart Dance Floor\nwait 1\ntap Object_BreedStart/buttonBreed\nwait 1\nshow\n"
+			+ "tap Object_Breeding/buttonFinishNow\nwait 1\ntap YesNo_Dialog/buttonYes\nwait 1\nshow\n"
 			+ "tap DebugBtn\nwait 1\ntap buttonBirthAnnoucements\nwait 1\nshow\n", OverTheFloor);
 
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
@@ -42,11 +44,13 @@ public class BreedingTests
 		Assert.Contains("Object_BreedStart/labelPrice: 10", shows[3]);
 		// Breeding took the price; the floor shows the time left.
 		Assert.Contains("labelGems: 990", shows[4]);
+		Assert.Contains("labelBunnies: 4/6", shows[4]);
 		Assert.Contains("Object_Breeding/labelTimeLeft: 00:5", shows[4]);
 		// Finish now asks, then takes a star and lays the egg.
 		Assert.Contains("YesNo_Dialog/labelDialogText: Breed use one star", shows[5]);
 		Assert.Contains("labelStars: 10", shows[6]);
 		Assert.Contains("den: furniture Egg at tile 13,3", shows[6]);
+		Assert.Contains("labelBunnies: 4/6", shows[6]);
 		// Tapped, the egg hatches: the birth popup, then the species' one-time star reward.
 		string species = Regex.Match(shows[7], "Bunny_Birth/speciesLabel: (\\w+) Bunny").Groups[1].Value;
 		Assert.Contains(species, new[] { "Dust", "Sun", "Cactus" });
@@ -57,10 +61,14 @@ public class BreedingTests
 		Assert.Contains("den: pet Puff at tile 18,0", shows[9]);
 		Assert.Matches("den: pet \\w+ energy 10 experience 0\n", shows[9]);
 		Assert.Contains("labelBunnies: 4/6", shows[9]);
+		// The pair breeds again: the top bar counts the pet being bred, then its egg.
+		Assert.Contains("labelBunnies: 5/6", shows[10]);
+		Assert.Contains("den: furniture Egg at tile 13,3", shows[11]);
+		Assert.Contains("labelBunnies: 5/6", shows[11]);
 		// The debug popup's birth announcements panel: a toggle for each species.
-		Assert.DoesNotContain("UI_BirthAnouncements", shows[9]);
-		Assert.Contains("UI_BirthAnouncements/bunnyGroup/Dust/Label: Dust", shows[10]);
-		Assert.Contains("UI_BirthAnouncements/bunnyGroup/Cactus/Label: Cactus", shows[10]);
+		Assert.DoesNotContain("UI_BirthAnouncements", shows[11]);
+		Assert.Contains("UI_BirthAnouncements/bunnyGroup/Dust/Label: Dust", shows[12]);
+		Assert.Contains("UI_BirthAnouncements/bunnyGroup/Cactus/Label: Cactus", shows[12]);
 		Assert.DoesNotContain("Exception:", log);
 	}
 
@@ -78,6 +86,7 @@ public class BreedingTests
 		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
 		Assert.Contains("OK_Dialog/labelDialogText: Error need gems to breed", shows[2]);
 		Assert.Contains("labelGems: 5", shows[2]);
+		Assert.Contains("labelBunnies: 3/6", shows[2]);
 		Assert.DoesNotContain("Object_Breeding", shows[2]);
 		Assert.DoesNotContain("Exception:", log);
 	}
