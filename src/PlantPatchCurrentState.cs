@@ -1,11 +1,11 @@
 /// <summary>
-/// What a plant patch holds: weeds, nothing (Clear), falling seeds, a growing plant, a grown one,
-/// or one finished early with stars.
+/// What a plant patch holds: nothing (Clear, state 0, the one that takes seeds), weeds, falling seeds,
+/// a growing plant, a grown one, or one finished early with stars.
 /// </summary>
 public enum PlantPatchCurrentState
 {
-	Overgrown,
 	Clear,
+	Overgrown,
 	FallingSeeds,
 	GrowingPlant,
 	FullGrownPlant,

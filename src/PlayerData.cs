@@ -234,6 +234,8 @@ public class PlayerData : MonoSingleton<PlayerData>
 				MonoSingleton<SequentialPopupManager>.instance.QueuePopupItem(new SequentialPopupItem { seqType = SequentialPopupType.LevelUp, value = level });
 			}
 			RefreshPlantPatches();
+			// The patches the new level unlocks open now, as they do at the den's load.
+			foreach (PlantPatch patch in plantPatches) patch.RemoveOvergrowth();
 		}
 		UpdatePlayerUI();
 	}

@@ -36,10 +36,10 @@ public class TutorialTests
 			// The shovel, the den's tiles marked, Go: the pet digs till it tires.
 			+ "tap HUD_RightButtons/digBtn\nwait 1\n" + Ok + MarkDen + "wait 1\nget Random InitState 1\ntap ModeBar_Digging/buttonGo\nwait 30\nshow\n"
 			+ Ok + Ok + "show\n"
-			// Carrot seeds on the first patch, grown at once for a star, picked, fed to the pet from the food bar.
-			+ "wait 3\ntap PlantPatch1\nwait 1\ndrag 000_0000002_CarrotSeeds PlantPatch1\nwait 5\n" + Ok
+			// Carrot seeds dropped on the overgrown third patch, then on the first, grown at once for a star, picked (level 2), fed to the pet from the food bar.
+			+ "wait 3\ntap PlantPatch1\nwait 1\ndrag 000_0000002_CarrotSeeds PlantPatch3\nwait 2\nshow\ndrag 000_0000002_CarrotSeeds PlantPatch1\nwait 5\n" + Ok
 			+ "tap Carrot Patch\nwait 1\ntap Object_PlantPatch/buttonFinishNow\nwait 1\ntap YesNo_Dialog/buttonYes\nwait 2\nshow\n"
-			+ "tap Carrot Patch\nwait 9\ntap Level_Up/closeButton\nwait 2\ntap HUD_RightButtons/foodBtn\nwait 1\ndrag *_Carrot Hoppy/mesh\nwait 33\n"
+			+ "tap Carrot Patch\nwait 9\ntap Level_Up/closeButton\nwait 2\nshow\ntap HUD_RightButtons/foodBtn\nwait 1\ndrag *_Carrot Hoppy/mesh\nwait 33\n"
 			// Fed, the pet digs out the geode; set on it, it mines gems, collected with two taps.
 			+ Ok + Ok + "wait 1\nhold Zone/Bunnies/Hoppy 0.3 Geode\nwait 20\n" + "tap Tutorial_Dialog/buttonOK\nwait 6\ntap Geode\nwait 1\ntap Geode\nwait 6\n"
 			// The second pet through the portal, the goals, the quest log.
@@ -65,7 +65,7 @@ public class TutorialTests
 			+ "tap HUD_RightButtons/bunnyBtn\nwait 1\nshow\nquit\n");
 
 		string[] shows = Regex.Split(log, "^level: ", RegexOptions.Multiline);
-		Assert.Equal(11, shows.Length);
+		Assert.Equal(13, shows.Length);
 		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial wow\n", shows[1]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to open bunny / card\n", shows[2]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to change bunny / name\n", shows[3]);
@@ -78,19 +78,26 @@ public class TutorialTests
 		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial tuckered out\n", shows[5]);
 		Assert.Contains("HUD_TopBar/labelGems: 2\n", shows[5]);
 		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial tap to open seeds / menu\n", shows[6]);
+		// Dropped on the overgrown third patch, the seeds are refused: the weeds and the gems stay, the bar stays open.
+		Assert.Contains("den: plant patch 3 PlantPatch3 (Overgrown)", shows[7]);
+		Assert.Contains("HUD_TopBar/labelGems: 2\n", shows[7]);
+		Assert.Contains("popup: ModeBar_Seed\n", shows[7]);
 		// Grown for one of the 11 stars the tutorial started with.
-		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial carrots ready\n", shows[7]);
-		Assert.Contains("HUD_TopBar/labelStars: 10\n", shows[7]);
+		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial carrots ready\n", shows[8]);
+		Assert.Contains("HUD_TopBar/labelStars: 10\n", shows[8]);
+		// Picked, the carrots raise the den to level 2, which opens the third patch at once.
+		Assert.Contains("HUD_TopBar/labelLevel: Level 2\n", shows[9]);
+		Assert.Contains("den: plant patch 3 PlantPatch3 (Clear)", shows[9]);
 		// The dance floor bought (20 of the 700 gems the second carrots' goal pays) and placed; the arrow waits there for the pets.
-		Assert.Contains("den: furniture Heart Dance Floor at tile", shows[8]);
-		Assert.Contains("HUD_TopBar/labelGems: 684\n", shows[8]);
-		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial put bunnies here\n", shows[8]);
+		Assert.Contains("den: furniture Heart Dance Floor at tile", shows[10]);
+		Assert.Contains("HUD_TopBar/labelGems: 684\n", shows[10]);
+		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial put bunnies here\n", shows[10]);
 		// The egg hatched (a third pet), the second room dug, the tramp in it; at the end the arrow shows the new goals, the pets bar opens.
-		Assert.Contains("HUD_TopBar/labelBunnies: 3/6\n", shows[9]);
-		Assert.Contains("den: dug 10,4\n", shows[9]);
-		Assert.Contains("den: furniture Mini Tramp turned 0 pets Ray", shows[9]);
-		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial new goals\n", shows[9]);
-		Assert.Contains("popup: ModeBar_Bunnies\n", shows[10]);
+		Assert.Contains("HUD_TopBar/labelBunnies: 3/6\n", shows[11]);
+		Assert.Contains("den: dug 10,4\n", shows[11]);
+		Assert.Contains("den: furniture Mini Tramp turned 0 pets Ray", shows[11]);
+		Assert.Contains("TutorialArrow1(Clone)/labelDialog: Tutorial new goals\n", shows[11]);
+		Assert.Contains("popup: ModeBar_Bunnies\n", shows[12]);
 		for (int i = 0; i < Steps.Length; i++)
 			Assert.True(log.IndexOf("Quest " + Steps[i] + " completed") > (i == 0 ? 0 : log.IndexOf("Quest " + Steps[i - 1] + " completed")), Steps[i]);
 		Assert.DoesNotContain("Exception:", log);
