@@ -32,10 +32,12 @@ public static partial class Scenes
 		{ "Buddy_List", "titleLabel", LocalizationDefIds.C_SOCIAL_BUDDY_LIST }, { "Buddy_List_Offline", "titleLabel", LocalizationDefIds.C_SOCIAL_BUDDY_LIST },
 		{ "Star_Gift_To_Share", "titleLabel", LocalizationDefIds.C_GIFT_SHARE_TITLE }, { "Shop", "titleLabel", LocalizationDefIds.C_STORE_CATEGORY_MARKETPLACE },
 		{ "Bunny_Collection", "titleLabel", LocalizationDefIds.C_BUNNY_COLLECTION_TITLE }, { "Collections", "titleLabel", LocalizationDefIds.C_MODE_COLLECTIONS_TITLE },
+		{ "Store_Buy_Item", "labelInfo", LocalizationDefIds.C_STORE_SHOW_INFO },
 	};
 
 	/// <summary>Before the popup's blanks: each localized label with its TextMeshLocalize, each fixed label with its key; a dialog's
-	/// text wraps at the width YesNo_Dialog keeps (Popup_YesNo_Dialog.wordWrapWidth), whole lines.</summary>
+	/// text wraps at the width YesNo_Dialog keeps (Popup_YesNo_Dialog.wordWrapWidth), whole lines; an OK dialog's button and a
+	/// description's hide button hold their captions.</summary>
 	static Popup LocalizedLabels(Popup popup)
 	{
 		Type type = popup.GetType();
@@ -46,8 +48,18 @@ public static partial class Scenes
 		}
 		for (int i = 0; i < FixedLabelKeys.GetLength(0); i++)
 			if (popup.name == FixedLabelKeys[i, 0]) Localized(Label(popup, FixedLabelKeys[i, 1]), FixedLabelKeys[i, 2]);
-		if (popup is Popup_OK_Dialog) ((Popup_OK_Dialog)popup).wordWrapWidth = 600;
-		if (popup is Popup_Description) ((Popup_Description)popup).wordWrapWidth = 600;
+		if (popup is Popup_OK_Dialog)
+		{
+			((Popup_OK_Dialog)popup).wordWrapWidth = 600;
+			((Popup_OK_Dialog)popup).buttonText = "OK"; // the caption Exit_Popup puts back
+		}
+		if (popup is Popup_Description)
+		{
+			Popup_Description description = (Popup_Description)popup;
+			description.wordWrapWidth = 600;
+			description.hideButton = Placeholders.Blank<GameObject>(popup.gameObject, "hideButton");
+			Localized(Placeholders.Blank<TextMesh>(description.hideButton, "label"), LocalizationDefIds.C_COMMON_CLOSE);
+		}
 		return popup;
 	}
 

@@ -33,6 +33,9 @@ public class LocalizationTests
 		Assert.Contains("popup: MM_Notice_LogOut", log);
 		Assert.Contains("MM_Notice_LogOut/labelMessage: " + logOutNotice, log);
 		Assert.Contains("Settings/titleLabel: " + settingsTitle, log);
+		// The cancelled sign-in's loading spinner is gone; the session's first dialog shows its button's caption.
+		Assert.DoesNotContain("popup: Loading_Spiral", log.Substring(log.LastIndexOf("level: ")));
+		Assert.Contains("Tutorial_Dialog/buttonLabelText: OK\n", log);
 		// The tutorial's first words have no translation: English, on one line (the dialog's wrap width).
 		Assert.Contains("Tutorial_Dialog/labelDialogText: Tutorial wow", log);
 		Assert.DoesNotContain("Exception:", log);

@@ -111,6 +111,7 @@ public class SocialTests
 		// The account has a den on the server: after Yes it loads here, and the next start resumes it, linked.
 		Assert.Contains("MM_Confirm_Account/labelUserName: Bob Jones", device);
 		Assert.Contains("den: pet Biscuit", device.Substring(device.LastIndexOf("level: 5_Main")));
+		Assert.DoesNotContain("popup: Loading_Spiral", device.Substring(device.LastIndexOf("level: 5_Main")));
 		Assert.Contains("den: pet Biscuit", again);
 		Assert.Contains("Settings_Account_Android/labelFBText: Bob Jones", again);
 		Assert.DoesNotContain("Exception:", device + again);

@@ -46,6 +46,11 @@ public class StoreTests
 		Assert.Equal("1,000/11 990/11 990/8 990/8 990/8 955/8", Balances(log));
 		Assert.Contains("OK_Dialog/labelDialogText: Error cant afford", log);
 		Assert.Contains("OK_Dialog/labelDialogText: Store level up first", log);
+		// The session's first and second dialogs both show their button's caption; a pet's popup shows its info caption, a bed's hides it.
+		Assert.Equal(2, Regex.Matches(log, "OK_Dialog/buttonLabelText: OK\n").Count);
+		string[] shows = Regex.Split(log, "(?=level: 5_Main)");
+		Assert.DoesNotContain("Store_Buy_Item/labelInfo:", shows[2]);
+		Assert.Contains("Store_Buy_Item/labelInfo: Store show info\n", shows[6]);
 		Assert.Matches(@"GetInventoryItem 5300: \{ownedNumber=1,", log);
 		Assert.Matches(@"GetInventoryItem 5310: \{ownedNumber=1,", log);
 		Assert.Contains("GetInventoryItem 5311: null", log);

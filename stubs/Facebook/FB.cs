@@ -5,7 +5,7 @@
 //   first_name=Ann
 //   last_name=Smith
 //   friend=1002,Bob,Jones        (one line a friend: id,first_name,last_name)
-// With no such file the login answers cancelled, as a player who closes the dialog.
+// With no such file the login answers cancelled, as a player who closes the dialog. A login answers on a later frame.
 // A sign-in is kept (user id, token, permissions) in facebook_session.txt in the player-data folder until
 // LogOut, and FB.Init restores it, as the SDK keeps its session across starts.
 using System;
@@ -87,12 +87,12 @@ namespace Facebook.Unity
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
 		{
-			LogIn(permissions, callback);
+			LoginAnswers.Post(() => LogIn(permissions, callback));
 		}
 
 		public static void LogInWithPublishPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
 		{
-			LogIn(permissions, callback);
+			LoginAnswers.Post(() => LogIn(permissions, callback));
 		}
 
 		public static void LogOut()
@@ -237,6 +237,31 @@ namespace Facebook.Unity
 					: new Result(null, "not logged in");
 				if (callback != null) callback(result);
 			}
+		}
+	}
+
+	/// <summary>Runs a login's answer on a later frame, after the login dialog's half second of game time, as the SDK answers it.</summary>
+	public class LoginAnswers : MonoBehaviour
+	{
+		static LoginAnswers _runner;
+		static readonly List<KeyValuePair<float, Action>> _pending = new List<KeyValuePair<float, Action>>();
+
+		internal static void Post(Action answer)
+		{
+			if (_runner == null)
+			{
+				GameObject go = new GameObject("FacebookLoginAnswers");
+				DontDestroyOnLoad(go);
+				_runner = go.AddComponent<LoginAnswers>();
+			}
+			_pending.Add(new KeyValuePair<float, Action>(Time.time + 0.5f, answer));
+		}
+
+		void Update()
+		{
+			List<KeyValuePair<float, Action>> due = _pending.FindAll(p => p.Key <= Time.time);
+			_pending.RemoveAll(p => p.Key <= Time.time);
+			foreach (KeyValuePair<float, Action> answer in due) answer.Value();
 		}
 	}
 }
