@@ -87,12 +87,12 @@ namespace Facebook.Unity
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
 		{
-			LoginAnswers.Post(() => LogIn(permissions, callback));
+			SdkAnswers.Post(0.5f, () => LogIn(permissions, callback)); // after the login dialog
 		}
 
 		public static void LogInWithPublishPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
 		{
-			LoginAnswers.Post(() => LogIn(permissions, callback));
+			SdkAnswers.Post(0.5f, () => LogIn(permissions, callback)); // after the login dialog
 		}
 
 		public static void LogOut()
@@ -237,31 +237,6 @@ namespace Facebook.Unity
 					: new Result(null, "not logged in");
 				if (callback != null) callback(result);
 			}
-		}
-	}
-
-	/// <summary>Runs a login's answer on a later frame, after the login dialog's half second of game time, as the SDK answers it.</summary>
-	public class LoginAnswers : MonoBehaviour
-	{
-		static LoginAnswers _runner;
-		static readonly List<KeyValuePair<float, Action>> _pending = new List<KeyValuePair<float, Action>>();
-
-		internal static void Post(Action answer)
-		{
-			if (_runner == null)
-			{
-				GameObject go = new GameObject("FacebookLoginAnswers");
-				DontDestroyOnLoad(go);
-				_runner = go.AddComponent<LoginAnswers>();
-			}
-			_pending.Add(new KeyValuePair<float, Action>(Time.time + 0.5f, answer));
-		}
-
-		void Update()
-		{
-			List<KeyValuePair<float, Action>> due = _pending.FindAll(p => p.Key <= Time.time);
-			_pending.RemoveAll(p => p.Key <= Time.time);
-			foreach (KeyValuePair<float, Action> answer in due) answer.Value();
 		}
 	}
 }

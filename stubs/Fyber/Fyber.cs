@@ -3,7 +3,7 @@
 // video (none while Fyber.OfferVideos(false) is in force: a network without fill), which plays for
 // Fyber.videoSeconds of game time and finishes; each finished video earns one unit of the virtual
 // currency, reported by the next currency answer. Answers come through FyberCallback
-// on a later frame, as the SDK delivers them.
+// on a later frame (SdkAnswers), as the SDK delivers them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -26,8 +26,8 @@ namespace FyberPlugin
 		{
 			if (_started) return;
 			_started = true;
-			FyberCallback.Post(0f, () => FyberCallback.FireAdStarted(this));
-			FyberCallback.Post(Fyber.videoSeconds, () =>
+			SdkAnswers.Post(0f, () => FyberCallback.FireAdStarted(this));
+			SdkAnswers.Post(Fyber.videoSeconds, () =>
 			{
 				Fyber.unclaimedCurrency++;
 				FyberCallback.FireAdFinished(new AdResult(AdFormat, AdStatus.OK, "CLOSE_FINISHED"));
@@ -111,16 +111,16 @@ namespace FyberPlugin
 		{
 			if (!Fyber.started)
 			{
-				FyberCallback.Post(0f, () => FyberCallback.FireRequestFail(new RequestError("The SDK was not started")));
+				SdkAnswers.Post(0f, () => FyberCallback.FireRequestFail(new RequestError("The SDK was not started")));
 				return;
 			}
 			if (!Fyber.offerVideos)
 			{
-				FyberCallback.Post(0f, () => FyberCallback.FireAdNotAvailable(AdFormat.REWARDED_VIDEO));
+				SdkAnswers.Post(0f, () => FyberCallback.FireAdNotAvailable(AdFormat.REWARDED_VIDEO));
 				return;
 			}
 			Ad ad = new Ad(AdFormat.REWARDED_VIDEO) { currencyRequester = _currencyRequester };
-			FyberCallback.Post(0f, () => FyberCallback.FireAdAvailable(ad));
+			SdkAnswers.Post(0f, () => FyberCallback.FireAdAvailable(ad));
 		}
 	}
 
@@ -133,7 +133,7 @@ namespace FyberPlugin
 		{
 			if (!Fyber.started)
 			{
-				FyberCallback.Post(0f, () => FyberCallback.FireVirtualCurrencyError(new VirtualCurrencyErrorResponse { Type = "ERROR", Code = "SDK_NOT_STARTED", Message = "The SDK was not started" }));
+				SdkAnswers.Post(0f, () => FyberCallback.FireVirtualCurrencyError(new VirtualCurrencyErrorResponse { Type = "ERROR", Code = "SDK_NOT_STARTED", Message = "The SDK was not started" }));
 				return;
 			}
 			int earned = Fyber.unclaimedCurrency;
@@ -146,7 +146,7 @@ namespace FyberPlugin
 				CurrencyId = "coins",
 				CurrencyName = "coins"
 			};
-			FyberCallback.Post(0f, () => FyberCallback.FireVirtualCurrencySuccess(response));
+			SdkAnswers.Post(0f, () => FyberCallback.FireVirtualCurrencySuccess(response));
 		}
 	}
 
@@ -159,28 +159,6 @@ namespace FyberPlugin
 		public static event Action<AdResult> AdFinished;
 		public static event Action<VirtualCurrencyResponse> VirtualCurrencySuccess;
 		public static event Action<VirtualCurrencyErrorResponse> VirtualCurrencyError;
-
-		static FyberCallback _runner;
-		static readonly List<KeyValuePair<float, Action>> _pending = new List<KeyValuePair<float, Action>>();
-
-		/// <summary>Queues an answer for a later frame, after the given game seconds.</summary>
-		internal static void Post(float delaySeconds, Action answer)
-		{
-			if (_runner == null)
-			{
-				GameObject go = new GameObject("FyberCallback");
-				DontDestroyOnLoad(go);
-				_runner = go.AddComponent<FyberCallback>();
-			}
-			_pending.Add(new KeyValuePair<float, Action>(Time.time + delaySeconds, answer));
-		}
-
-		void Update()
-		{
-			List<KeyValuePair<float, Action>> due = _pending.FindAll(p => p.Key <= Time.time);
-			_pending.RemoveAll(p => p.Key <= Time.time);
-			foreach (KeyValuePair<float, Action> answer in due) answer.Value();
-		}
 
 		internal static void FireAdAvailable(Ad ad) { if (AdAvailable != null) AdAvailable(ad); }
 		internal static void FireAdNotAvailable(AdFormat format) { if (AdNotAvailable != null) AdNotAvailable(format); }
