@@ -336,11 +336,19 @@ public class AssetBundleControl : MonoSingleton<AssetBundleControl>
             {
                 if (assetItem.loadedTexture2DAsset != null)
                 {
-                    // Assumes any item with a loaded texture also has a target material set.
-                    assetItem.targetTexture2DMaterial.SetTexture(assetItem.targetTexture2DMaterialParam, assetItem.loadedTexture2DAsset);
+                    // The loaded texture goes to whichever targets the item has set.
+                    if (assetItem.targetTexture2DMaterial != null)
+                    {
+                        assetItem.targetTexture2DMaterial.SetTexture(assetItem.targetTexture2DMaterialParam, assetItem.loadedTexture2DAsset);
+                    }
+
+                    if (assetItem.targetTexture2DAtlas != null)
+                    {
+                        assetItem.targetTexture2DAtlas.texture = assetItem.loadedTexture2DAsset;
+                    }
                 }
 
-                if (assetItem.targetAudioClipControllerID != string.Empty)
+                if (assetItem.targetAudioClipControllerID != string.Empty && assetItem.loadedAudioClipAsset != null)
                 {
                     AudioController controller = null;
 
@@ -622,6 +630,12 @@ public class AssetBundleControl : MonoSingleton<AssetBundleControl>
 			// Wait for download to complete
 			yield return www;
 			
+			if (!string.IsNullOrEmpty(www.error))
+			{
+				yield return StartCoroutine(downloadLocalCSV(csv));
+				yield break;
+			}
+			
 			// Add throws on a repeated name, so csvFiles must hold each name once per run.
 			csvDic.Add(csv,www.text);
 			// The server copy is written to disk so a later run with equal versions can read it
@@ -657,9 +671,16 @@ public class AssetBundleControl : MonoSingleton<AssetBundleControl>
 		}else if(Application.isPlaying == false){
 			csvDic = new Dictionary<string, string>();
 			
-			// Calling the iterator without running it does no loading, so this path always finds
-			// the chart missing and logs an error.
-			downloadLocalCSV(csv);
+			// No coroutine runs outside play mode, so the iterator is stepped here until its load
+			// completes.
+			IEnumerator loader = downloadLocalCSV(csv);
+			while (loader.MoveNext())
+			{
+				WWW pending = loader.Current as WWW;
+				while (pending != null && !pending.isDone)
+				{
+				}
+			}
 			
 			if(csvDic.ContainsKey(csv)){
 				data = csvDic[csv];
