@@ -132,6 +132,7 @@ public class BunnyControl : MonoSingleton<BunnyControl>
 			// the main thread.
 			if (!threadActive) // watch out for multiple threads
 			{
+				List<ZoneGridElement> openTileSnapshot = new List<ZoneGridElement>(openTileList);
 				Loom.RunAsync(() =>
 				{
 					threadActive = true;
@@ -140,9 +141,9 @@ public class BunnyControl : MonoSingleton<BunnyControl>
 					PathToBunny closestPath = null;
 					
 					//find closest path for each open tile
-					for (int nOpenTile = 0; nOpenTile < openTileList.Count; nOpenTile++)
+					for (int nOpenTile = 0; nOpenTile < openTileSnapshot.Count; nOpenTile++)
 					{
-						ZoneGridElement openTile = (ZoneGridElement)openTileList[nOpenTile];
+						ZoneGridElement openTile = (ZoneGridElement)openTileSnapshot[nOpenTile];
 						
 						for (int nBunnyFSM = 0; nBunnyFSM < bunnyFSMs.Count; nBunnyFSM++)
 						{
