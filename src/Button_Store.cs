@@ -235,8 +235,8 @@ public class Button_Store : Button_RubberBandBase {
 			
 		
 		// In sell mode a bunny shows its own name, falling back to the species store name when
-		// that is empty. When neither this branch nor the silhouette branch applies, labelName is
-		// left as it was.
+		// that is empty. When neither this branch nor the silhouette branch applies, labelName
+		// shows the item's in-game name.
 		if(this.itemDef.itemType == InventoryType.Bunny && this.sellMode){
 			if(this.sellItem.bunnyName == string.Empty){
 				this.labelName.text = this.itemDef.inGameName;
@@ -257,6 +257,8 @@ public class Button_Store : Button_RubberBandBase {
 			}else{
 				this.labelName.text = this.itemDef.inGameName;
 			}
+		}else{
+			this.labelName.text = this.itemDef.inGameName;
 		}
 		
 		
