@@ -665,12 +665,13 @@ public class FacebookControl : MonoSingletonNoCreate<FacebookControl>, ISocialCo
 		return Facebook.Unity.FB.IsLoggedIn;	
 	}
 	/// <summary>
-	/// This clears only the local profile. The SDK session stays active, so FB.IsLoggedIn can stay
-	/// true afterwards.
+	/// This clears the local profile and ends the SDK session, so a different account can log in
+	/// next.
 	/// </summary>
 	private void Logout()
 	{
 		_profile = null;
+		Facebook.Unity.FB.LogOut();
 	}
 	private void Login()
 	{
@@ -1071,12 +1072,12 @@ public class FacebookControl : MonoSingletonNoCreate<FacebookControl>, ISocialCo
 			}
 			else
 			{
-				loadNextProfileImage();
+				BuddyImageLoaded(null);
 			}
 		}
 		else
 		{
-			loadNextProfileImage();
+			BuddyImageLoaded(null);
 		}
 	}
 	private void BuddyImageLoaded(Texture2D profileImage)
@@ -1334,6 +1335,11 @@ public class FacebookControl : MonoSingletonNoCreate<FacebookControl>, ISocialCo
 			_postImageType = HTML_Popup_Type.FBShareBirthAnnouncement;
 			ShowPostImageWebview();
 		}
+		else
+		{
+			SocialControl.HideLoadingPopup();
+			SocialControl.ShowWarningPopup(LocalizationData.GetString("4487"), DidNotPostImage);
+		}
 	}
 	string GetBirthAnnouncementURL(BreedSpeciesDef speciesDef, InventoryItemDef itemDef)
 	{
@@ -1357,6 +1363,10 @@ public class FacebookControl : MonoSingletonNoCreate<FacebookControl>, ISocialCo
 	public void CheckPublishPermissions()
 	{
 		bool hasPermissions = true;
+		if(Facebook.Unity.AccessToken.CurrentAccessToken == null)
+		{
+			return;
+		}
 		// hasPermissions is true when publish_actions is absent, and it triggers the request for
 		// it. The request runs asynchronously, alongside the posting flow that continues.
 		foreach (string perm in Facebook.Unity.AccessToken.CurrentAccessToken.Permissions)
