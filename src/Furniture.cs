@@ -606,7 +606,7 @@ public class Furniture : DragObject {
 	/// </summary>
 	public void IncrementInteractSequenceID(){
 		int originalID = interactSequenceID;
-		interactSequenceID++;
+		interactSequenceID = (interactSequenceID + 1) % interactNodes.Length;
 		while(interactSequenceID != originalID){
 			if(interactSequenceID >= interactNodes.Length){
 				interactSequenceID = 0;
@@ -616,7 +616,7 @@ public class Furniture : DragObject {
 				return;
 			}
 			
-			interactSequenceID++;
+			interactSequenceID = (interactSequenceID + 1) % interactNodes.Length;
 		}
 		
 		IsInteracting();
@@ -1631,13 +1631,23 @@ public class Furniture : DragObject {
 				
 				animSoundComponent.soundName = audioInteract;
 				
-				if (mesh.GetComponent<Animation>()[animOnInteract] != null) {
+				if (mesh.GetComponent<Animation>()[animOnInteract] != null && !ClipHasEvent(mesh.GetComponent<Animation>()[animOnInteract].clip, eventBeat.functionName)) {
 					mesh.GetComponent<Animation>()[animOnInteract].clip.AddEvent (eventBeat);
 				}
 			}
 		}
 		
 		lastWasInteracting = true;
+	}
+	
+	private bool ClipHasEvent(AnimationClip inClip, string inFunctionName){
+		foreach (AnimationEvent evt in inClip.events) {
+			if (evt.functionName == inFunctionName) {
+				return true;
+			}
+		}
+		
+		return false;
 	}
 	
 	public void InteractEnd(){
@@ -1674,7 +1684,7 @@ public class Furniture : DragObject {
 				
 				animSoundComponent.soundName = audioIdle;
 				
-				if (mesh.GetComponent<Animation>()[animOnIdle] != null) {
+				if (mesh.GetComponent<Animation>()[animOnIdle] != null && !ClipHasEvent(mesh.GetComponent<Animation>()[animOnIdle].clip, eventBeat.functionName)) {
 					mesh.GetComponent<Animation>()[animOnIdle].clip.AddEvent (eventBeat);
 				}
 			}
