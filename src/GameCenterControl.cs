@@ -684,7 +684,7 @@ public class GameCenterControl : MonoSingletonNoCreate<GameCenterControl>, ISoci
 
 	private void OnLoadProfilePhotoSuccess (string path)
 	{
-	    SetBuddyImagePath(parseGCId(path), "file=" + path);
+	    SetBuddyImagePath(parseGCId(path), path);
 	}
 
 	private void OnLoadProfilePhotoFailure (string error)
