@@ -31,8 +31,9 @@ public class GemSpawner : MonoSingleton<GemSpawner>
 				// Limit is 2 to 14, since the upper bound of the int range is excluded.
 				this._randomGemsLimit = UnityEngine.Random.Range(2, 15);
 				// Repeats whole-grid passes until the limit is reached; a grid with no dug tiles
-				// never ends this loop.
-				while(_randomGemsSpawned < _randomGemsLimit)
+				// skips this loop.
+				bool anyDugTile = this.hasDugTile();
+				while(anyDugTile && _randomGemsSpawned < _randomGemsLimit)
 				{
 					this.loopGridForRandomGemPlacement();
 				}
@@ -40,6 +41,21 @@ public class GemSpawner : MonoSingleton<GemSpawner>
 
 			callBack();
 		}
+	}
+	
+	private bool hasDugTile()
+	{
+		for(int i = 0; i < this.zone.gridSizeX; i++)
+		{
+			for(int j = 0; j < this.zone.gridSizeY; j++)
+			{
+				if(this.zone.GetDigStateForTile(i, j) != 0)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
 	}
 	
 	private void loopGridForRandomGemPlacement()
