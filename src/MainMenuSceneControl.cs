@@ -162,7 +162,7 @@ public class MainMenuSceneControl : BaseSceneControl {
         popupOK.SetButtonText(LocalizationData.GetString("4190"));
         popupOK.isSequential = false;
         popupOK.closeOnOkReleased = true;
-        popupOK.okReleasedCallBack = OnNeedInternetFirstLaunchOkTapped;
+        popupOK.okReleasedCallBack = OnNeedInternetFirstLaunchRetryTapped;
         HUDManager.instance.ShowPopup("OK_Dialog", false, true);
     }
 

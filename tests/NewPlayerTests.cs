@@ -79,4 +79,19 @@ public class NewPlayerTests
 		Assert.Contains("HUD_TopBar/labelName: Abcdefghij Klmnopqrs\n", log.Substring(den));
 		Assert.Equal("Abcdefghij Klmnopqrs", OnlySave(data).saveAlias);
 	}
+
+	[Fact]
+	public void WithoutTheServerPlayAsksForTheInternetAndOkChecksAgain()
+	{
+		// No game server: Play keeps the name and asks for a connection; OK checks again behind the spinner and, still
+		// without one, asks again.
+		string log = HostRun.Run(HostRun.NewPlayerData(), NewPlayer("Bob") + "wait 1\nshow\ntap OK_Dialog/buttonOK\nwait 1\nshow\nwait 3\nshow\nquit\n");
+
+		string[] screens = log.Split("level: 4_MainMenu\n");
+		Assert.Equal(4, screens.Length);
+		Assert.Contains("OK_Dialog/titleLabel: Internet required title", screens[1]);
+		Assert.Contains("popup: Loading_Spiral", screens[2]);
+		Assert.Contains("popup: OK_Dialog", screens[3]);
+		Assert.DoesNotContain("5_Main", log);
+	}
 }
