@@ -21,6 +21,7 @@ public class OffscreenTag : MonoBehaviour
 	
 	void Awake()
 	{
+		trans = this.transform; //cache for optimization
 		if(spriteTagPrefab != null)
 		{
 			spriteTagInst = Instantiate(spriteTagPrefab) as GameObject;
@@ -29,15 +30,13 @@ public class OffscreenTag : MonoBehaviour
 			
 			harvestNotifyButton = spriteTagInst.GetComponent<HarvestNotifyButton>();
 			harvestNotifyButton.target = this.transform;
-			// trans is set only when a prefab exists; without one LateUpdate reads a null
-			// transform.
-			trans = this.transform; //cache for optimization
 		}
 	}
 	
 	void OnDisable()
 	{
-		spriteTagInst.SetActive(false);
+		if (spriteTagInst != null)
+			spriteTagInst.SetActive(false);
 	}
 	
 	void LateUpdate()
