@@ -97,7 +97,9 @@ public class PlatformManager : MonoSingletonNoCreate<PlatformManager> {
 		}
 		
 		foreach(PlatformAndroidDeviceSettings deviceSettings in androidDeviceList) {
-			if(deviceSettings.deviceType == inDeviceType) {
+			if(deviceSettings.deviceType == inDeviceType
+				&& (string.IsNullOrEmpty(deviceSettings.deviceModel) || deviceSettings.deviceModel == deviceModel)
+				&& (string.IsNullOrEmpty(deviceSettings.graphicsDeviceName) || deviceSettings.graphicsDeviceName == SystemInfo.graphicsDeviceName)) {
 				return deviceSettings;
 			}
 		}
