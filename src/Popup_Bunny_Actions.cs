@@ -36,8 +36,9 @@ public class Popup_Bunny_Actions : Popup
         }
 
 
-        // Selling is blocked while the player owns two or fewer pets.
-        if (Zone.instance.GetTotalOwnedBunnyCount() <= 2)
+        // Selling is blocked while the player owns two or fewer pets, and before the main
+        // tutorial is done.
+        if (Zone.instance.GetTotalOwnedBunnyCount() <= 2 || !MonoSingleton<TutorialManager>.instance.IsMainTutorialCompleted())
         {
             sellButton.Disable();
         }
@@ -85,13 +86,13 @@ public class Popup_Bunny_Actions : Popup
         levelLabel.text = LocalizationData.GetString("4174") + ": " + bunner.level;
 
         // The next level's threshold is capped at the end of the table. At the top level nextLevel
-        // can equal lastLevel, and the division then gives an infinite or NaN value.
+        // can equal lastLevel, and the bar is then shown full.
         float nextLevel =  BreedData.instance.experiencePerLevel[ Mathf.Min(bunner.level + 1, BreedData.instance.experiencePerLevel.Length - 1)];
         float lastLevel =  BreedData.instance.experiencePerLevel[ Mathf.Max(0, bunner.level)];
 
         // Shows progress within the current level. With thresholds 100 and 250 and 175 experience,
         // the bar is at 0.5.
-        levelProgress.percentage = (((float)(bunner.experience - lastLevel)) / (nextLevel - lastLevel));
+        levelProgress.percentage = (nextLevel > lastLevel) ? (((float)(bunner.experience - lastLevel)) / (nextLevel - lastLevel)) : 1f;
         levelProgress.InitProgressBarOnSelect();
 
         iconLoader.SetTextureAndReload(bunner.itemDef.iconName);
@@ -110,7 +111,7 @@ public class Popup_Bunny_Actions : Popup
     public override void Show()
     {
         // Before the main tutorial is done, every action is disabled; otherwise they are all
-        // enabled. Note that UpdateUI then sets the sell button again based on the pet count.
+        // enabled. UpdateUI then also keeps the sell button off while two or fewer pets are owned.
         if(!MonoSingleton<TutorialManager>.instance.IsMainTutorialCompleted())
         {
             putAwayButton.Disable();
