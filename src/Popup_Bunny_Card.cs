@@ -84,7 +84,7 @@ public class Popup_Bunny_Card : Popup
 		{
 			sellButton.Disable();
 		}
-		else
+		else if (MonoSingleton<TutorialManager>.instance.IsMainTutorialCompleted())
 		{
 			sellButton.Enable();
 		}
@@ -121,8 +121,8 @@ public class Popup_Bunny_Card : Popup
 		// the final threshold.
 		float nextLevelExperience = BreedData.instance.experiencePerLevel[Mathf.Min(bunny.level+1, BreedData.instance.experiencePerLevel.Length - 1)];
 		float currentLevelExperience = BreedData.instance.experiencePerLevel[Mathf.Max(0, bunny.level)];
-		// At max level both thresholds can be the same entry, which makes the divisor zero.
-		levelProgress.percentage = (bunny.experience - currentLevelExperience) / (nextLevelExperience - currentLevelExperience);
+		// At max level both thresholds can be the same entry, in which case the bar is shown full.
+		levelProgress.percentage = (nextLevelExperience == currentLevelExperience) ? 1f : (bunny.experience - currentLevelExperience) / (nextLevelExperience - currentLevelExperience);
 		levelProgress.InitProgressBarOnSelect();
 		
 		int currentLevelStoreSellValue = FSMBunny.GetSellValueWithLevel(bunny.itemDef.storeSellValue, bunny.level);
