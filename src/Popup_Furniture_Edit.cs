@@ -140,6 +140,8 @@ public class Popup_Furniture_Edit : Popup
                 }
                 if (df.upgradeSpeedLevel >= 3) {
                     upgradeSpeedButton.Disable(true);
+                } else {
+                    upgradeSpeedButton.Enable(true);
                 }
             }
         }
