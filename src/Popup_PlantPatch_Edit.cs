@@ -230,7 +230,7 @@ public class Popup_PlantPatch_Edit : Popup
 
         // did the plant patch change?
 
-        if (cPlantPatch.state != lastUpdatePlantPatchState)
+        if (cPlantPatch != null && cPlantPatch.state != lastUpdatePlantPatchState)
 
         {
 
@@ -245,7 +245,8 @@ public class Popup_PlantPatch_Edit : Popup
         }
 
         // Stored before the branches so a state change is tracked only once.
-        lastUpdatePlantPatchState = cPlantPatch.state;
+        if (cPlantPatch != null)
+            lastUpdatePlantPatchState = cPlantPatch.state;
 
         
 
@@ -450,6 +451,9 @@ public class Popup_PlantPatch_Edit : Popup
     {
 
         string uri = string.Empty;
+
+        if (cPlantPatch == null)
+            return string.Empty;
 
         // Only growing and grown states have an analytics path; callers skip the empty result.
         switch (cPlantPatch.state)
