@@ -113,6 +113,8 @@ public class Popup_Screenshot : Popup
 
 
 
+        ScreenshotManager.ScreenshotFinishedSaving -= OnSuccessfulGallerySave;
+
         base.Exit_Popup();
 
     }
@@ -181,6 +183,8 @@ public class Popup_Screenshot : Popup
     public void OnSuccessfulGallerySave ()
 
     {
+
+        ScreenshotManager.ScreenshotFinishedSaving -= OnSuccessfulGallerySave;
 
         Popup_OK_Dialog sysPopup = (Popup_OK_Dialog) HUDManager.instance.GetPopupPrefabWithName("OK_Dialog");
 
