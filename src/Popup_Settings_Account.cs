@@ -63,9 +63,9 @@ public class Popup_Settings_Account : Popup
 		
 		if(fitTitleToBox!=null) fitTitleToBox.enabled = true;
 		
-		// Only the Facebook section is refreshed here; the Game Center widgets keep whatever state
-		// they had.
+		// Both the Facebook and Game Center sections are refreshed here.
 		UpdateFBUI();
+		UpdateGCUI();
 		
 		// Either linked account switches the footer to one message; with none linked a different
 		// message is shown.
