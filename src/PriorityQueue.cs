@@ -117,7 +117,10 @@ public class PriorityQueue : IComparer
 		//pops the front element
 		ZoneGridElement front = this.nodes[0];
 		this.nodeHash.Remove(this.nodes[0]);
-		this.nodes.RemoveAt(0);
+		int last = this.nodes.Count - 1;
+		this.nodes[0] = this.nodes[last];
+		this.nodes.RemoveAt(last);
+		this.SiftDown(0);
 
 		return front;
 	}
@@ -134,6 +137,37 @@ public class PriorityQueue : IComparer
 	{
 		this.nodes.Remove(node);
 		this.nodeHash.Remove(node);
+		for (int i = this.nodes.Count / 2 - 1; i >= 0; i--)
+		{
+			this.SiftDown(i);
+		}
+	}
+
+	private void SiftDown(int pos)
+	{
+		while (true)
+		{
+			int smallest = pos;
+			int left = 2 * pos + 1;
+			int right = left + 1;
+			if (left < nodes.Count && nodes[left].aStarEstimatedTotalCost < nodes[smallest].aStarEstimatedTotalCost)
+			{
+				smallest = left;
+			}
+
+			if (right < nodes.Count && nodes[right].aStarEstimatedTotalCost < nodes[smallest].aStarEstimatedTotalCost)
+			{
+				smallest = right;
+			}
+
+			if (smallest == pos)
+			{
+				break;
+			}
+
+			this.SwitchElements(pos, smallest);
+			pos = smallest;
+		}
 	}
 
 	public void Clear()
