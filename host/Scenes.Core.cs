@@ -261,6 +261,8 @@ public static partial class Scenes
 				questItem.iconReqs = Array.ConvertAll(questItem.groupReqs, row => Placeholders.Blank<TextureLoader>(row, row.name.Replace("group", "icon")));
 				questItem.countReqs = Array.ConvertAll(questItem.groupReqs, row => Placeholders.Blank<TextMesh>(row, row.name.Replace("group", "count")));
 				questItem.checkReqs = Array.ConvertAll(questItem.groupReqs, row => Placeholders.Blank<GameObject>(row, row.name.Replace("group", "check")));
+				// A goal done and not yet collected: its collect button queues the goal's complete popup.
+				TapButton(questItem.buttonCollect = Placeholders.Blank<Button>(g, "buttonCollect"), "Collect", 150f, 0f).targetResponder = questItem;
 			}
 			Placeholders.Fill(button, "targetResponder", "parent_Responder", "notificationBadge", "touchCam");
 			return g;

@@ -118,7 +118,6 @@ public class QuestDef : CSVReaderItemBase
             // collected.
             if (useFanfare)
             {
-               CollectReward();
                questPopup.EnableThrob();
             }
             else

@@ -36,7 +36,7 @@ public class ScreenshotTests
 		{
 			string data = DenSave.NewDenPastTutorial();
 			SocialTests.SignInAs(data, "1301", "Ann", "Smith");
-			HostRun.Run(data, DenSave.ToDen + LevelUpTests.CloseDialogs + SocialTests.LinkFacebook + "tap Quest_Complete/buttonCollect\nwait 1\nquit\n");
+			HostRun.Run(data, DenSave.ToDen + LevelUpTests.CloseDialogs + SocialTests.LinkFacebook + "quit\n");
 			// After a restart the sign-in is still there: the post needs no new one.
 			log = HostRun.Run(data, DenSave.ToDen + "tap ScreenshotBtn\nwait 1\nget PlayerData stars\n"
 				+ "tap postToFacebook\nwait 1\nshow\ntype Nice den!\nwait 1\nshow\ntap OK_Dialog/buttonOK\nwait 5\nshow\n"

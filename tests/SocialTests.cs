@@ -211,16 +211,17 @@ public class SocialTests
 		{
 			string ann = DenSave.NewDenPastTutorial();
 			SignInAs(ann, "1001", "Ann", "Smith");
-			log = HostRun.Run(ann, DenSave.ToDen + LevelUpTests.CloseDialogs + LinkFacebook + "tap Quest_Complete/buttonCollect\nwait 1\nget PlayerData stars\ntap buddyListBtn\nwait 1\ntap buttonFacebookLike\nwait 1\nshow\n"
+			log = HostRun.Run(ann, DenSave.ToDen + LevelUpTests.CloseDialogs + LinkFacebook + "tap Gift/buttonClose\nwait 1\nget PlayerData stars\ntap HUD_LeftButtons/questLogBtn\nwait 1\ntap 00000106icn_quest_facebook_Get Social/buttonCollect\nwait 1\ntap Quest_Complete/buttonCollect\nwait 1\nget PlayerData stars\ntap buddyListBtn\nwait 1\ntap buttonFacebookLike\nwait 1\nshow\n"
 				+ "tap Star_Reward/buttonClose\nwait 1\nget PlayerData stars\ntap buddyListBtn\nwait 1\ntap buttonInvite\nwait 1\nshow\nwait 60\nquit\n");
 			again = HostRun.Run(ann, DenSave.ToDen + LevelUpTests.CloseDialogs + "tap buddyListBtn\nwait 1\nshow\ntap buttonFacebookLike\nwait 1\nget PlayerData stars\nquit\n");
 		}
 		finally { server.Stop(); }
 
-		// Liking pays gift 720's stars once (the button is gone after a restart); the invite goes out from the linked account.
+		// Linking pays gift 720's stars, the linking goal collected from the log its own, and liking gift 720's stars once
+		// (the button is gone after a restart); the invite goes out from the linked account.
 		Assert.Contains("[Engine] OpenURL https://facebook.com/ExampleGamePage", log);
 		Assert.Contains("Star_Reward/labelDescription: Gift thanks", log);
-		Assert.Equal("14 20", StarsSeen(log));
+		Assert.Equal("14 17 20", StarsSeen(log));
 		Assert.Contains("OK_Dialog/titleLabel: Social invite success title", log);
 		Assert.Contains("[Host] no active object buttonFacebookLike", again);
 		Assert.Equal("20", StarsSeen(again));
