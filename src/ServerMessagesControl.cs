@@ -356,6 +356,13 @@ public class ServerMessagesControl : MonoSingletonNoCreate<ServerMessagesControl
 				MonoSingletonNoCreate<GiftingControl>.instance.processGifts();	
 			}
 		}
+		else if (_pendingMessagesFromLock != null && _pendingMessagesFromLock.Count > 0)
+		{
+			// Handle messages received while waiting to parse
+			_clientMessages = new List<object>(_pendingMessagesFromLock);
+			_pendingMessagesFromLock = new List<object>();
+			parseServerMessages();
+		}
 		else if (_processCallBacks != null)
 		{
 			foreach (System.Action cb in _processCallBacks)
