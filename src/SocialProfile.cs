@@ -55,12 +55,14 @@ public class SocialProfile
 			string name = string.Empty;
 			if (_profile != null)
 			{
-				// Matches when either key is present but then reads both, so a profile with only
-				// one of them throws KeyNotFoundException.
+				// Either key is enough; a missing one reads as empty.
 				if (_profile.ContainsKey("first_name") || _profile.ContainsKey("last_name"))
 				{
-					Debug.Log("Name: " + _profile["first_name"] + " " + _profile["last_name"]);
-					name = _profile["first_name"] + " " + _profile["last_name"];
+					string firstName, lastName;
+					_profile.TryGetValue("first_name", out firstName);
+					_profile.TryGetValue("last_name", out lastName);
+					Debug.Log("Name: " + firstName + " " + lastName);
+					name = (firstName + " " + lastName).Trim();
 				}
 				
 				// Runs after the first/last pair, so a full "name" entry always wins over the
