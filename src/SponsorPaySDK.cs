@@ -547,6 +547,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK> {
 
 					EnableRewardVideoButtons(false, false);
 					print("Request Brand Engagement Offers");
+					CheckForAvailableRewardVideo();
 
           break;
         case "ERROR":
