@@ -73,10 +73,12 @@ public class TextMeshLocalize : MonoBehaviour
 
         TextMesh lbl = GetComponent<TextMesh>();
 
-        if ( lbl )
+        if ( !lbl )
         {
-            lbl.text = LocalizationData.GetString( key );
+            return;
         }
+
+        lbl.text = LocalizationData.GetString( key );
 
         // "-1" is logged with the object and parent name to locate the offending label.
         if ( lbl.text == "-1" )
@@ -155,7 +157,7 @@ public class TextMeshLocalize : MonoBehaviour
                     {
                         bool contains = boxCollider.bounds.Contains( maxBounds );
 
-                        if ( !contains )
+                        if ( !contains && lbl.characterSize > 1 )
                         {
                             lbl.characterSize--;
                             checkAgain = true;
