@@ -1,5 +1,5 @@
 // The start's logic, callable by Program and by the tests: sets the engine stand-in up, registers
-// the scene builders, boots 0_InitIntro and runs the DESIGN.md commands (frames, wait, tap, hold,
+// the scene builders, boots 0_InitIntro and runs the README's commands (frames, wait, tap, hold,
 // drag, type, key, show, quit).
 using System;
 using System.Collections.Generic;
