@@ -616,7 +616,7 @@ public class FSMTutorial : SimpleState
 	#region ShowPortal
 	public bool ShowPortal_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("697");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_PORTAL);
 	}
 
 	public bool ShowPortal_ExitQuery()
@@ -659,7 +659,7 @@ public class FSMTutorial : SimpleState
 			FSMBunny starter = MonoSingleton<BunnySpawner>.instance.SpawnBunny(new BunnySpawnProps() { guid = MonoSingletonNoCreate<NetworkControl>.instance.guidControl.requestGUID("normal"), tilePos = new Vector2(14, -4), bunnyDefID = "4706", experience = 1000, energy = 9f });
 			CountData.instance.IncrementCount(starter.breedSpeciesID, CountType.BunnyOwned, 1);
 			SetWandering(false);
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("697", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_PORTAL, 1);
 		}
 	}
 
@@ -672,7 +672,7 @@ public class FSMTutorial : SimpleState
 	#region Name Bunny
 	public bool NameBunny_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("698");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_RENAME_BUNNY);
 	}
 
 	public void NameBunny_Enter()
@@ -776,7 +776,7 @@ public class FSMTutorial : SimpleState
 
 	public bool NameBunny_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("698");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_RENAME_BUNNY);
 	}
 
 	public void NameBunny_Exit()
@@ -784,7 +784,7 @@ public class FSMTutorial : SimpleState
 		// Quest 704 is completed in Finish_Enter. If it is already complete, the tutorial has been
 		// finished before, so the arrows are hidden and the rest of this cleanup is skipped,
 		// including clearing selectedBunny.
-		if (MonoSingleton<QuestData>.instance.IsQuestComplete("704"))//has done tuto but not start new save
+		if (MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_COMPLETE))//has done tuto but not start new save
 		{
 			arrow.gameObject.SetActiveRecursively(false);
 			arrow2.gameObject.SetActiveRecursively(false);
@@ -806,7 +806,7 @@ public class FSMTutorial : SimpleState
 	#region DigDenBegin
 	public bool DigDenBegin_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("699");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_DIG_BEGIN);
 	}
 
 	public void DigDenBegin_Enter()
@@ -999,14 +999,14 @@ public class FSMTutorial : SimpleState
 
 		if (digBeginStage == 8)
 		{
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("699", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_DIG_BEGIN, 1);
 			digBeginStage = 9;
 		}
 	}
 
 	public bool DigDenBegin_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("699");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_DIG_BEGIN);
 	}
 
 	public void DigDenBegin_Exit()
@@ -1020,7 +1020,7 @@ public class FSMTutorial : SimpleState
 	#region OutOfEnergy
 	public bool OutOfEnergy_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("700");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_OUT_OF_ENERGY);
 	}
 
 	public void OutOfEnergy_Enter()
@@ -1052,14 +1052,14 @@ public class FSMTutorial : SimpleState
 
 			ShowDialogBoxWithText(LocalizationData.GetString("4342"), "/tutorial#TuckeredOut");
 
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("700", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_OUT_OF_ENERGY, 1);
 			outOfEnergyStage = 1;
 		}
 	}
 
 	public bool OutOfEnergy_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("700");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_OUT_OF_ENERGY);
 	}
 
 	public void OutOfEnergy_Exit()
@@ -1071,7 +1071,7 @@ public class FSMTutorial : SimpleState
 	#region PlantCarrot
 	public bool PlantCarrot_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("701");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_PLANT_CARROT);
 	}
 
 	public void PlantCarrot_Enter()
@@ -1126,7 +1126,7 @@ public class FSMTutorial : SimpleState
 
 	public bool PlantCarrot_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("701");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_PLANT_CARROT);
 	}
 
 	public void PlantCarrot_Exit()
@@ -1143,7 +1143,7 @@ public class FSMTutorial : SimpleState
 	#region PickCarrot
 	public bool PickCarrot_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("242");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_PICK_CARROT);
 	}
 
 	public void PickCarrot_Enter()
@@ -1241,7 +1241,7 @@ public class FSMTutorial : SimpleState
 
 	public bool PickCarrot_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("242");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_PICK_CARROT);
 	}
 
 	public void PickCarrot_Exit()
@@ -1255,7 +1255,7 @@ public class FSMTutorial : SimpleState
 	#region FeedCarrot
 	public bool FeedCarrot_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("243");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_FEED_CARROT);
 	}
 
 	public void FeedCarrot_Enter()
@@ -1313,7 +1313,7 @@ public class FSMTutorial : SimpleState
 
 	public bool FeedCarrot_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("243");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_FEED_CARROT);
 	}
 
 	public void FeedCarrot_Exit()
@@ -1345,7 +1345,7 @@ public class FSMTutorial : SimpleState
 	#region DigEnd
 	public bool DigDenEnd_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("702");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_DIG_END);
 	}
 
 	public void DigDenEnd_Enter()
@@ -1397,13 +1397,13 @@ public class FSMTutorial : SimpleState
 		if (digEndStage == 1 && SequentialQueueIsEmpty_Query())
 		{
 			digEndStage = 2;
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("702", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_DIG_END, 1);
 		}
 	}
 
 	public bool DigDenEnd_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("702");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_DIG_END);
 	}
 
 	public void DigDenEnd_Exit()
@@ -1431,7 +1431,7 @@ public class FSMTutorial : SimpleState
 
 	public bool InteractGemDig_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("245");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_INTERACT_GEM_DIG);
 	}
 
 	public void InteractGemDig_Enter()
@@ -1475,7 +1475,7 @@ public class FSMTutorial : SimpleState
 
 	public bool InteractGemDig_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("245");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_INTERACT_GEM_DIG);
 	}
 
 	public void InteractGemDig_Exit()
@@ -1489,7 +1489,7 @@ public class FSMTutorial : SimpleState
 	#region GemCollect
 	public bool GemCollect_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("246");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_GEM_COLLECT);
 	}
 
 	public void GemCollect_Enter()
@@ -1555,7 +1555,7 @@ public class FSMTutorial : SimpleState
 
 	public bool GemCollect_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("246");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_GEM_COLLECT);
 	}
 
 	public void GemCollect_Exit()
@@ -1568,14 +1568,14 @@ public class FSMTutorial : SimpleState
 	#region PortalBunny
 	public bool PortalBunny_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("247");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_PORTAL_BUNNY);
 	}
 
 	public bool PortalBunny_ExitQuery()
 	{
 		// This state exits when its own quest is complete, not when the dialog queue is empty, so
 		// the next state may enter with the portal dialogs still on screen.
-		return !IsQuestIncompleteAndHasntRun("247");
+		return !IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_PORTAL_BUNNY);
 	}
 
 	public void PortalBunny_Enter()
@@ -1625,7 +1625,7 @@ public class FSMTutorial : SimpleState
 			FSMBunny bunny = MonoSingleton<BunnySpawner>.instance.SpawnBunny(new BunnySpawnProps() { guid = MonoSingletonNoCreate<NetworkControl>.instance.guidControl.requestGUID("normal"), tilePos = new Vector2(14, -4), bunnyDefID = "4708", experience = 1000, energy = 10f });
 			CountData.instance.IncrementCount(bunny.breedSpeciesID, CountType.BunnyOwned, 1);
 
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("247", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_PORTAL_BUNNY, 1);
 			portalBunnyStage = 4;
 		}
 	}
@@ -1639,12 +1639,12 @@ public class FSMTutorial : SimpleState
 	#region FollowBunny
 	public bool FollowBunny_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("248");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_FOLLOW_BUNNY);
 	}
 
 	public bool FollowBunny_ExitQuery()
 	{
-		return !IsQuestIncompleteAndHasntRun("248");
+		return !IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_FOLLOW_BUNNY);
 	}
 
 	public void FollowBunny_Enter()
@@ -1717,7 +1717,7 @@ public class FSMTutorial : SimpleState
 
 		if (followBunnyStage == 4 && SequentialQueueIsEmpty_Query())
 		{
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("248", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_FOLLOW_BUNNY, 1);
 			followBunnyStage = 5;
 		}
 	}
@@ -1731,7 +1731,7 @@ public class FSMTutorial : SimpleState
 	#region QuestLog
 	public bool QuestLog_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("703");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_QUEST_LOG);
 	}
 
 	public void QuestLog_Enter()
@@ -1778,14 +1778,14 @@ public class FSMTutorial : SimpleState
 
 		if (questLogStage == 2 && !popupQuestLog.shown && SequentialQueueIsEmpty_Query())
 		{
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("703", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_QUEST_LOG, 1);
 			questLogStage = 3;
 		}
 	}
 
 	public bool QuestLog_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("703");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_QUEST_LOG);
 	}
 
 	public void QuestLog_Exit()
@@ -1797,7 +1797,7 @@ public class FSMTutorial : SimpleState
 	#region PlantCarrot2
 	public bool PlantCarrot2_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("269");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_PLANT_CARROT2);
 	}
 
 	public void PlantCarrot2_Enter()
@@ -1868,7 +1868,7 @@ public class FSMTutorial : SimpleState
 
 	public bool PlantCarrot2_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("269");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_PLANT_CARROT2);
 	}
 
 	public void PlantCarrot2_Exit()
@@ -1893,7 +1893,7 @@ public class FSMTutorial : SimpleState
 	#region HowToShop
 	public bool HowToShop_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("251");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_HOW_TO_SHOP);
 	}
 
 	public void HowToShop_Enter()
@@ -2023,21 +2023,21 @@ public class FSMTutorial : SimpleState
 
 		// Waits for quest 252 to complete before crediting quests 250 and 251. RefreshActiveQuests
 		// runs before each increment so the next quest is active when it is incremented.
-		if (howToShopStage == 7 && MonoSingleton<QuestData>.instance.IsQuestComplete("252"))
+		if (howToShopStage == 7 && MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_BUY_DANCE_FLOOR))
 		{
 			popupStoreCategory.scroller.draggable = true;
 			arrow.gameObject.SetActiveRecursively(false);
 			MonoSingleton<QuestData>.instance.RefreshActiveQuests();
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("250", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_PECK_DISAPPEAR, 1);
 			MonoSingleton<QuestData>.instance.RefreshActiveQuests();
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("251", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_HOW_TO_SHOP, 1);
 			howToShopStage = 8;
 		}
 	}
 
 	public bool HowToShop_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("251");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_HOW_TO_SHOP);
 	}
 
 	public void HowToShop_Exit()
@@ -2059,7 +2059,7 @@ public class FSMTutorial : SimpleState
 	#region FindFurnitureInventory
 	public bool FindFurnitureInventory_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("254");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_FIND_FURNITURE_INVENTORY);
 	}
 
 	public void FindFurnitureInventory_Enter()
@@ -2129,10 +2129,10 @@ public class FSMTutorial : SimpleState
 
 			// Waits for quest 256 to complete before crediting quest 254. The arrow is hidden
 			// while the paint bar is closed but is not shown again in this state.
-			if (MonoSingleton<QuestData>.instance.IsQuestComplete("256"))
+			if (MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PLACE_DANCE_FLOOR))
 			{
 				arrow.gameObject.SetActiveRecursively(false);
-				MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("254", 1);
+				MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_FIND_FURNITURE_INVENTORY, 1);
 
 				howToFindFurnInvStage = 5;
 			}
@@ -2141,7 +2141,7 @@ public class FSMTutorial : SimpleState
 
 	public bool FindFurnitureInventory_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("254");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_FIND_FURNITURE_INVENTORY);
 	}
 
 	public void FindFurnitureInventory_Exit()
@@ -2153,7 +2153,7 @@ public class FSMTutorial : SimpleState
 	#region StartBreeding
 	public bool StartBreeding_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("261");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_START_BREED);
 	}
 
 	public void StartBreeding_Enter()
@@ -2339,7 +2339,7 @@ public class FSMTutorial : SimpleState
 
 	public bool StartBreeding_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("261");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_START_BREED);
 	}
 
 	public void StartBreeding_Exit()
@@ -2352,7 +2352,7 @@ public class FSMTutorial : SimpleState
 	#region FinishBreeding
 	public bool FinishBreeding_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("572");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_FINISH_BREED);
 	}
 
 	public void FinishBreeding_Enter()
@@ -2446,7 +2446,7 @@ public class FSMTutorial : SimpleState
 
 	public bool FinishBreeding_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("572");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_FINISH_BREED);
 	}
 
 	public void FinishBreeding_Exit()
@@ -2460,7 +2460,7 @@ public class FSMTutorial : SimpleState
 	#region BabyBunny
 	public bool BabyBunny_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("266");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_BABY_BUNNY);
 	}
 
 	public void BabyBunny_Enter()
@@ -2539,7 +2539,7 @@ public class FSMTutorial : SimpleState
 			if (popupBirth.shown)
 			{
 				ShowDialogBoxWithText(LocalizationData.GetString("4386"), "/tutorial#BabyBunny");
-				MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("266", 1);
+				MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_BABY_BUNNY, 1);
 				babyBunnyStage = 2;
 			}
 		}
@@ -2554,7 +2554,7 @@ public class FSMTutorial : SimpleState
 	{
 		// The quest is incremented as soon as the birth popup appears, so the stage check also
 		// holds this state until that popup has closed (stage 3).
-		return IsQuestCompleteAndSequentialQueueEmpty("266") && babyBunnyStage == 3;
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_BABY_BUNNY) && babyBunnyStage == 3;
 	}
 
 	public void BabyBunny_Exit()
@@ -2567,7 +2567,7 @@ public class FSMTutorial : SimpleState
 	#region GetGiftFromPeck
 	public bool GetGiftFromPeck_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("267");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_GET_GIFT_FROM_PECK);
 	}
 
 	public void GetGiftFromPeck_Enter()
@@ -2579,7 +2579,7 @@ public class FSMTutorial : SimpleState
 	public void GetGiftFromPeck()
 	{
 		// Also requires quest 266, so the gift cannot come before the baby bunny step is finished.
-		if (getGiftFromPeckStage == 0 && MonoSingleton<QuestData>.instance.IsQuestComplete("266") && SequentialQueueIsEmpty_Query())
+		if (getGiftFromPeckStage == 0 && MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_BABY_BUNNY) && SequentialQueueIsEmpty_Query())
 		{
 			currentStateTime = 0f;
 			getGiftFromPeckStage = 1;
@@ -2599,7 +2599,7 @@ public class FSMTutorial : SimpleState
 				ShowDialogBoxWithText(LocalizationData.GetString("4387"), "/tutorial#GiftFromPeck");
 				MonoSingleton<SequentialPopupManager>.instance.QueuePopupItem(new SequentialPopupItem() { seqType = SequentialPopupType.Gift, giftDef = MonoSingleton<QuestData>.instance.GetGiftDefWithID("717") });
 
-				MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("267", 1);
+				MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_GET_GIFT_FROM_PECK, 1);
 				getGiftFromPeckStage = 2;
 			}
 		}
@@ -2607,7 +2607,7 @@ public class FSMTutorial : SimpleState
 
 	public bool GetGiftFromPeck_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("267");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_GET_GIFT_FROM_PECK);
 	}
 
 	public void GetGiftFromPeck_Exit()
@@ -2619,7 +2619,7 @@ public class FSMTutorial : SimpleState
 	#region DigAnotherRoom
 	public bool DigAnotherRoom_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("573");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_DIG_ANOTHER_ROOM);
 	}
 
 	public void DigAnotherRoom_Enter()
@@ -2824,14 +2824,14 @@ public class FSMTutorial : SimpleState
 
 		if(digAnotherRoomStage == 7)
 		{
-			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("573", 1);
+			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_DIG_ANOTHER_ROOM, 1);
 			digAnotherRoomStage = 8;
 		}
 	}
 
 	public bool DigAnotherRoom_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("573");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_DIG_ANOTHER_ROOM);
 	}
 
 	public void DigAnotherRoom_Exit()
@@ -2864,7 +2864,7 @@ public class FSMTutorial : SimpleState
 	#region PlaceTramp
 	public bool PlaceTramp_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("263");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_PLACE_MINI_TRAMP);
 	}
 
 	public void PlaceTramp_Enter()
@@ -2921,7 +2921,7 @@ public class FSMTutorial : SimpleState
 
 	public bool PlaceTramp_ExitQuery()
 	{
-		return IsQuestCompleteAndSequentialQueueEmpty("263");
+		return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_PLACE_MINI_TRAMP);
 	}
 
 	public void PlaceTramp_Exit()
@@ -2934,7 +2934,7 @@ public class FSMTutorial : SimpleState
 	#region InteractTramp
 	public bool InteractTramp_EnterQuery()
 	{
-		return IsQuestIncompleteAndHasntRun("264");
+		return IsQuestIncompleteAndHasntRun(QuestDefIds.TUT_INTERACT_TRAMP);
 	}
 
 	public void InteractTramp_Enter()
@@ -2970,7 +2970,7 @@ public class FSMTutorial : SimpleState
 
 		}
 
-		if(interactTrampStage == 2 && MonoSingleton<QuestData>.instance.IsQuestComplete("264"))
+		if(interactTrampStage == 2 && MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_INTERACT_TRAMP))
 		{
 			// Uses SetActive, not SetActiveRecursively, so child objects keep their own active
 			// flags.
@@ -3005,7 +3005,7 @@ public class FSMTutorial : SimpleState
 	{
 		if(interactTrampStage == 6)
 		{
-			return IsQuestCompleteAndSequentialQueueEmpty("264");
+			return IsQuestCompleteAndSequentialQueueEmpty(QuestDefIds.TUT_INTERACT_TRAMP);
 		}
 
 		return false;
@@ -3039,7 +3039,7 @@ public class FSMTutorial : SimpleState
 
 		SetWandering(true);
 
-		MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID("704", 1);
+		MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_COMPLETE, 1);
 		MonoSingletonNoCreate<Camera_Underground>.instance.ReleaseGameControl();
 		HUDManager.instance.leftButtons.setEnableAll(true);
 		HUDManager.instance.rightButtons.setEnableAll(true);
