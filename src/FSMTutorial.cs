@@ -547,7 +547,7 @@ public class FSMTutorial : SimpleState
 		foreach (Transform trans in Zone.instance.furnitureGroup)
 		{
 			returnTramp = trans.GetComponent<Furniture>();
-			if (returnTramp.itemDef.defID == "5199")
+			if (returnTramp.itemDef.defID == FurnitureDefIds.MINI_TRAMP)
 			{
 				return returnTramp;
 			}
@@ -656,7 +656,7 @@ public class FSMTutorial : SimpleState
 			MonoSingleton<FXManager>.instance.CreateDroppedEffect("Portal_Burst", 0f, 0.5f, 3f, portalEffectLoc, Quaternion.identity);
 			// The first bunny spawns at tile (14, -4), beside the portal effect, with low energy
 			// so that digging drains it and OutOfEnergy can fire.
-			FSMBunny starter = MonoSingleton<BunnySpawner>.instance.SpawnBunny(new BunnySpawnProps() { guid = MonoSingletonNoCreate<NetworkControl>.instance.guidControl.requestGUID("normal"), tilePos = new Vector2(14, -4), bunnyDefID = "4706", experience = 1000, energy = 9f });
+			FSMBunny starter = MonoSingleton<BunnySpawner>.instance.SpawnBunny(new BunnySpawnProps() { guid = MonoSingletonNoCreate<NetworkControl>.instance.guidControl.requestGUID("normal"), tilePos = new Vector2(14, -4), bunnyDefID = BunnyDefIds.DUST_0, experience = 1000, energy = 9f });
 			CountData.instance.IncrementCount(starter.breedSpeciesID, CountType.BunnyOwned, 1);
 			SetWandering(false);
 			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_PORTAL, 1);
@@ -1622,7 +1622,7 @@ public class FSMTutorial : SimpleState
 			spawnedBunny = true;
 
 			MonoSingleton<FXManager>.instance.CreateDroppedEffect("Portal_Burst", 0f, 0.5f, 3f, portalBurstEffectLoc, Quaternion.identity);
-			FSMBunny bunny = MonoSingleton<BunnySpawner>.instance.SpawnBunny(new BunnySpawnProps() { guid = MonoSingletonNoCreate<NetworkControl>.instance.guidControl.requestGUID("normal"), tilePos = new Vector2(14, -4), bunnyDefID = "4708", experience = 1000, energy = 10f });
+			FSMBunny bunny = MonoSingleton<BunnySpawner>.instance.SpawnBunny(new BunnySpawnProps() { guid = MonoSingletonNoCreate<NetworkControl>.instance.guidControl.requestGUID("normal"), tilePos = new Vector2(14, -4), bunnyDefID = BunnyDefIds.SUN_0, experience = 1000, energy = 10f });
 			CountData.instance.IncrementCount(bunny.breedSpeciesID, CountType.BunnyOwned, 1);
 
 			MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_PORTAL_BUNNY, 1);
@@ -1680,7 +1680,7 @@ public class FSMTutorial : SimpleState
 				FSMBunny tempBunny = trans.GetComponent<FSMBunny>();
 				// If no bunny has def ID "4708", bunny stays null and the path lookup below
 				// throws. This relies on PortalBunny having spawned it.
-				if (tempBunny.itemDef.defID == "4708")
+				if (tempBunny.itemDef.defID == BunnyDefIds.SUN_0)
 				{
 					bunny = tempBunny;
 				}
@@ -2597,7 +2597,7 @@ public class FSMTutorial : SimpleState
 				SetWandering(false);
 
 				ShowDialogBoxWithText(LocalizationData.GetString("4387"), "/tutorial#GiftFromPeck");
-				MonoSingleton<SequentialPopupManager>.instance.QueuePopupItem(new SequentialPopupItem() { seqType = SequentialPopupType.Gift, giftDef = MonoSingleton<QuestData>.instance.GetGiftDefWithID("717") });
+				MonoSingleton<SequentialPopupManager>.instance.QueuePopupItem(new SequentialPopupItem() { seqType = SequentialPopupType.Gift, giftDef = MonoSingleton<QuestData>.instance.GetGiftDefWithID(GiftDefIds.MINI_TRAMP) });
 
 				MonoSingleton<QuestData>.instance.IncrementSingleQuestWithID(QuestDefIds.TUT_GET_GIFT_FROM_PECK, 1);
 				getGiftFromPeckStage = 2;
