@@ -1108,14 +1108,14 @@ public class FSMTutorial : SimpleState
 			{
 				// The scroller's button with the smallest x is taken to be the first item shown,
 				// and the arrow points at it.
-				Transform biggerTrans = getSmallestXTrans(popupInventory.scroller.buttonsGroup);
+				Transform smallestXTrans = getSmallestXTrans(popupInventory.scroller.buttonsGroup);
 
-				if (arrow.follow2DTransform != biggerTrans)
+				if (arrow.follow2DTransform != smallestXTrans)
 				{
 					arrow.SetRedSkin();
 					arrow.direction = ZoneTileDirection.Left;
 					arrow.offset = new Vector3(105f, 0);
-					arrow.follow2DTransform = biggerTrans;
+					arrow.follow2DTransform = smallestXTrans;
 					arrow.follow3DTransform = null;
 					arrow.SetText(LocalizationData.GetString("4345"));
 					arrow.gameObject.SetActiveRecursively(true);
@@ -1295,14 +1295,14 @@ public class FSMTutorial : SimpleState
 			}
 			else if (popupInventory.shown && popupInventory.managerOption == "Plant")
 			{
-				Transform biggerTrans = getSmallestXTrans(popupInventory.scroller.buttonsGroup);
+				Transform smallestXTrans = getSmallestXTrans(popupInventory.scroller.buttonsGroup);
 
-				if (arrow.follow2DTransform != biggerTrans)
+				if (arrow.follow2DTransform != smallestXTrans)
 				{
 					arrow.SetRedSkin();
 					arrow.direction = ZoneTileDirection.Left;
 					arrow.offset = new Vector3(115f, 0);
-					arrow.follow2DTransform = biggerTrans;
+					arrow.follow2DTransform = smallestXTrans;
 					arrow.follow3DTransform = null;
 					arrow.SetText(LocalizationData.GetString("4352"));
 					arrow.gameObject.SetActiveRecursively(true);
@@ -1833,16 +1833,16 @@ public class FSMTutorial : SimpleState
 				}
 				else if (popupInventory.shown && popupInventory.managerOption == "SeedPacket")
 				{
-					Transform biggerTrans = getSmallestXTrans(popupInventory.scroller.buttonsGroup);
+					Transform smallestXTrans = getSmallestXTrans(popupInventory.scroller.buttonsGroup);
 
 					// Unlike PlantCarrot, this also reshows the arrow if something else hid it
 					// while the target stayed the same.
-					if (arrow.follow2DTransform != biggerTrans || !arrow.gameObject.activeSelf)
+					if (arrow.follow2DTransform != smallestXTrans || !arrow.gameObject.activeSelf)
 					{
 						arrow.SetRedSkin();
 						arrow.direction = ZoneTileDirection.Left;
 						arrow.offset = new Vector3(105f, 0);
-						arrow.follow2DTransform = biggerTrans;
+						arrow.follow2DTransform = smallestXTrans;
 						arrow.follow3DTransform = null;
 						arrow.SetText(LocalizationData.GetString("4345"));
 						arrow.gameObject.SetActiveRecursively(true);
@@ -1993,12 +1993,12 @@ public class FSMTutorial : SimpleState
 
 		if (howToShopStage == 5 && SequentialQueueIsEmpty_Query())
 		{
-			Transform biggerTrans = getSmallestXTrans(popupStoreCategory.scroller.buttonsGroup);
+			Transform smallestXTrans = getSmallestXTrans(popupStoreCategory.scroller.buttonsGroup);
 
 			arrow.SetPurpleSkin();
 			arrow.direction = ZoneTileDirection.Left;
 			arrow.offset = new Vector3(135f, 0f);
-			arrow.follow2DTransform = biggerTrans;
+			arrow.follow2DTransform = smallestXTrans;
 			arrow.follow3DTransform = null;
 			arrow.SetText(LocalizationData.GetString("4370"));
 			arrow.gameObject.SetActiveRecursively(true);
