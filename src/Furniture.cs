@@ -298,7 +298,7 @@ public class Furniture : DragObject {
 		} else { 
 			if (furnitureMeshResource != string.Empty) {
 				//Load up the mesh resource
-				mesh = MonoSingleton<PrefabManager>.instance.GetPrefabWithID("Furniture:"+furnitureMeshResource) as GameObject;
+				mesh = MonoSingleton<PrefabManager>.instance.GetPrefabWithID("Furniture:"+furnitureMeshResource);
 			}
 		}
 		
@@ -498,7 +498,7 @@ public class Furniture : DragObject {
 			} else {
 				if (audioIdle != string.Empty) {
 					if (animSoundComponent == null) {
-						animSoundComponent = (AnimationEventSound)mesh.AddComponent<AnimationEventSound>();
+						animSoundComponent = mesh.AddComponent<AnimationEventSound>();
 					}
 					
 					AnimationEvent eventBeat = new AnimationEvent();
@@ -1622,7 +1622,7 @@ public class Furniture : DragObject {
 			
 			if (audioInteract != string.Empty && audioInteractUsesAnimForLoop) {
 				if (animSoundComponent == null) {
-					animSoundComponent = (AnimationEventSound)mesh.AddComponent<AnimationEventSound>();
+					animSoundComponent = mesh.AddComponent<AnimationEventSound>();
 				}
 				
 				AnimationEvent eventBeat = new AnimationEvent();
@@ -1675,7 +1675,7 @@ public class Furniture : DragObject {
 		} else {		
 			if (audioIdle != string.Empty) {	
 				if (animSoundComponent == null) {
-					animSoundComponent = (AnimationEventSound)mesh.AddComponent<AnimationEventSound>();
+					animSoundComponent = mesh.AddComponent<AnimationEventSound>();
 				}
 				
 				AnimationEvent eventBeat = new AnimationEvent();
