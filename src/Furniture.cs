@@ -1831,14 +1831,14 @@ public class Furniture : DragObject {
 			SetPlaceQuest();
 
 			//Just some popups so they know what this furniture does to the bunnies
-			if(!MonoSingleton<QuestData>.instance.IsQuestComplete("255")) {
-				MonoSingleton<QuestData>.instance.GetQuestDefWithDefID("255").CompleteQuest();
+			if(!MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PLACE_FIRST_FURN_ITEM)) {
+				MonoSingleton<QuestData>.instance.GetQuestDefWithDefID(QuestDefIds.TUT_PLACE_FIRST_FURN_ITEM).CompleteQuest();
 			}
 
-			if(!MonoSingleton<QuestData>.instance.IsQuestComplete("256")) {
+			if(!MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PLACE_DANCE_FLOOR)) {
 				SequentialPopupManager.instance.QueuePopupItem(new SequentialPopupItem{seqType = SequentialPopupType.TutorialDialog, dialogText = LocalizationData.GetString("4465")});
 				SequentialPopupManager.instance.QueuePopupItem(new SequentialPopupItem{seqType = SequentialPopupType.TutorialDialog, dialogText = LocalizationData.GetString("4466")});
-				MonoSingleton<QuestData>.instance.GetQuestDefWithDefID("256").CompleteQuest();
+				MonoSingleton<QuestData>.instance.GetQuestDefWithDefID(QuestDefIds.TUT_PLACE_DANCE_FLOOR).CompleteQuest();
 			}
 		}
 		
