@@ -35,7 +35,7 @@ public class TutorialManager : MonoSingleton<TutorialManager>
 	/// </summary>
 	public void init()
 	{
-		if (this.skipTutorial || MonoSingletonNoCreate<DebugManager>.instance.skipTutorial || MonoSingleton<QuestData>.instance.IsQuestComplete("704") || TutorialManager.needToSkipTutorialDueToUpgradedSaveFile)
+		if (this.skipTutorial || MonoSingletonNoCreate<DebugManager>.instance.skipTutorial || MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_COMPLETE) || TutorialManager.needToSkipTutorialDueToUpgradedSaveFile)
 		{
 			this.TutorialSkipped();
 			AnalyticsControl.recordModalAndCardAnalytics = true;
@@ -97,74 +97,74 @@ public class TutorialManager : MonoSingleton<TutorialManager>
 
 	public bool IsEntireTutorialCompleted()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("704");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_COMPLETE);
 	}
 
 	public bool IsMainTutorialCompleted()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("250");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PECK_DISAPPEAR);
 	}
 
 	public bool CanCloseSeedPacketInventory()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("242");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PICK_CARROT);
 	}
 
 	public bool IsGemDigTutorialComplete()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("246");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_GEM_COLLECT);
 	}
 
 	public bool IsGemCollectTutorialComplete()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("246");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_GEM_COLLECT);
 	}
 
 	public bool CanBunniesGainEnergy()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("246");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_GEM_COLLECT);
 	}
 
 	public bool IsSeedPlantingTutorialComplete()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("701");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PLANT_CARROT);
 	}
 
 	public bool IsSeedPlanting2TutorialComplete()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("269");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PLANT_CARROT2);
 	}
 
 	public bool IsPlantPickingTutorialComplete()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("242");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PICK_CARROT);
 	}
 
 	public bool IsDigBeginTutorialComplete()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("699");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_DIG_BEGIN);
 	}
 
 	public bool IsDigAnotherRoomTutorialComplete()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("573");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_DIG_ANOTHER_ROOM);
 	}
 
 	public bool IsLearningHowToShop()
 	{
-		QuestDef questDefWithDefID = MonoSingleton<QuestData>.instance.GetQuestDefWithDefID("251");
+		QuestDef questDefWithDefID = MonoSingleton<QuestData>.instance.GetQuestDefWithDefID(QuestDefIds.TUT_HOW_TO_SHOP);
 		// Also requires level 3 or higher; a missing "251" quest definition throws.
 		return questDefWithDefID.isActiveQuest && !questDefWithDefID.isCompleted && PlayerData.instance.level >= 3;
 	}
 
 	public bool CanUseFloorsWallsAndPipes()
 	{
-		return MonoSingleton<QuestData>.instance.IsQuestComplete("263");
+		return MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PLACE_MINI_TRAMP);
 	}
 
 	public bool ShouldPlotArrowBeVisible()
 	{
-		return MonoSingleton<QuestData>.instance.GetQuestDefWithDefID("269").isActiveQuest && this.tutorialFSM.firstPatch.state == PlantPatchCurrentState.Clear;
+		return MonoSingleton<QuestData>.instance.GetQuestDefWithDefID(QuestDefIds.TUT_PLANT_CARROT2).isActiveQuest && this.tutorialFSM.firstPatch.state == PlantPatchCurrentState.Clear;
 	}
 
 	/// <summary>
