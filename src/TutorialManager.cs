@@ -173,16 +173,16 @@ public class TutorialManager : MonoSingleton<TutorialManager>
 	/// </summary>
 	public int GetTutorialStateInt()
 	{
-		int num = 0;
-		num |= (this.IsEntireTutorialCompleted() ? 1 : 0);
-		num |= (this.IsMainTutorialCompleted() ? 1 : 0) << 1;
-		num |= (this.CanCloseSeedPacketInventory() ? 1 : 0) << 2;
-		num |= (this.IsGemDigTutorialComplete() ? 1 : 0) << 3;
-		num |= (this.IsGemCollectTutorialComplete() ? 1 : 0) << 4;
-		num |= (this.IsSeedPlantingTutorialComplete() ? 1 : 0) << 5;
-		num |= (this.IsPlantPickingTutorialComplete() ? 1 : 0) << 6;
-		num |= (this.IsDigBeginTutorialComplete() ? 1 : 0) << 7;
-		num |= (this.CanUseFloorsWallsAndPipes() ? 1 : 0) << 8;
-		return num | (this.ShouldPlotArrowBeVisible() ? 1 : 0) << 9;
+		int stateBits = 0;
+		stateBits |= (this.IsEntireTutorialCompleted() ? 1 : 0);
+		stateBits |= (this.IsMainTutorialCompleted() ? 1 : 0) << 1;
+		stateBits |= (this.CanCloseSeedPacketInventory() ? 1 : 0) << 2;
+		stateBits |= (this.IsGemDigTutorialComplete() ? 1 : 0) << 3;
+		stateBits |= (this.IsGemCollectTutorialComplete() ? 1 : 0) << 4;
+		stateBits |= (this.IsSeedPlantingTutorialComplete() ? 1 : 0) << 5;
+		stateBits |= (this.IsPlantPickingTutorialComplete() ? 1 : 0) << 6;
+		stateBits |= (this.IsDigBeginTutorialComplete() ? 1 : 0) << 7;
+		stateBits |= (this.CanUseFloorsWallsAndPipes() ? 1 : 0) << 8;
+		return stateBits | (this.ShouldPlotArrowBeVisible() ? 1 : 0) << 9;
 	}
 }
