@@ -31,7 +31,7 @@ public class Popup_Furniture_Interacting : Popup
                 // tracks it.
                 if (!MonoSingleton<TutorialManager>.instance.IsGemCollectTutorialComplete()) {
                     // Complete the quest that tracks collecting gems from gem lodes
-                    MonoSingleton<QuestData>.instance.GetQuestDefWithDefID("246").CompleteQuest();
+                    MonoSingleton<QuestData>.instance.GetQuestDefWithDefID(QuestDefIds.TUT_GEM_COLLECT).CompleteQuest();
                 }
 				selectedFurniture.currentGems -= currentGems;
 				UpdateUI();
