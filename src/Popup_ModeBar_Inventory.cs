@@ -165,13 +165,13 @@ public class Popup_ModeBar_Inventory : Popup
 			switch (usesOption.decorationType)
 			{
 			case DecorationType.Wallpaper:
-				Zone.instance.paintItemDef = MonoSingleton<ItemData>.instance.GetItemDefWithDefID("27");
+				Zone.instance.paintItemDef = MonoSingleton<ItemData>.instance.GetItemDefWithDefID(DecorationDefIds.WALL_BRICK_RED);
 				break;
 			case DecorationType.Floor:
-				Zone.instance.paintItemDef = MonoSingleton<ItemData>.instance.GetItemDefWithDefID("60");
+				Zone.instance.paintItemDef = MonoSingleton<ItemData>.instance.GetItemDefWithDefID(DecorationDefIds.FLOOR_SHAG_GREEN);
 				break;
 			case DecorationType.Pipe:
-				Zone.instance.paintItemDef = MonoSingleton<ItemData>.instance.GetItemDefWithDefID("68");
+				Zone.instance.paintItemDef = MonoSingleton<ItemData>.instance.GetItemDefWithDefID(DecorationDefIds.PIPE_WOOD_BARREL);
 				break;
 			}
 		}
@@ -197,7 +197,7 @@ public class Popup_ModeBar_Inventory : Popup
 	{
 		// The arrow is only for the furniture bar, and only until quest 263 is complete; in that
 		// case the close button is hidden.
-		if (usesOption.inventoryType != InventoryType.Furniture || MonoSingleton<QuestData>.instance.IsQuestComplete("263"))
+		if (usesOption.inventoryType != InventoryType.Furniture || MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_PLACE_MINI_TRAMP))
 		{
 			return;
 		}
