@@ -88,8 +88,8 @@ public class Popup_ModeBar_Inventory : Popup
 	public void DragShow()
 	{
 		RefreshButtons(false);
-		// For seed packets the bar is hidden when no plant patch is in state 0; the flag starts
-		// true and only a patch in state 0 clears it.
+		// For seed packets the bar is hidden when no plant patch is in state Clear; the flag starts
+		// true and only a patch in state Clear clears it.
 		bool flag = false;
 		if (usesOption.inventoryType == InventoryType.SeedPacket)
 		{
@@ -97,7 +97,7 @@ public class Popup_ModeBar_Inventory : Popup
 			foreach (Transform item in Zone.instance.plantPatchesGroup)
 			{
 				PlantPatch component = item.GetComponent<PlantPatch>();
-				if (component.state == 0)
+				if (component.state == PlantPatchCurrentState.Clear)
 				{
 					flag = false;
 					break;
