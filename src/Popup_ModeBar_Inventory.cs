@@ -142,8 +142,7 @@ public class Popup_ModeBar_Inventory : Popup
 	{
 		Init();
 		ResetConsecButtonTapCounter();
-		Popup_ModeBar_Option[] array = options;
-		foreach (Popup_ModeBar_Option popup_ModeBar_Option in array)
+		foreach (Popup_ModeBar_Option popup_ModeBar_Option in options)
 		{
 			if (popup_ModeBar_Option.name == managerOption)
 			{
