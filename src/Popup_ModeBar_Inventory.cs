@@ -88,23 +88,23 @@ public class Popup_ModeBar_Inventory : Popup
 	public void DragShow()
 	{
 		RefreshButtons(false);
-		// For seed packets the bar is hidden when no plant patch is in state Clear; the flag starts
+		// For seed packets the bar is hidden when no plant patch is in state Clear; noClearPatch starts
 		// true and only a patch in state Clear clears it.
-		bool flag = false;
+		bool noClearPatch = false;
 		if (usesOption.inventoryType == InventoryType.SeedPacket)
 		{
-			flag = true;
+			noClearPatch = true;
 			foreach (Transform item in Zone.instance.plantPatchesGroup)
 			{
 				PlantPatch component = item.GetComponent<PlantPatch>();
 				if (component.state == PlantPatchCurrentState.Clear)
 				{
-					flag = false;
+					noClearPatch = false;
 					break;
 				}
 			}
 		}
-		if (scroller.buttonsGroup.childCount == 0 || flag)
+		if (scroller.buttonsGroup.childCount == 0 || noClearPatch)
 		{
 			// A drilldown bar pushed two analytics modals, so it pops one extra before hiding.
 			if (isDrilldown)
@@ -142,12 +142,12 @@ public class Popup_ModeBar_Inventory : Popup
 	{
 		Init();
 		ResetConsecButtonTapCounter();
-		foreach (Popup_ModeBar_Option popup_ModeBar_Option in options)
+		foreach (Popup_ModeBar_Option option in options)
 		{
-			if (popup_ModeBar_Option.name == managerOption)
+			if (option.name == managerOption)
 			{
-				usesOption = popup_ModeBar_Option;
-				Zone.instance.SetInteractMode(popup_ModeBar_Option.interactMode);
+				usesOption = option;
+				Zone.instance.SetInteractMode(option.interactMode);
 				break;
 			}
 		}
@@ -201,18 +201,18 @@ public class Popup_ModeBar_Inventory : Popup
 			return;
 		}
 		buttonClose.gameObject.SetActive(false);
-		bool flag = false;
+		bool ownsFurniture = false;
 		foreach (InventoryItem item in PlayerData.instance.inventoryItemList)
 		{
 			if (item.itemDef.itemType == InventoryType.Furniture)
 			{
-				flag = true;
+				ownsFurniture = true;
 				break;
 			}
 		}
 		// The arrow points at the last button only while there are one or two buttons and the
 		// player owns some furniture.
-		if (flag && scroller.buttonsGroup.childCount > 0 && scroller.buttonsGroup.childCount < 3)
+		if (ownsFurniture && scroller.buttonsGroup.childCount > 0 && scroller.buttonsGroup.childCount < 3)
 		{
 			shouldArrowBeActive = true;
 			Transform child = scroller.buttonsGroup.GetChild(scroller.buttonsGroup.childCount - 1);
@@ -398,10 +398,10 @@ public class Popup_ModeBar_Inventory : Popup
 				// The name works as a sort key of the form level_currency+cost_name, with the
 				// level 0 once it is reached. Example: level 5 locked, 30 stars gives
 				// "005_1000030_name".
-				int val = ((PlayerData.instance.level >= inItemDef.storeRequiredLevelToBuy) ? 0 : inItemDef.storeRequiredLevelToBuy);
-				string arg = string.Format("{0:000}", val);
-				string arg2 = ((inItemDef.storeStarCost <= 0) ? "0" : "1") + string.Format("{0:000000}", Mathf.Max(inItemDef.storeCost, inItemDef.storeStarCost));
-				gameObject.name = arg + "_" + arg2 + "_" + inItemDef.name;
+				int sortLevel = ((PlayerData.instance.level >= inItemDef.storeRequiredLevelToBuy) ? 0 : inItemDef.storeRequiredLevelToBuy);
+				string levelKey = string.Format("{0:000}", sortLevel);
+				string costKey = ((inItemDef.storeStarCost <= 0) ? "0" : "1") + string.Format("{0:000000}", Mathf.Max(inItemDef.storeCost, inItemDef.storeStarCost));
+				gameObject.name = levelKey + "_" + costKey + "_" + inItemDef.name;
 			}
 			else
 			{
