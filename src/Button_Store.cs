@@ -82,7 +82,7 @@ public class Button_Store : Button_RubberBandBase {
 			}
 		}
 		
-		if(itemDef.saleStatus != 0){
+		if(itemDef.saleStatus != (int)eSaleStatus.NORMAL){
 			okayToShow = true;
 		}
 		
@@ -157,7 +157,7 @@ public class Button_Store : Button_RubberBandBase {
 					if(PlayerData.instance.level < this.itemDef.storeRequiredLevelToBuy){
 						bool showIconSil = true;
 						if(!HUDManager.instance.showNewSaleSilhouette){
-							if(this.itemDef.saleStatus != 0){
+							if(this.itemDef.saleStatus != (int)eSaleStatus.NORMAL){
 								showIconSil = false;
 							}
 						}
@@ -250,7 +250,7 @@ public class Button_Store : Button_RubberBandBase {
 				this.labelName.text = "??????";
 				
 				if(!HUDManager.instance.showNewSaleSilhouette){
-					if(this.itemDef.saleStatus != 0){
+					if(this.itemDef.saleStatus != (int)eSaleStatus.NORMAL){
 						this.labelName.text = this.itemDef.inGameName;
 					}
 				}
@@ -368,17 +368,17 @@ public class Button_Store : Button_RubberBandBase {
 		
 		
 		// SALES UPDATE
-		if(itemDef.saleStatus == 0){
+		if(itemDef.saleStatus == (int)eSaleStatus.NORMAL){
 			// default
 			this.iconSale.SetActive(false);
 			this.iconNew.SetActive(false);
 			this.iconClearance.SetActive(false);
-		}else if(itemDef.saleStatus == 1){
+		}else if(itemDef.saleStatus == (int)eSaleStatus.NEW){
 			// NEW!
 			this.iconSale.SetActive(false);
 			this.iconNew.SetActive(true);
 			this.iconClearance.SetActive(false);
-		}else if(itemDef.saleStatus == 2){
+		}else if(itemDef.saleStatus == (int)eSaleStatus.SALE){
 			// SALE!
 			this.iconSale.SetActive(true);
 			this.iconNew.SetActive(false);
