@@ -88,9 +88,9 @@ public class Button_Store : Button_RubberBandBase {
 		
 		
 		if(okayToShow){
-			// During the shopping tutorial, only item "5218" opens the popup, and the base release
-			// is skipped for all other items.
-			if(itemDef.defID != "5218"){
+			// During the shopping tutorial, only the hearts dance floor opens the popup, and the base
+			// release is skipped for all other items.
+			if(itemDef.defID != FurnitureDefIds.DANCE_FLOOR_HEARTS){
 				if(TutorialManager.instance.IsLearningHowToShop()){
 					return;
 				}
