@@ -317,8 +317,7 @@ public class Button_Store : Button_RubberBandBase {
 				currencyIcon = this.iconGem.GetComponent<exSprite>();
 				if(!this.sellMode){
 					// A store cost of zero or less is shown as "FREE".
-					string costText = (this.itemDef.storeCost > 0) ? this.itemDef.storeCost.ToString("N0") : "FREE";
-					this.labelPrice.text = costText;
+					this.labelPrice.text = (this.itemDef.storeCost > 0) ? this.itemDef.storeCost.ToString("N0") : "FREE";
 				}else{
 					int sellValue = this.itemDef.storeSellValue;
 					if(this.itemDef.itemType == InventoryType.Bunny){
