@@ -44,7 +44,7 @@ public class EggSpawner : MonoSingleton<EggSpawner> {
 	public Egg SpawnEgg(EggSpawnProps inProps)
 	{
 		// Every egg uses this one item def; only the species varies.
-		InventoryItemDef itemDef = ItemData.instance.GetItemDefWithDefID("5169");
+		InventoryItemDef itemDef = ItemData.instance.GetItemDefWithDefID(FurnitureDefIds.EGG_PF);
 		
 		if(itemDef != null)
 		{
