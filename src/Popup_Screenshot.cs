@@ -267,7 +267,7 @@ public class Popup_Screenshot : Popup
 
             // Reward amount comes from gift definition "721"; UpdateUI assumes that definition
             // exists.
-            GiftDef giftDef = MonoSingleton<QuestData>.instance.GetGiftDefWithID("721");
+            GiftDef giftDef = MonoSingleton<QuestData>.instance.GetGiftDefWithID(GiftDefIds.SHARE_SCREENSHOT_ON_FB);
 
             iconStar.SetActive(true);
 
