@@ -132,7 +132,7 @@ public class ServerMessagesControl : MonoSingletonNoCreate<ServerMessagesControl
 							   && (message["cMm"] as Dictionary<string, object>).ContainsKey("cMBl"))
 							{
 								int i = int.Parse((message["cMm"] as Dictionary<string, object>)["cMBl"].ToString());
-								GiftDef def = MonoSingleton<QuestData>.instance.GetGiftDefWithID("721");
+								GiftDef def = MonoSingleton<QuestData>.instance.GetGiftDefWithID(GiftDefIds.SHARE_SCREENSHOT_ON_FB);
 								int stars = def.giveStars;
 								SequentialPopupItem item = new SequentialPopupItem();
 								item.seqType = SequentialPopupType.StarRewardFromFacebookLike;
