@@ -93,12 +93,12 @@ public class ServerMessagesControl : MonoSingletonNoCreate<ServerMessagesControl
 					    && message.ContainsKey("cMt")
 					    && message["cMt"] != null)
 					{
-						int t = int.Parse(message["cMt"].ToString());
-						if(t == -1)
+						int messageType = int.Parse(message["cMt"].ToString());
+						if(messageType == -1)
 						{
 							continue;
 						}
-						switch((ClientMessageTypeEnum)t)
+						switch((ClientMessageTypeEnum)messageType)
 						{
 						//this only handles the gift bundle specific logic
 						case ClientMessageTypeEnum.MESSAGE_TYPE_GEM_BONUS:
@@ -108,8 +108,8 @@ public class ServerMessagesControl : MonoSingletonNoCreate<ServerMessagesControl
 							if(message["cMm"] is Dictionary<string, object>
 							   && (message["cMm"] as Dictionary<string, object>).ContainsKey("cMnS"))
 							{
-								int s = int.Parse((message["cMm"] as Dictionary<string, object>)["cMnS"].ToString ());
-								MonoSingletonNoCreate<GiftingControl>.instance.addAward(s);
+								int stars = int.Parse((message["cMm"] as Dictionary<string, object>)["cMnS"].ToString ());
+								MonoSingletonNoCreate<GiftingControl>.instance.addAward(stars);
 							}
 							break;
 						case ClientMessageTypeEnum.MESSAGE_TYPE_DAILY_BONUS:
@@ -118,8 +118,8 @@ public class ServerMessagesControl : MonoSingletonNoCreate<ServerMessagesControl
 							{
 								try
 								{
-									int i = int.Parse((message["cMm"] as Dictionary<string, object>)["cMBl"].ToString());
-									DailyBonusControl.ShowDailyBonus( i - 1 );
+									int bonusLevel = int.Parse((message["cMm"] as Dictionary<string, object>)["cMBl"].ToString());
+									DailyBonusControl.ShowDailyBonus( bonusLevel - 1 );
 								}
 								catch(System.Exception e)
 								{
@@ -131,7 +131,7 @@ public class ServerMessagesControl : MonoSingletonNoCreate<ServerMessagesControl
 							if(message["cMm"] is Dictionary<string, object>
 							   && (message["cMm"] as Dictionary<string, object>).ContainsKey("cMBl"))
 							{
-								int i = int.Parse((message["cMm"] as Dictionary<string, object>)["cMBl"].ToString());
+								int bonusLevel = int.Parse((message["cMm"] as Dictionary<string, object>)["cMBl"].ToString());
 								GiftDef def = MonoSingleton<QuestData>.instance.GetGiftDefWithID(GiftDefIds.SHARE_SCREENSHOT_ON_FB);
 								int stars = def.giveStars;
 								SequentialPopupItem item = new SequentialPopupItem();
