@@ -544,7 +544,7 @@ public class Popup_Store_Buy_Item: Popup {
 			iconStar.SetActive(true);
 			iconCash.SetActive(false);
 			// saleStatus 2 switches the displayed price to saleCost.
-			if( itemDef.saleStatus != 2 ) {
+			if( itemDef.saleStatus != (int)eSaleStatus.SALE ) {
 				labelPrice.text = itemDef.storeStarCost.ToString("N0");
 			} else {
 				labelPrice.text = itemDef.saleCost.ToString("N0");
@@ -554,7 +554,7 @@ public class Popup_Store_Buy_Item: Popup {
 			iconStar.SetActive(false);
 			iconCash.SetActive(false);
 			if (sellMode == false) {
-				if( itemDef.saleStatus != 2 ) {
+				if( itemDef.saleStatus != (int)eSaleStatus.SALE ) {
 					labelPrice.text = (itemDef.storeCost > 0 ? itemDef.storeCost.ToString("N0") : LocalizationData.GetString("4330"));
 				} else {
 					// The storeCost > 0 test still decides "free" here, even when the sale price
