@@ -313,12 +313,12 @@ public class Popup_Store_Buy_Item: Popup {
                 AudioManager.PlaySound("Buy");
 
                 CountType countType = CountType.Invalid;
-                LogCurrencySourceId sourceType = LogCurrencySourceId.None;
+                LogCurrencySourceId sourceId = LogCurrencySourceId.None;
                 switch (itemDef.itemType) {
                     case InventoryType.Bunny:
                         LoggingControl.logInventoryAction(sellItem.guid, LogInvItemType.Bunny, itemDef.defID, LogInvAction.Sell);
                         countType = CountType.BunnySold;
-                        sourceType = LogCurrencySourceId.Bunny;
+                        sourceId = LogCurrencySourceId.Bunny;
                         
                         BreedSpeciesDef speciesDef = BreedData.instance.GetSpeciesDefWithID(itemDef.bunnySpeciesID);
                         if (speciesDef != null) {
@@ -328,20 +328,20 @@ public class Popup_Store_Buy_Item: Popup {
                     case InventoryType.Furniture:
                         LoggingControl.logInventoryAction(sellItem.guid, LogInvItemType.Furniture, itemDef.defID, LogInvAction.Sell);
                         countType = CountType.FurnitureSold;
-                        sourceType = LogCurrencySourceId.Furniture;
+                        sourceId = LogCurrencySourceId.Furniture;
                         break;
                     case InventoryType.Plant:
                         LoggingControl.logInventoryAction(sellItem.guid, LogInvItemType.Food, itemDef.defID, LogInvAction.Sell);
                         MonoSingleton<QuestData>.instance.IncrementQuestWithID(itemDef.plantSellQuest, 1);
                         countType = CountType.PlantSold;
-                        sourceType = LogCurrencySourceId.Food;
+                        sourceId = LogCurrencySourceId.Food;
                         break;
                 }
                 
                 if (countType != CountType.Invalid) {
                     CountData.instance.IncrementCount(itemDef.defID, countType, 1);
                 }
-                LoggingControl.logCurrencyAction(LogCurrencyType.Gems, amt, PlayerData.instance.gems, LogCurrencySourceType.Store, sourceType, itemDef.defID);
+                LoggingControl.logCurrencyAction(LogCurrencyType.Gems, amt, PlayerData.instance.gems, LogCurrencySourceType.Store, sourceId, itemDef.defID);
                 
                 Hide();
                 // The category list is refreshed so the sold item no longer appears.
