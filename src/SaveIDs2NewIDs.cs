@@ -91,7 +91,7 @@ public class SaveIDs2NewIDs  {
 				convertCount = 0;
 				foreach(KeyValuePair<int,BunnyState> entry in globalState.gameData.bunnyInteractingList.serializableItems)
 		      	{
-					BunnyState state = (BunnyState)entry.Value;        	
+					BunnyState state = entry.Value;        	
 					state.bunnyDefID = ValidateNewDifId(state.bunnyDefID);
 		      	}
 				
@@ -107,7 +107,7 @@ public class SaveIDs2NewIDs  {
 				convertCount = 0;
 				foreach(KeyValuePair<int,BunnyState> entry in globalState.gameData.bunnyList.serializableItems)
 		      	{
-					BunnyState state = (BunnyState)entry.Value;        	
+					BunnyState state = entry.Value;        	
 					state.bunnyDefID = ValidateNewDifId(state.bunnyDefID);
 		      	}
 				
@@ -123,7 +123,7 @@ public class SaveIDs2NewIDs  {
 				convertCount = 0;
 				foreach(KeyValuePair<int,CountState> entry in globalState.gameData.countStateList.serializableItems)
 		      	{
-					CountState state = (CountState)entry.Value;        	
+					CountState state = entry.Value;        	
 					state.defID = ValidateNewDifId(state.defID);
 		      	}
 				
@@ -139,7 +139,7 @@ public class SaveIDs2NewIDs  {
 				convertCount = 0;
 				foreach(KeyValuePair<int,DanceFloorState> entry in globalState.gameData.danceFloorList.serializableItems)
 		      	{
-					DanceFloorState state = (DanceFloorState)entry.Value;        	
+					DanceFloorState state = entry.Value;        	
 					state.speciesId = ValidateNewDifId(state.speciesId);
 		      	}
 					
@@ -156,7 +156,7 @@ public class SaveIDs2NewIDs  {
 				convertCount = 0;
 				foreach(KeyValuePair<int,FurnitureState> entry in globalState.gameData.furnitureList.serializableItems)
 		      	{
-					FurnitureState state = (FurnitureState)entry.Value;        
+					FurnitureState state = entry.Value;        
 
 					state.furnitureDefID = ValidateNewDifId(state.furnitureDefID);
 		      	}
@@ -173,7 +173,7 @@ public class SaveIDs2NewIDs  {
 				convertCount = 0;
 				foreach(KeyValuePair<int,PlantPatchState> entry in globalState.gameData.plantPatchList.serializableItems)
 		      	{
-					PlantPatchState state = (PlantPatchState)entry.Value;        
+					PlantPatchState state = entry.Value;        
 					
 					state.plantDefId = ValidateNewDifId(state.plantDefId);
 		      	}
@@ -190,7 +190,7 @@ public class SaveIDs2NewIDs  {
 				
 				foreach(KeyValuePair<int,QuestState> entry in globalState.gameData.questList.serializableItems)
 		      	{
-					QuestState state = (QuestState)entry.Value;        
+					QuestState state = entry.Value;        
 					state.defID = ValidateNewDifId(state.defID);
 		      	}
 				
@@ -206,7 +206,7 @@ public class SaveIDs2NewIDs  {
 				convertCount = 0;
 				foreach(KeyValuePair<int,ZoneGridState> entry in globalState.gameData.zoneList.serializableItems)
 		      	{
-					ZoneGridState state = (ZoneGridState)entry.Value; 
+					ZoneGridState state = entry.Value; 
 
 					// Empty zone fields are skipped, so blank floor, pipe or wallpaper slots are
 					// neither rewritten nor counted. Non-empty ones follow the same rules as the
