@@ -27,7 +27,7 @@ public class Popup_Debug : Popup
         GameObject adsPrefab = GameObject.Find("FyberSDK");
         if (adsPrefab != null)
         {
-            ads = (SponsorPaySDK)adsPrefab.GetComponent<SponsorPaySDK>();
+            ads = adsPrefab.GetComponent<SponsorPaySDK>();
         }
 
         // Each label is optional, so one missing from the prefab does not stop Start.
