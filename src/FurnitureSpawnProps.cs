@@ -31,7 +31,7 @@ public class FurnitureSpawner : MonoSingleton<FurnitureSpawner>
 		{
 			// Tile row is negated to get world y.
 			GameObject furniture = PrefabManager.instance.GetPrefabWithID(	itemDef.inGamePrefabResource, 
-			                                                  (Vector2)		new Vector2(inProps.tilePos.x, inProps.tilePos.y*-1), 
+			                                                  				new Vector2(inProps.tilePos.x, inProps.tilePos.y*-1), 
 			                                                  				Quaternion.identity);
 			furniture.name = itemDef.inGameName;
 			
