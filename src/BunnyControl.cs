@@ -143,11 +143,11 @@ public class BunnyControl : MonoSingleton<BunnyControl>
 					//find closest path for each open tile
 					for (int nOpenTile = 0; nOpenTile < openTileSnapshot.Count; nOpenTile++)
 					{
-						ZoneGridElement openTile = (ZoneGridElement)openTileSnapshot[nOpenTile];
+						ZoneGridElement openTile = openTileSnapshot[nOpenTile];
 						
 						for (int nBunnyFSM = 0; nBunnyFSM < bunnyFSMs.Count; nBunnyFSM++)
 						{
-							FSMBunny bunnyFSM = (FSMBunny)bunnyFSMs[nBunnyFSM];
+							FSMBunny bunnyFSM = bunnyFSMs[nBunnyFSM];
 							
 							//find a path to a neighboring tile
 							bool trueNeighborFound = false;
