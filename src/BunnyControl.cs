@@ -86,16 +86,16 @@ public class BunnyControl : MonoSingleton<BunnyControl>
 					neighbors[2] = zone.GetTile((int)tile.position.x, (int)tile.position.y + 1);
 					neighbors[3] = zone.GetTile((int)tile.position.x, (int)tile.position.y - 1);
 					
-					bool allArenaBlocks = true;
+					bool allNeighborsBlocked = true;
 					for (int i = 0; i < 4; i++)
 					{
 						if (neighbors[i] != null && !neighbors[i].aStarObstacle) 
 						{
-							allArenaBlocks = false;
+							allNeighborsBlocked = false;
 							break;
 						}
 					}
-					if (!allArenaBlocks)
+					if (!allNeighborsBlocked)
 					{
 						openTileList.Add(tile);
 						openTilePathList.Add(new List<PathToBunny>());
