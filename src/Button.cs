@@ -245,7 +245,7 @@ public class Button : ButtonResponder
 			// Other toggles in the group are unpressed first, so at most one looks pressed.
 			foreach(Button button in toggleButtons )
 			{
-				(button as Button).DepressToggle();
+				button.DepressToggle();
 			}
 			ReleaseAction();	// magical sauce (probably changes PopupAnimations)
 			pressed = !pressed;
