@@ -157,7 +157,7 @@ public class ConfControl : MonoSingletonNoCreate<ConfControl>
 
     public void loadConfFile()
     {        
-        string confFile2 = confFile.text.ToString();
+        string confFile2 = confFile.text;
 
         // Splits on both CRLF and LF so files saved on either platform parse the same.
         string[] confFileArr = confFile2.Split(new string[] { "\r\n", "\n" }, System.StringSplitOptions.None);
@@ -170,36 +170,36 @@ public class ConfControl : MonoSingletonNoCreate<ConfControl>
                 // "a=b" is read as "a".
                 string[] confLineSplit = confLine.Split('=');
                 
-                switch(confLineSplit[0].ToString())
+                switch(confLineSplit[0])
                 {
                     case "ServerGateway":
-                        _gatewayURL = confLineSplit[1].ToString();
+                        _gatewayURL = confLineSplit[1];
                         break;
                     case "AssetURL":
-                        _assetURL = confLineSplit[1].ToString();                        
+                        _assetURL = confLineSplit[1];                        
                         break;
                     case "VersionFolder":
-                        _versionFolder = confLineSplit[1].ToString();
+                        _versionFolder = confLineSplit[1];
                         break;
                     case "AnalyticsURL":
-                        _analyticsURL = confLineSplit[1].ToString();
+                        _analyticsURL = confLineSplit[1];
                         break;
                     case "Environment":
-                        _environment = confLineSplit[1].ToString();
+                        _environment = confLineSplit[1];
                         break;
                     case "SaveToNetworkIteration":
                         // int.Parse throws on text that is not a number, ending the load at that
                         // line.
-                        _networkIteration = int.Parse( confLineSplit[1].ToString() );
+                        _networkIteration = int.Parse( confLineSplit[1] );
                         break;
                     case "SaveToDiskIteration":
-                        _diskIteration = int.Parse( confLineSplit[1].ToString() );
+                        _diskIteration = int.Parse( confLineSplit[1] );
                         break;
                     case "SaveMetricsAnalyticsIteration":
-                        _metricsAnalyticsIteration = int.Parse( confLineSplit[1].ToString() );
+                        _metricsAnalyticsIteration = int.Parse( confLineSplit[1] );
                         break;
                     case "Version":
-                        _appVersion = confLineSplit[1].ToString();
+                        _appVersion = confLineSplit[1];
                         break;
                 }
                 
