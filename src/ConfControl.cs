@@ -157,10 +157,8 @@ public class ConfControl : MonoSingletonNoCreate<ConfControl>
 
     public void loadConfFile()
     {        
-        string confFile2 = confFile.text;
-
         // Splits on both CRLF and LF so files saved on either platform parse the same.
-        string[] confFileArr = confFile2.Split(new string[] { "\r\n", "\n" }, System.StringSplitOptions.None);
+        string[] confFileArr = confFile.text.Split(new string[] { "\r\n", "\n" }, System.StringSplitOptions.None);
 
         foreach(string confLine in confFileArr)
         {
