@@ -233,7 +233,7 @@ public class AssetBundleControl : MonoSingleton<AssetBundleControl>
             var assetVersions = new Dictionary<string, string>();
             foreach (KeyValuePair<string, object> assetVersion in (dic["aV"] as Dictionary<string, object>))
             {
-                var assetName = MonoSingleton<AssetBundleControl>.instance.translateAssetName(assetVersion.Key.ToString());
+                var assetName = MonoSingleton<AssetBundleControl>.instance.translateAssetName(assetVersion.Key);
                 // The empty string adds nothing, so the value is the translated name followed by
                 // the server version, e.g. "Audio" and "12" give "Audio12".
                 assetVersions[assetName] = assetName + string.Empty + assetVersion.Value.ToString();
