@@ -73,9 +73,9 @@ public class HUD_TopBar : MonoSingleton<HUD_TopBar>
 				// Each tick adds a share of the earned total scaled by frame time, at least 1, so
 				// the count finishes in about GEM_COUNTER_TIME seconds. Example: 120 gems at 0.02s
 				// per frame adds 2.4, truncated to 2, per frame.
-				int counterTick =(int)Mathf.Max((int)_gemCounterTotalEarned * (Time.deltaTime / GEM_COUNTER_TIME), 1);
+				int counterTick =(int)Mathf.Max(_gemCounterTotalEarned * (Time.deltaTime / GEM_COUNTER_TIME), 1);
 				// Clamped at 0 so the last tick cannot overshoot the stored total.
-				_gemCounter = (int)Mathf.Min(_gemCounter + counterTick, 0);
+				_gemCounter = Mathf.Min(_gemCounter + counterTick, 0);
 
 				AudioManager.PlaySound("Gem Counter");
 
@@ -100,8 +100,8 @@ public class HUD_TopBar : MonoSingleton<HUD_TopBar>
 			{
 				animationStarHop.Play();
 				// Same scheme as gems, spread over STAR_COUNTER_TIME seconds.
-				int counterTick =(int)Mathf.Max((int)_starCounterTotalEarned * (Time.deltaTime / STAR_COUNTER_TIME), 1);
-				_starCounter = (int)Mathf.Min(_starCounter + counterTick, 0);
+				int counterTick =(int)Mathf.Max(_starCounterTotalEarned * (Time.deltaTime / STAR_COUNTER_TIME), 1);
+				_starCounter = Mathf.Min(_starCounter + counterTick, 0);
 				AudioManager.PlaySound("Star Counter");
 				UpdatePlayerUI();
 			}
