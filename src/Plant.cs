@@ -227,7 +227,7 @@ public class Plant : DragObject
 				bun.AddEnergy(itemDef.plantGiveEnergy, false, true);
 				LoggingControl.logInventoryAction(guid, LogInvItemType.Food, itemDef.defID, LogInvAction.PlaceInWorldOrFeed, 0, bun.guid);
 				CountData.instance.IncrementCount(itemDef.defID, CountType.PlantFed, 1);
-				bun.AddExperience((int)itemDef.plantGiveExperience, true, true);
+				bun.AddExperience(itemDef.plantGiveExperience, true, true);
 				AudioManager.PlaySound("bv_eat", bun.transform.position);
 				
 				MonoSingleton<QuestData>.instance.IncrementQuestWithID(itemDef.plantFeedQuest, 1, -1);
