@@ -153,7 +153,7 @@ public class Popup_ActiveBunnies : Popup {
         GameObject buttonObject = null;
         Button_Inventory button = null;
         if ( buttonObject == null ) {
-            buttonObject = ((Transform)PoolManager.Pools["Button_Inventory"].Spawn(this.buttonTemplate.transform)).gameObject;
+            buttonObject = PoolManager.Pools["Button_Inventory"].Spawn(this.buttonTemplate.transform).gameObject;
             buttonObject.name = name;
             button = buttonObject.GetComponent<Button_Inventory>();
             button.itemDef = inItemDef;
