@@ -181,8 +181,8 @@ public class Popup_ActiveBunnies : Popup {
     public void OnButtonTapped(int guid) {
         // Throws if the guid is not in the last list built.
         FSMBunny bunny = bunnyList[guid];
-        Transform pos = bunny.gameObject.transform;
-        MonoSingletonNoCreate<Camera_Underground>.instance.SetGameControlledPosition(new Vector3(pos.position.x, pos.position.y, -MonoSingletonNoCreate<Camera_Underground>.instance.zoomDistance), false, true, 5f);
+        Transform bunnyTransform = bunny.gameObject.transform;
+        MonoSingletonNoCreate<Camera_Underground>.instance.SetGameControlledPosition(new Vector3(bunnyTransform.position.x, bunnyTransform.position.y, -MonoSingletonNoCreate<Camera_Underground>.instance.zoomDistance), false, true, 5f);
         this.close.TouchRelease();
     }
 }
