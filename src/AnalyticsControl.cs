@@ -84,7 +84,7 @@ public class AnalyticsControl
 					// wire format.
 					text = text + current.Replace("|", "\n") + "\n";
 					num++;
-					if (num >= 50)
+					if (num >= BATCH_SIZE)
 					{
 						AnalyticsControl.sendBatch(text);
 						text = string.Empty;
@@ -130,7 +130,7 @@ public class AnalyticsControl
 		}
 		_lastModalURI = new URIObj();
 		// The pop flag marks a screen returned to from the stack rather than newly opened.
-		_lastModalURI.init(pageURI, (byte)(pop ? 1 : 0), false);
+		_lastModalURI.init(pageURI, pop ? TYPE_POP : TYPE_NORMAL, false);
 	}
 	
 	public static void trackCard(string pageURI, bool pop = false)
@@ -142,7 +142,7 @@ public class AnalyticsControl
 			AnalyticsControl.addToBatch(_lastCardURI.getURIFormatted());
 		}
 		_lastCardURI = new URIObj();
-		_lastCardURI.init(pageURI, (byte)(pop ? 1 : 0), true);
+		_lastCardURI.init(pageURI, pop ? TYPE_POP : TYPE_NORMAL, true);
 	}
 
 	public static void trackEvent(string pageURI)
@@ -150,7 +150,7 @@ public class AnalyticsControl
 		if (!recordAnalytics) return;
 		URIObj uRIObj = new URIObj();
 		// Events use type 2 and are logged at once, with no duration tracking.
-		uRIObj.init(pageURI, 2, true);
+		uRIObj.init(pageURI, TYPE_EVENT, true);
 		AnalyticsControl.addToBatch(uRIObj.getURIFormatted());
 	}
 
