@@ -83,7 +83,7 @@ public class BugSpawner : MonoBehaviour
 		int spawnY = (int)(UnityEngine.Random.value*(zone.gridSizeY-6))+2;
 		
         // Spawns only on a tile with dig state 0 and no bug already on it.
-        if(zone.GetDigStateForTile(spawnX, spawnY) == 0 && zone.GetTile(spawnX, spawnY).bugCount == 0){
+        if(zone.GetDigStateForTile(spawnX, spawnY) == (int)DigStateEnum.Blank && zone.GetTile(spawnX, spawnY).bugCount == 0){
 			GameObject bug = GameObject.Instantiate(BugData.instance.bugPrefab) as GameObject;
 			FSMBug bugFSM = bug.transform.GetComponent<FSMBug>();
 			bugFSM.Init();
