@@ -212,7 +212,7 @@ public class FSMBug : SimpleState
 		ZoneGridElement tileAtPosition = zone.GetTileAtPosition(base.transform.position);
 		// The bug is collected automatically once its tile is gone or has been dug, which is any
 		// digState other than 0.
-		if (tileAtPosition == null || tileAtPosition.digState != 0)
+		if (tileAtPosition == null || tileAtPosition.digState != DigStateEnum.Blank)
 		{
 			TouchRelease();
 		}
