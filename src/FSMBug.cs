@@ -106,8 +106,7 @@ public class FSMBug : SimpleState
 			// the whole mesh, so the pattern texture is set once and other bugs are left
 			// unaffected.
 			renderer.material.SetTexture("_MainTex", BugData.instance.GetPatternDefWithID(patternID).patternTex);
-			Material sharedMat = renderer.material;
-			SetNewSharedMat(mesh.transform, sharedMat);
+			SetNewSharedMat(mesh.transform, renderer.material);
 		}
 		inited = true;
 	}
