@@ -130,15 +130,15 @@ public class FSMBug : SimpleState
 				dialogText = LocalizationData.GetString("4431"),
 				titleText = LocalizationData.GetString("4237")
 			}, false);
-			Popup_Bugs obj = (Popup_Bugs)HUDManager.instance.GetPopupPrefabWithName("Bug_Log");
-			obj.arrow = UnityEngine.Object.Instantiate(HUDManager.instance.GetTemplatePrefabWithName("TutorialArrow1")).GetComponent<TutorialArrow>();
-			obj.arrow.SetRedSkin();
-			obj.arrow.direction = ZoneTileDirection.Left;
-			obj.arrow.offset = new Vector3(88f, 0f);
-			obj.arrow.follow2DTransform = HUDManager.instance.leftButtons.bugLogBtn.transform;
-			obj.arrow.follow3DTransform = null;
-			obj.arrow.SetText(LocalizationData.GetString("4331"));
-			obj.arrow.gameObject.SetActiveRecursively(true);
+			Popup_Bugs bugLog = (Popup_Bugs)HUDManager.instance.GetPopupPrefabWithName("Bug_Log");
+			bugLog.arrow = UnityEngine.Object.Instantiate(HUDManager.instance.GetTemplatePrefabWithName("TutorialArrow1")).GetComponent<TutorialArrow>();
+			bugLog.arrow.SetRedSkin();
+			bugLog.arrow.direction = ZoneTileDirection.Left;
+			bugLog.arrow.offset = new Vector3(88f, 0f);
+			bugLog.arrow.follow2DTransform = HUDManager.instance.leftButtons.bugLogBtn.transform;
+			bugLog.arrow.follow3DTransform = null;
+			bugLog.arrow.SetText(LocalizationData.GetString("4331"));
+			bugLog.arrow.gameObject.SetActiveRecursively(true);
 			PlayerData.instance.SetPlayerFlag(PlayerFlag.CollectedBug);
 		}
 		return true;
@@ -245,32 +245,32 @@ public class FSMBug : SimpleState
 		// again straight away.
 		moveToPointDelayTimer = ((!(moveToPointDelayTimer > 0.5f)) ? 0f : moveToPointDelayTimer);
 		currentElement = zone.GetTileAtPosition(base.transform.position);
-		List<ZoneGridElement> list = new List<ZoneGridElement>();
-		ZoneGridElement tileAtPosition = zone.GetTileAtPosition(base.transform.position + new Vector3(-1f, 0f, 0f));
-		ZoneGridElement tileAtPosition2 = zone.GetTileAtPosition(base.transform.position + new Vector3(1f, 0f, 0f));
-		ZoneGridElement tileAtPosition3 = zone.GetTileAtPosition(base.transform.position + new Vector3(0f, 1f, 0f));
-		ZoneGridElement tileAtPosition4 = zone.GetTileAtPosition(base.transform.position + new Vector3(0f, -1f, 0f));
-		if (tileAtPosition != null && tileAtPosition.digState == DigStateEnum.Blank && tileAtPosition.bugCount == 0)
+		List<ZoneGridElement> freeNeighbors = new List<ZoneGridElement>();
+		ZoneGridElement leftTile = zone.GetTileAtPosition(base.transform.position + new Vector3(-1f, 0f, 0f));
+		ZoneGridElement rightTile = zone.GetTileAtPosition(base.transform.position + new Vector3(1f, 0f, 0f));
+		ZoneGridElement upTile = zone.GetTileAtPosition(base.transform.position + new Vector3(0f, 1f, 0f));
+		ZoneGridElement downTile = zone.GetTileAtPosition(base.transform.position + new Vector3(0f, -1f, 0f));
+		if (leftTile != null && leftTile.digState == DigStateEnum.Blank && leftTile.bugCount == 0)
 		{
-			list.Add(tileAtPosition);
+			freeNeighbors.Add(leftTile);
 		}
-		if (tileAtPosition2 != null && tileAtPosition2.digState == DigStateEnum.Blank && tileAtPosition2.bugCount == 0)
+		if (rightTile != null && rightTile.digState == DigStateEnum.Blank && rightTile.bugCount == 0)
 		{
-			list.Add(tileAtPosition2);
+			freeNeighbors.Add(rightTile);
 		}
-		if (tileAtPosition3 != null && tileAtPosition3.digState == DigStateEnum.Blank && tileAtPosition3.bugCount == 0)
+		if (upTile != null && upTile.digState == DigStateEnum.Blank && upTile.bugCount == 0)
 		{
-			list.Add(tileAtPosition3);
+			freeNeighbors.Add(upTile);
 		}
 		// The downward neighbour is allowed only when its row is less than gridSizeY - 4, which
 		// keeps bugs out of the lowest rows.
-		if (tileAtPosition4 != null && tileAtPosition4.digState == DigStateEnum.Blank && tileAtPosition4.bugCount == 0 && tileAtPosition4.position.y < (float)(Zone.instance.gridSizeY - 4))
+		if (downTile != null && downTile.digState == DigStateEnum.Blank && downTile.bugCount == 0 && downTile.position.y < (float)(Zone.instance.gridSizeY - 4))
 		{
-			list.Add(tileAtPosition4);
+			freeNeighbors.Add(downTile);
 		}
-		if (list.Count > 0)
+		if (freeNeighbors.Count > 0)
 		{
-			destElement = list[UnityEngine.Random.Range(0, list.Count)];
+			destElement = freeNeighbors[UnityEngine.Random.Range(0, freeNeighbors.Count)];
 			// Tile y grows downward while world y is its negative. A tile at y=5 therefore sits at
 			// world -5, and a negative difference means the move goes down.
 			if (destElement.position.y * -1f - base.transform.position.y < 0f)
