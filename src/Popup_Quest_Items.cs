@@ -26,7 +26,7 @@ public class Popup_Quest_Items : Popup
 
         // On the lowest quality level the backdrop becomes fully opaque and the world camera is
         // switched off to save rendering; Exit_Popup undoes both.
-        if((int)MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= 0)
+        if(MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low)
         {
             HUDManager.instance.modalPopupBG.maxAlpha = 1f;
             StartCoroutine(DisableCamera());
@@ -141,7 +141,7 @@ public class Popup_Quest_Items : Popup
 
     public override void Exit_Popup ()
     {
-        if((int)MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= 0)
+        if(MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low)
         {
             // Stops DisableCamera so it cannot switch the camera off after it has been re-enabled
             // here.
