@@ -6,7 +6,7 @@ public class SplashScreenLoadControl : MonoSingleton<SplashScreenLoadControl>
 	void Awake () {
 		if(!inited)
 		{
-			if (((int)MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel) <= 0)
+			if (MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low)
 			{
 				GameObject splashScreenLQ = (GameObject)Instantiate(Resources.Load("SplashScreen_LQ"));
 				splashScreenLQ.transform.position = new Vector3(768f, 243f, 80f);
