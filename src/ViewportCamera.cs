@@ -57,7 +57,7 @@ public class ViewportCamera : Touchable
         Shader clipOnlyShader = Shader.Find( "FENSANOR Mobile/Transparent/Diffuse (Alpha) (Reverse Clipping)" );
         // Quality level 0 or below uses lqClipObjects, else clipObjects. OnDisable branches the
         // same way, so a quality change while open would clear the wrong list.
-        if ( MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= 0 )
+        if ( MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low )
         {
             foreach ( GameObject qualitySpriteClipper in lqClipObjects )
             {
@@ -134,7 +134,7 @@ public class ViewportCamera : Touchable
         {
             cam.gameObject.SetActive( false );
         }
-        if ( MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= 0 )
+        if ( MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel <= PlatformQualityLevel.Low )
         {
             foreach ( GameObject qualitySpriteClipper in lqClipObjects )
             {
