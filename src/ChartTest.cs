@@ -157,13 +157,13 @@ public class ChartTest: MonoBehaviour {
         foreach (KeyValuePair<string, string>KVP in oldCSVDataDic)
         {
             // Each old ID is mapped to its new ID before the lookup, so renamed rows still match.
-            string idYUCP = SaveIDs2NewIDs.GetNewDefId(KVP.Key, pos);
+            string newDefId = SaveIDs2NewIDs.GetNewDefId(KVP.Key, pos);
 
             print(pos+" Old ID: "+KVP.Key+" "+KVP.Value);
             
-            if (newCSVDataDic.ContainsKey(idYUCP))
+            if (newCSVDataDic.ContainsKey(newDefId))
             {
-                print(pos+" New ID: " + idYUCP + " " + newCSVDataDic[idYUCP] + "\n");
+                print(pos+" New ID: " + newDefId + " " + newCSVDataDic[newDefId] + "\n");
             }
             else
             {
@@ -178,9 +178,9 @@ public class ChartTest: MonoBehaviour {
             pos = 0;
             foreach (KeyValuePair<string, string> KVP in newCSVDataDic)
             {
-                string idYUCP = SaveIDs2NewIDs.GetKeyFromValue(KVP.Key);
+                string oldDefId = SaveIDs2NewIDs.GetKeyFromValue(KVP.Key);
 
-                if (idYUCP == "NOKEY")
+                if (oldDefId == "NOKEY")
                 {
                     print(pos + "New Def: " + KVP.Key + " " + KVP.Value);
                 }
