@@ -47,8 +47,7 @@ public class Basketball_Hoop : MonoBehaviour
         PlayClip(m_allClips[m_idx]);
         // The next Play waits for the full length of the clip just started, so clips never
         // overlap.
-        float time = m_allClips[m_idx].length;
-        m_timer = time;
+        m_timer = m_allClips[m_idx].length;
 
         float roll = Random.Range(0.0f,100.0f);
 
