@@ -210,9 +210,8 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 		Vector2 inCenter = (vector + vector2) / 2f;
 		if (touch.phase == TouchPhase.Moved || touch2.phase == TouchPhase.Moved)
 		{
-			float? num2 = lastf0f1Dist;
 			// The first moved frame after a reset only records the finger distance.
-			if (num2.HasValue)
+			if (lastf0f1Dist.HasValue)
 			{
 				pinchDelta = num - lastf0f1Dist.Value;
 			}
