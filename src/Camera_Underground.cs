@@ -204,18 +204,18 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 		velocity = Vector2.zero;
 		Touch touch = Input.GetTouch(0);
 		Touch touch2 = Input.GetTouch(1);
-		Vector3 vector = new Vector3(touch.position.x, touch.position.y, 0f);
-		Vector3 vector2 = new Vector3(touch2.position.x, touch2.position.y, 0f);
-		float num = Vector3.Distance(touch.position, touch2.position);
-		Vector2 inCenter = (vector + vector2) / 2f;
+		Vector3 touchPoint = new Vector3(touch.position.x, touch.position.y, 0f);
+		Vector3 touch2Point = new Vector3(touch2.position.x, touch2.position.y, 0f);
+		float fingerDistance = Vector3.Distance(touch.position, touch2.position);
+		Vector2 inCenter = (touchPoint + touch2Point) / 2f;
 		if (touch.phase == TouchPhase.Moved || touch2.phase == TouchPhase.Moved)
 		{
 			// The first moved frame after a reset only records the finger distance.
 			if (lastf0f1Dist.HasValue)
 			{
-				pinchDelta = num - lastf0f1Dist.Value;
+				pinchDelta = fingerDistance - lastf0f1Dist.Value;
 			}
-			lastf0f1Dist = num;
+			lastf0f1Dist = fingerDistance;
 			if (!zooming)
 			{
 				zooming = true;
@@ -242,7 +242,7 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 		{
 			return;
 		}
-		Vector3 vector = cam.ScreenToWorldPoint(new Vector3(inCenter.x, inCenter.y, zoomDistance * -1f));
+		Vector3 worldBefore = cam.ScreenToWorldPoint(new Vector3(inCenter.x, inCenter.y, zoomDistance * -1f));
 		zoomDistance += inAmount;
 		if (zoomDistance < zoomNearLimit)
 		{
@@ -252,8 +252,8 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 		{
 			zoomDistance = zoomFarLimit;
 		}
-		Vector3 vector2 = cam.ScreenToWorldPoint(new Vector3(inCenter.x, inCenter.y, zoomDistance * -1f));
-		parentTransform.position = new Vector3(parentTransform.position.x + vector2.x - vector.x, parentTransform.position.y + vector2.y - vector.y, zoomDistance * -1f);
+		Vector3 worldAfter = cam.ScreenToWorldPoint(new Vector3(inCenter.x, inCenter.y, zoomDistance * -1f));
+		parentTransform.position = new Vector3(parentTransform.position.x + worldAfter.x - worldBefore.x, parentTransform.position.y + worldAfter.y - worldBefore.y, zoomDistance * -1f);
 	}
 
 	/// <summary>
@@ -261,10 +261,10 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 	/// </summary>
 	public void SetZoomDistance(float inDistance)
 	{
-		Vector3 vector = cam.ScreenToWorldPoint(new Vector3(parentTransform.position.x, parentTransform.position.y, zoomDistance * -1f));
+		Vector3 worldBefore = cam.ScreenToWorldPoint(new Vector3(parentTransform.position.x, parentTransform.position.y, zoomDistance * -1f));
 		zoomDistance = inDistance;
-		Vector3 vector2 = cam.ScreenToWorldPoint(new Vector3(parentTransform.position.x, parentTransform.position.y, zoomDistance * -1f));
-		parentTransform.position = new Vector3(parentTransform.position.x + vector2.x - vector.x, parentTransform.position.y + vector2.y - vector.y, zoomDistance * -1f);
+		Vector3 worldAfter = cam.ScreenToWorldPoint(new Vector3(parentTransform.position.x, parentTransform.position.y, zoomDistance * -1f));
+		parentTransform.position = new Vector3(parentTransform.position.x + worldAfter.x - worldBefore.x, parentTransform.position.y + worldAfter.y - worldBefore.y, zoomDistance * -1f);
 	}
 
 	/// <summary>
@@ -300,36 +300,36 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 		planes = GeometryUtility.CalculateFrustumPlanes(cam);
 		// This is the position before this frame's movement. The check further down compares
 		// against it.
-		Vector2 vector = new Vector2(parentTransform.position.x, parentTransform.position.y);
-		listenerTrans.position = new Vector3(vector.x, vector.y, 1.5f);
+		Vector2 posBeforeMove = new Vector2(parentTransform.position.x, parentTransform.position.y);
+		listenerTrans.position = new Vector3(posBeforeMove.x, posBeforeMove.y, 1.5f);
 		if (!gameControlled)
 		{
 			parentTransform.position = new Vector3(parentTransform.position.x + velocity.x, parentTransform.position.y + velocity.y, parentTransform.position.z);
 		}
 		else if (parentTransform.position.x != gameControlledPos.x || parentTransform.position.y != gameControlledPos.y || parentTransform.position.z != gameControlledPos.z)
 		{
-			float num = gameControlledPos.x - parentTransform.position.x;
-			float num2 = gameControlledPos.y - parentTransform.position.y;
-			float num3 = gameControlledPos.z - parentTransform.position.z;
+			float gapX = gameControlledPos.x - parentTransform.position.x;
+			float gapY = gameControlledPos.y - parentTransform.position.y;
+			float gapZ = gameControlledPos.z - parentTransform.position.z;
 			// Each frame covers a fraction 2*dt*speedMult of the remaining gap, which gives an
 			// ease-out. For example, 10 units away at dt 0.02 and mult 1 moves 0.4. The per-axis
 			// caps below stop overshoot once that fraction reaches 1 (mult 5 at dt 0.1).
-			float num4 = num * Time.deltaTime * 2f * gameControlledSpeedMult;
-			float num5 = num2 * Time.deltaTime * 2f * gameControlledSpeedMult;
-			float num6 = num3 * Time.deltaTime * 2f * gameControlledSpeedMult;
-			if (Math.Abs(num4) > Math.Abs(num))
+			float stepX = gapX * Time.deltaTime * 2f * gameControlledSpeedMult;
+			float stepY = gapY * Time.deltaTime * 2f * gameControlledSpeedMult;
+			float stepZ = gapZ * Time.deltaTime * 2f * gameControlledSpeedMult;
+			if (Math.Abs(stepX) > Math.Abs(gapX))
 			{
-				num4 = num;
+				stepX = gapX;
 			}
-			if (Math.Abs(num5) > Math.Abs(num2))
+			if (Math.Abs(stepY) > Math.Abs(gapY))
 			{
-				num5 = num2;
+				stepY = gapY;
 			}
-			if (Math.Abs(num6) > Math.Abs(num3))
+			if (Math.Abs(stepZ) > Math.Abs(gapZ))
 			{
-				num6 = num3;
+				stepZ = gapZ;
 			}
-			parentTransform.position = new Vector3(parentTransform.position.x + num4, parentTransform.position.y + num5, parentTransform.position.z + num6);
+			parentTransform.position = new Vector3(parentTransform.position.x + stepX, parentTransform.position.y + stepY, parentTransform.position.z + stepZ);
 			// With the release flag set, control returns to the player within 0.1 units of the
 			// target.
 			if (releaseGameControlWhenDone && Vector3.Distance(parentTransform.position, gameControlledPos) <= 0.1f)
@@ -339,45 +339,46 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 		}
 		// These are the world corners of the view (top-left, then bottom-right) at the camera's
 		// distance.
-		Vector3 vector2 = cam.ViewportToWorldPoint(new Vector3(0f, 1f, parentTransform.position.z * -1f));
-		Vector3 vector3 = cam.ViewportToWorldPoint(new Vector3(1f, 0f, parentTransform.position.z * -1f));
+		Vector3 viewTopLeft = cam.ViewportToWorldPoint(new Vector3(0f, 1f, parentTransform.position.z * -1f));
+		Vector3 viewBottomRight = cam.ViewportToWorldPoint(new Vector3(1f, 0f, parentTransform.position.z * -1f));
 		int layerId = topVisibleLayerId;
 		// The layer id is the top edge's y rounded to the nearest integer; a top edge of -3.4
 		// gives floor(-2.9) = -3. The grid is told only when the id changes, and only after the
 		// game has fully loaded.
-		int num10 = (int)Mathf.Floor(vector2.y + 0.5f);
-		if (layerId != num10 && SceneControl.gameFullyLoaded)
+		int topEdgeLayerId = (int)Mathf.Floor(viewTopLeft.y + 0.5f);
+		if (layerId != topEdgeLayerId && SceneControl.gameFullyLoaded)
 		{
-			topVisibleLayerId = num10;
+			topVisibleLayerId = topEdgeLayerId;
 			MonoSingleton<GridSelectManager>.instance.UpdateGridLocation(topVisibleLayerId, layerId);
 		}
 		// Limits apply under player control, or under game control that asked for them.
 		if (!gameControlled || gameControlled && gameControlledRespectsLimits)
 		{
-			float num11 = vector2.y - vector3.y;
-			float num12 = vector2.x - vector3.x;
-			// num12 is minus the view width, so minX - num12/2 puts the left edge exactly on minX.
-			if (vector2.x < minX)
+			float viewHeight = viewTopLeft.y - viewBottomRight.y;
+			float minusViewWidth = viewTopLeft.x - viewBottomRight.x;
+			// minusViewWidth is minus the view width, so minX - minusViewWidth/2 puts the left edge
+			// exactly on minX.
+			if (viewTopLeft.x < minX)
 			{
-				parentTransform.position = new Vector3(minX - num12 / 2f, parentTransform.position.y, parentTransform.position.z);
+				parentTransform.position = new Vector3(minX - minusViewWidth / 2f, parentTransform.position.y, parentTransform.position.z);
 			}
-			else if (vector3.x > maxX)
+			else if (viewBottomRight.x > maxX)
 			{
-				parentTransform.position = new Vector3(maxX + num12 / 2f, parentTransform.position.y, parentTransform.position.z);
+				parentTransform.position = new Vector3(maxX + minusViewWidth / 2f, parentTransform.position.y, parentTransform.position.z);
 			}
-			// num11 is the view height. Centering at minY + num11/2 puts the bottom edge on the
-			// limit; a view 8 units tall centers no higher than y 4.
-			if (vector3.y > minY)
+			// Centering at minY + viewHeight/2 puts the bottom edge on the limit; a view 8 units tall
+			// centers no higher than y 4.
+			if (viewBottomRight.y > minY)
 			{
-				parentTransform.position = new Vector3(parentTransform.position.x, minY + num11 / 2f, parentTransform.position.z);
+				parentTransform.position = new Vector3(parentTransform.position.x, minY + viewHeight / 2f, parentTransform.position.z);
 			}
-			else if (vector3.y < maxY)
+			else if (viewBottomRight.y < maxY)
 			{
-				parentTransform.position = new Vector3(parentTransform.position.x, maxY + num11 / 2f, parentTransform.position.z);
+				parentTransform.position = new Vector3(parentTransform.position.x, maxY + viewHeight / 2f, parentTransform.position.z);
 			}
 			// Game control ends once the net movement this frame, after clamping, is 0.1 units or
 			// less. That includes a pan held in place against a limit.
-			if (gameControlled && Vector2.Distance(new Vector2(parentTransform.position.x, parentTransform.position.y), vector) <= 0.1f)
+			if (gameControlled && Vector2.Distance(new Vector2(parentTransform.position.x, parentTransform.position.y), posBeforeMove) <= 0.1f)
 			{
 				gameControlled = false;
 			}
@@ -393,7 +394,7 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 		}
 		// Surface art stays active while the top edge of the view is at y -1.3 or higher. It is
 		// toggled only on a change, so plant patches are told once per transition.
-		if (vector2.y >= -1.3f)
+		if (viewTopLeft.y >= -1.3f)
 		{
 			if (!artTopLevelObject.gameObject.activeInHierarchy)
 			{
@@ -433,7 +434,7 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 		// bottom edge of the view is at y -40 or lower.
 		if (lavaObject != null && MonoSingletonNoCreate<PlatformManager>.instance.qualityLevel > PlatformQualityLevel.Low)
 		{
-			if (vector3.y <= -40f)
+			if (viewBottomRight.y <= -40f)
 			{
 				if (!lavaObject.gameObject.activeInHierarchy)
 				{
@@ -476,14 +477,14 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 			twoFingers = false;
 			lastf0f1Dist = null;
 		}
-		// num is world units per screen pixel at the current distance. The pixel half-width uses
-		// integer division.
-		Vector2 vector = cam.ScreenToWorldPoint(new Vector3(cam.pixelWidth / 2, cam.pixelHeight / 2, parentTransform.position.z * -1f));
-		Vector2 vector2 = cam.ScreenToWorldPoint(new Vector3(cam.pixelWidth, cam.pixelHeight, parentTransform.position.z * -1f));
-		Vector2 vector3 = vector - vector2;
-		vector3.x = Mathf.Abs(vector3.x);
-		vector3.y = Mathf.Abs(vector3.y);
-		float num = vector3.x / (float)(cam.pixelWidth / 2);
+		// worldUnitsPerPixel is measured at the current distance. The pixel half-width uses integer
+		// division.
+		Vector2 worldCenter = cam.ScreenToWorldPoint(new Vector3(cam.pixelWidth / 2, cam.pixelHeight / 2, parentTransform.position.z * -1f));
+		Vector2 worldCorner = cam.ScreenToWorldPoint(new Vector3(cam.pixelWidth, cam.pixelHeight, parentTransform.position.z * -1f));
+		Vector2 halfViewSize = worldCenter - worldCorner;
+		halfViewSize.x = Mathf.Abs(halfViewSize.x);
+		halfViewSize.y = Mathf.Abs(halfViewSize.y);
+		float worldUnitsPerPixel = halfViewSize.x / (float)(cam.pixelWidth / 2);
 		for (int i = 0; i < FingerGestures.Instance.MaxFingers; i++)
 		{
 			FingerGestures.Finger finger = FingerGestures.GetFinger(i);
@@ -498,7 +499,7 @@ public class Camera_Underground : MonoSingletonNoCreate<Camera_Underground>
 				Vector2 deltaPosition = finger.DeltaPosition;
 				// The pixel delta is converted to world units and negated so the world follows the
 				// finger. Only the first moving finger counts.
-				deltaPosition *= num * -1f;
+				deltaPosition *= worldUnitsPerPixel * -1f;
 				velocity = deltaPosition;
 				break;
 			}
