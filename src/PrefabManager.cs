@@ -61,7 +61,7 @@ public class PrefabGroup {
 		// Prefabs assigned directly to the group are returned uninstantiated and are not counted.
 		// Only loaded resources get an instance and a reference count.
 		foreach(GameObject prefab in prefabs) {
-			if(prefab != null && ((UnityEngine.Object)prefab).name == inID) {
+			if(prefab != null && prefab.name == inID) {
 				return prefab;
 			}
 		}
