@@ -162,12 +162,10 @@ public class Popup_Bunny_Card : Popup
 		
 		// Bunnies are ordered by x times negated y, which is the order next and previous step
 		// through.
-		List<Transform> orderedBunnyTransforms =
+		bunnyTransforms =
 			(from cBunny in bunnyTransforms
 			orderby cBunny.position.x * (cBunny.position.y * -1) ascending
 			select cBunny).ToList();
-		
-		bunnyTransforms = orderedBunnyTransforms;
 
 	}
 	
