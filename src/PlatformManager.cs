@@ -205,8 +205,7 @@ public class PlatformManager : MonoSingletonNoCreate<PlatformManager> {
 	public static Vector2 GetMainGameViewSize() {
 		System.Type T = System.Type.GetType("UnityEditor.GameView,UnityEditor");
 		System.Reflection.MethodInfo GetSizeOfMainGameView = T.GetMethod("GetSizeOfMainGameView",System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-		System.Object Res = GetSizeOfMainGameView.Invoke(null,null);
-		return (Vector2)Res;
+		return (Vector2)GetSizeOfMainGameView.Invoke(null,null);
 	}
 	
 	private void SetAndroidResolution() {
@@ -286,8 +285,7 @@ public class PlatformManager : MonoSingletonNoCreate<PlatformManager> {
 		Vector2 pixelPos = undergroundCamera.WorldToScreenPoint(inWorldPoint);
 		pixelPos += inPixelOffset;
 		
-		Vector3 mappedPos = HUDCamera.instance.myCam.ScreenToWorldPoint(pixelPos);
-		return mappedPos;
+		return HUDCamera.instance.myCam.ScreenToWorldPoint(pixelPos);
 	}
 
 	public static bool isBelowMinSpec {
