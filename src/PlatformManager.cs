@@ -203,8 +203,8 @@ public class PlatformManager : MonoSingletonNoCreate<PlatformManager> {
 	/// GetType returns null and the next line throws.
 	/// </summary>
 	public static Vector2 GetMainGameViewSize() {
-		System.Type T = System.Type.GetType("UnityEditor.GameView,UnityEditor");
-		System.Reflection.MethodInfo GetSizeOfMainGameView = T.GetMethod("GetSizeOfMainGameView",System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+		System.Type gameViewType = System.Type.GetType("UnityEditor.GameView,UnityEditor");
+		System.Reflection.MethodInfo GetSizeOfMainGameView = gameViewType.GetMethod("GetSizeOfMainGameView",System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 		return (Vector2)GetSizeOfMainGameView.Invoke(null,null);
 	}
 	
