@@ -49,7 +49,7 @@ public class GemSpawner : MonoSingleton<GemSpawner>
 		{
 			for(int j = 0; j < this.zone.gridSizeY; j++)
 			{
-				if(this.zone.GetDigStateForTile(i, j) != 0)
+				if(this.zone.GetDigStateForTile(i, j) != (int)DigStateEnum.Blank)
 				{
 					return true;
 				}
@@ -67,7 +67,7 @@ public class GemSpawner : MonoSingleton<GemSpawner>
                 for (int j = 0; j < this.zone.gridSizeY; j++)
                 {
                     // Only tiles with a nonzero dig state take random gems.
-                    if (this.zone.GetDigStateForTile(i, j) != 0)
+                    if (this.zone.GetDigStateForTile(i, j) != (int)DigStateEnum.Blank)
                     {
                         if (_randomGemsSpawned < _randomGemsLimit)
                         {
