@@ -56,7 +56,6 @@ public class URIObj
 	{
 		// Field order here is the record layout, so adding or reordering fields changes every
 		// formatted visit.
-		string uri = playerBVIdentifier + "|" + this._sessionId + "|" + this._timestampUTCSec + "|" + this._duration + "|" + this._URI + "|" + this._param + "|" + this._type;
-		return uri;
+		return playerBVIdentifier + "|" + this._sessionId + "|" + this._timestampUTCSec + "|" + this._duration + "|" + this._URI + "|" + this._param + "|" + this._type;
 	}
 }
