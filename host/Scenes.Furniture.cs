@@ -29,9 +29,9 @@ public static partial class Scenes
 		bar.previousPopup = "ModeBar_Paint";
 
 		// The wall, floor and pipe bars list the decorations of their kind; a chosen one paints the room tapped.
-		DecorationModeBar(hudManager, "ModeBar_Wallpaper", "Wallpaper", "4271", DecorationType.Wallpaper);
-		DecorationModeBar(hudManager, "ModeBar_Floors", "Floor", "4243", DecorationType.Floor);
-		DecorationModeBar(hudManager, "ModeBar_Pipes", "Pipe", "4206", DecorationType.Pipe);
+		DecorationModeBar(hudManager, "ModeBar_Wallpaper", "Wallpaper", LocalizationDefIds.C_MODE_WALLPAPER_TITLE, DecorationType.Wallpaper);
+		DecorationModeBar(hudManager, "ModeBar_Floors", "Floor", LocalizationDefIds.C_MODE_FLOORS_TITLE, DecorationType.Floor);
+		DecorationModeBar(hudManager, "ModeBar_Pipes", "Pipe", LocalizationDefIds.C_MODE_PIPES_TITLE, DecorationType.Pipe);
 		Button_Inventory itemButton = bar.buttonTemplate.GetComponent<Button_Inventory>();
 		itemButton.closesParent = false;
 		itemButton.labelPrice.gameObject.AddComponent<Renderer>();

@@ -7,7 +7,7 @@ public static partial class Scenes
 	static void LevelUpPopup(HUDManager hudManager)
 	{
 		Popup_Level_Up levelUp = (Popup_Level_Up)hudManager.popupList.Find(p => p.name == "Level_Up").popupPrefab;
-		levelUp.congratulationsList.Add("4217");
+		levelUp.congratulationsList.Add(LocalizationDefIds.C_LEVELUP_TITLE);
 		TapButton(levelUp.closeButton, "Hide", 0f, -300f);
 		Button_LevelUpItem item = levelUp.buttonTemplate.GetComponent<Button_LevelUpItem>();
 		foreach (string clip in new[] { "level_up@slate", "level_up@slate_fast" }) item.slamAnimation.AddClip(new AnimationClip { name = clip, length = 0.5f }, clip);

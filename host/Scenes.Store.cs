@@ -19,10 +19,10 @@ public static partial class Scenes
 		TapButton(shop.starsButton, "Stars", 0f, 0f);
 		TapButton(shop.closeButton, "Hide", 0f, -100f);
 
-		category.categories.Add(new CategoryType { ID = "Bunnies", labelName = "4494", inventoryType = InventoryType.Bunny });
-		category.categories.Add(new CategoryType { ID = "Seeds", labelName = "4513", inventoryType = InventoryType.SeedPacket });
-		category.categories.Add(new CategoryType { ID = "Furnishing", labelName = "4253", inventoryType = InventoryType.Furniture });
-		category.categories.Add(new CategoryType { ID = "Food", labelName = "4216", inventoryType = InventoryType.Plant });
+		category.categories.Add(new CategoryType { ID = "Bunnies", labelName = LocalizationDefIds.C_STORE_CATEGORY_BUNNIES, inventoryType = InventoryType.Bunny });
+		category.categories.Add(new CategoryType { ID = "Seeds", labelName = LocalizationDefIds.C_STORE_CATEGORY_SEEDS, inventoryType = InventoryType.SeedPacket });
+		category.categories.Add(new CategoryType { ID = "Furnishing", labelName = LocalizationDefIds.C_STORE_CATEGORY_FURNITURE_TITLE, inventoryType = InventoryType.Furniture });
+		category.categories.Add(new CategoryType { ID = "Food", labelName = LocalizationDefIds.C_STORE_CATEGORY_FOOD, inventoryType = InventoryType.Plant });
 		category.categories.Add(new CategoryType { ID = "Stars", labelName = "4196", inventoryType = InventoryType.StarStore, showBuySell = false });
 		category.scroller.isVertical = true;
 		category.scroller.transform.localPosition = new Vector3(0f, 220f, 0f);
