@@ -225,7 +225,7 @@ public class Game
 
 	// ------------------------------------------------------------ show
 
-	/// <summary>Hooks later scene steps add to describe the HUD and popups; each appends lines.</summary>
+	/// <summary>Hooks the scene builders add to describe the HUD and popups; each appends lines.</summary>
 	public static readonly List<Action<StringBuilder>> showParts = new List<Action<StringBuilder>>();
 
 	/// <summary>The screen as text: the level, then each active object with a text, then what showParts add.</summary>
