@@ -93,7 +93,7 @@ namespace UnityEngine
 				TextMesh textMesh = GetComponent<TextMesh>();
 				if (textMesh != null)
 				{
-					return textMesh.LocalBounds(transform);
+					return textMesh.WorldBounds(transform);
 				}
 				return GeomMath.WorldBox(transform, new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 0f));
 			}

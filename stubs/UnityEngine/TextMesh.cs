@@ -12,7 +12,7 @@ namespace UnityEngine
 		public int fontSize;
 		public float lineSpacing = 1f;
 
-		internal Bounds LocalBounds(Transform t)
+		internal Bounds WorldBounds(Transform t)
 		{
 			string[] lines = (text ?? string.Empty).Split('\n');
 			int longest = 0;
