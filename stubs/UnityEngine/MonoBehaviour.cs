@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool _awoken, _started, _startQueued;
+		internal bool _awoken, _started;
 
 		public bool useGUILayout { get; set; }
 
