@@ -60,7 +60,7 @@ public class SaveIDs2NewIDs  {
 		// The initial value is always replaced before it is logged, because each list sets its own
 		// count.
 		int dataListCount = 1;
-		int convertCounter = 0;;
+		int convertCounter = 0;
 
 		// The flag is overwritten on every call, so the caller's showLog choice persists for later
 		// reads of ShowDebugLog.
