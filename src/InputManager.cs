@@ -164,7 +164,7 @@ public class InputManager : MonoSingletonNoCreate<InputManager>
 		}
 		
 		// Pixel distance a finger must move before it counts as a drag or pan.
-		float num = 50f;
+		float dragThreshold = 50f;
 		FingerGestures.Finger finger = FingerGestures.GetFinger(0);
 		FingerGestures.FingerPhase phase = finger.Phase;
 		
@@ -179,28 +179,28 @@ public class InputManager : MonoSingletonNoCreate<InputManager>
 		if (this.draggingTouchable == null && !this.panning && phase != FingerGestures.FingerPhase.None)
 		{
 			IEnumerator enumerator = this.touchableLayerDefs.GetEnumerator();
-			bool flag = false;
+			bool touchConsumed = false;
 			
 			while (enumerator.MoveNext())
 			{
 				TouchableLayerDef touchableLayerDef = (TouchableLayerDef)enumerator.Current;
-				bool flag2 = false;
+				bool layerInActiveSet = false;
 				string[] layerNames = this.activeTouchLayerSet.layerNames;
 				
 				for (int i = 0; i < layerNames.Length; i++)
 				{
-					string b = layerNames[i];
-					if (touchableLayerDef.name == b)
+					string layerName = layerNames[i];
+					if (touchableLayerDef.name == layerName)
 					{
-						flag2 = true;
+						layerInActiveSet = true;
 					}
 				}
 				
-				if (flag2)
+				if (layerInActiveSet)
 				{
 					// Once any touchable consumed the touch, later layers are skipped; order of
 					// touchableLayerDefs is priority.
-					if (flag)
+					if (touchConsumed)
 					{
 						break;
 					}
@@ -234,7 +234,7 @@ public class InputManager : MonoSingletonNoCreate<InputManager>
 								current.downTime = 0f;
 								current.startTouchPos = position;
 								current.TouchPress();
-								flag = true;
+								touchConsumed = true;
 								break;
 							}
 							
@@ -244,19 +244,19 @@ public class InputManager : MonoSingletonNoCreate<InputManager>
 								{
 									current.isDown = false;
 									current.TouchRelease();
-									flag = true;
+									touchConsumed = true;
 									break;
 								}
 								
 								// Drag starts either on moving 50 px when there is no hold delay,
 								// or after holding timeBeforeDrag while staying within 50 px.
-								if (current.draggable && ((current.timeBeforeDrag == 0f && Vector2.Distance(current.startTouchPos, position) >= num) || (current.timeBeforeDrag > 0f && current.downTime >= current.timeBeforeDrag && Vector2.Distance(current.startTouchPos, position) < num)))
+								if (current.draggable && ((current.timeBeforeDrag == 0f && Vector2.Distance(current.startTouchPos, position) >= dragThreshold) || (current.timeBeforeDrag > 0f && current.downTime >= current.timeBeforeDrag && Vector2.Distance(current.startTouchPos, position) < dragThreshold)))
 								{
 									
 									this.draggingTouchable = current;
 									current.isBeingDragged = true;
 									current.TouchDragStart();
-									flag = true;
+									touchConsumed = true;
 									break;
 								}
 								
@@ -266,18 +266,18 @@ public class InputManager : MonoSingletonNoCreate<InputManager>
 								if (current.draggable && current.timeBeforeDrag > 0f && Vector2.Distance(current.startTouchPos, position) >= 5f && current.downTime < current.timeBeforeDrag)
 								{
 									current.isDown = false;
-									flag = true;
+									touchConsumed = true;
 								}
-								else if (current.passThroughToWorldOnDrag && Vector2.Distance(current.startTouchPos, position) >= num)
+								else if (current.passThroughToWorldOnDrag && Vector2.Distance(current.startTouchPos, position) >= dragThreshold)
 								{
 									current.isDown = false;
-									flag = true;
+									touchConsumed = true;
 									break;
 								}
 								
 								current.downTime += Time.deltaTime;
 								current.TouchHold();
-								flag = true;
+								touchConsumed = true;
 							}
 						}
 						else if (current.isDown)
@@ -290,7 +290,7 @@ public class InputManager : MonoSingletonNoCreate<InputManager>
 			
 			// An unconsumed touch starts a pan; it counts as moved only after 50 px from the start
 			// position.
-			if (MonoSingletonNoCreate<Camera_Underground>.instance != null && !flag && FingerGestures.Touches.Count != 0)
+			if (MonoSingletonNoCreate<Camera_Underground>.instance != null && !touchConsumed && FingerGestures.Touches.Count != 0)
 			{
 				this.panning = true;
 				this.panningMoved = false;
@@ -328,7 +328,7 @@ public class InputManager : MonoSingletonNoCreate<InputManager>
 				}
 				else
 				{
-					if (InputManager.GetTouchPhase() == FingerGestures.FingerPhase.Moving && Vector2.Distance(this.startTouchPos, position) >= num)
+					if (InputManager.GetTouchPhase() == FingerGestures.FingerPhase.Moving && Vector2.Distance(this.startTouchPos, position) >= dragThreshold)
 					{
 						this.panningMoved = true;
 					}
