@@ -117,8 +117,7 @@ public class InputManager : MonoSingletonNoCreate<InputManager>
 		{
 			// With inHUD the screen position is turned into HUD camera world space; the Vector3
 			// result narrows to Vector2, dropping z.
-			Vector3 vector = MonoSingletonNoCreate<HUDCamera>.instance.myCam.ScreenToWorldPoint(new Vector3(position.x, position.y, 0f));
-			return vector;
+			return MonoSingletonNoCreate<HUDCamera>.instance.myCam.ScreenToWorldPoint(new Vector3(position.x, position.y, 0f));
 		}
 		return position;
 	}
