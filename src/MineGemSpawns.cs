@@ -47,10 +47,10 @@ public class MineGemSpawns : Touchable
 		AnalyticsControl.trackEvent("/collectGems");
 		
 		AudioManager.PlaySound("Gem Splash");
-		var uiCam = MonoSingletonNoCreate<Camera_Underground>.instance.cam;
-		var hc = MonoSingletonNoCreate<HUDCamera>.instance;
-		Vector2 gemScreenPos = hc.camera.WorldToScreenPoint(transformGemCenter.position);
-		Vector3 gemWorldPos = uiCam.ScreenToWorldPoint(new Vector3(gemScreenPos.x, gemScreenPos.y, -uiCam.transform.position.z));
+		var undergroundCam = MonoSingletonNoCreate<Camera_Underground>.instance.cam;
+		var hudCamera = MonoSingletonNoCreate<HUDCamera>.instance;
+		Vector2 gemScreenPos = hudCamera.camera.WorldToScreenPoint(transformGemCenter.position);
+		Vector3 gemWorldPos = undergroundCam.ScreenToWorldPoint(new Vector3(gemScreenPos.x, gemScreenPos.y, -undergroundCam.transform.position.z));
 		PlayerData.instance.AddGemsWithText((int)parentFurniture.currentGems, new Vector3(transformGemCenter.position.x, transformGemCenter.position.y, 3f), true, flyTime);
 		LoggingControl.logCurrencyAction(LogCurrencyType.Gems, (int)parentFurniture.currentGems, PlayerData.instance.gems, LogCurrencySourceType.GemLode, LogCurrencySourceId.None, parentFurniture.itemDef.defID);
 		// Only the whole part credited above is removed, so a fraction carries over: 7.6 credits 7
@@ -59,8 +59,8 @@ public class MineGemSpawns : Touchable
 		MonoSingleton<FXManager>.instance.CreateDroppedEffect("Coin_Explode", 0, 0, 3, transformGemCenter.position, Quaternion.identity);
 		MonoSingleton<FXManager>.instance.CreateDroppedEffect("GemCollect_Blue", 0, 0, 3, transformGemCenter.position, Quaternion.identity);
 		
-		gemScreenPos = hc.camera.WorldToScreenPoint(MonoSingleton<HUD_TopBar>.instance.iconGems.transform.position);
-		gemWorldPos = uiCam.ScreenToWorldPoint(new Vector3(gemScreenPos.x, gemScreenPos.y, -uiCam.transform.position.z));
+		gemScreenPos = hudCamera.camera.WorldToScreenPoint(MonoSingleton<HUD_TopBar>.instance.iconGems.transform.position);
+		gemWorldPos = undergroundCam.ScreenToWorldPoint(new Vector3(gemScreenPos.x, gemScreenPos.y, -undergroundCam.transform.position.z));
 		
 		// Expects at least 8 entries in gemSpawns, or indexing throws. Starts are staggered 0.03 s
 		// apart, so spawn 7 starts at 0.21 s.
