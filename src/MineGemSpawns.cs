@@ -39,7 +39,7 @@ public class MineGemSpawns : Touchable
 		// Until the gem-collect tutorial reports complete, every collect completes quest 246
 		// again.
 		if (!MonoSingleton<TutorialManager>.instance.IsGemCollectTutorialComplete())
-			MonoSingleton<QuestData>.instance.GetQuestDefWithDefID("246").CompleteQuest();
+			MonoSingleton<QuestData>.instance.GetQuestDefWithDefID(QuestDefIds.TUT_GEM_COLLECT).CompleteQuest();
 		
 		var flyTime = 0.5f;
 		var delayTime = 0.03f;
