@@ -30,18 +30,18 @@ public class Popup_Breeding : Popup
     {
         if (cDanceFloor != null && cDanceFloor.state == DanceFloorStateEnum.Breeding)
         {
-            float timeLeftNum = cDanceFloor.breedTime;
+            float totalBreedTime = cDanceFloor.breedTime;
             // timeLeft is kept in a field because the star cost in the confirmation and the charge
             // both read it. With breedTime 600 and 150 seconds elapsed it is 450, and the bar
             // shows 0.75.
-            timeLeft = timeLeftNum - (cDanceFloor.timeSinceStartedBreeding);
-            double t = timeLeft / timeLeftNum;
-            TimeSpan ts1 = TimeSpan.FromSeconds(timeLeft);
+            timeLeft = totalBreedTime - (cDanceFloor.timeSinceStartedBreeding);
+            double fractionLeft = timeLeft / totalBreedTime;
+            TimeSpan timeLeftSpan = TimeSpan.FromSeconds(timeLeft);
 
-            timeLeftProgressBar.percentage = (float)t;
+            timeLeftProgressBar.percentage = (float)fractionLeft;
             timeLeftProgressBar.InitProgressBarOnSelect();
 
-            labelTimeLeft.text = EpochUtils.timeSpanToFormattedDateString(ts1);
+            labelTimeLeft.text = EpochUtils.timeSpanToFormattedDateString(timeLeftSpan);
         }
     }
 
