@@ -666,15 +666,15 @@ public class PlantPatch : Touchable
 
                     inst.transform.parent = plantSpot;
                     inst.transform.localPosition = Vector3.zero;
-                    Transform s = inst.transform.Find("Alive");
-                    if (s != null)
+                    Transform aliveGroup = inst.transform.Find("Alive");
+                    if (aliveGroup != null)
                     {
-                        s.gameObject.SetActiveRecursively(true);
+                        aliveGroup.gameObject.SetActiveRecursively(true);
                     }
-                    Transform o = inst.transform.Find("Dead");
-                    if (o != null)
+                    Transform deadGroup = inst.transform.Find("Dead");
+                    if (deadGroup != null)
                     {
-                        o.gameObject.SetActiveRecursively(false);
+                        deadGroup.gameObject.SetActiveRecursively(false);
                     }
 
                     instPlants[index] = inst.transform;
