@@ -288,14 +288,14 @@ public class PlantPatch : Touchable
                     {
                         // Scale eases out from the start scale to the end scale, while the offset
                         // below changes linearly.
-                        float scale = Quadratic.EaseOut((float)newGrowthPercent, plantDef.plantStartTransformState.scale, plantDef.plantEndTransformState.scale, 1.0f);
+                        float scale = Quadratic.EaseOut(newGrowthPercent, plantDef.plantStartTransformState.scale, plantDef.plantEndTransformState.scale, 1.0f);
 
                         plant.localScale = new Vector3(scale, scale, scale);
 
                         Vector3 offset = Vector3.zero;
-                        offset.x = Linear.EaseNone ((float)newGrowthPercent,  plantDef.plantStartTransformState.offSet.x,  plantDef.plantEndTransformState.offSet.x, 1.0f);
-                        offset.y = Linear.EaseNone ((float)newGrowthPercent,  plantDef.plantStartTransformState.offSet.y,  plantDef.plantEndTransformState.offSet.y, 1.0f);
-                        offset.z = Linear.EaseNone ((float)newGrowthPercent,  plantDef.plantStartTransformState.offSet.z,  plantDef.plantEndTransformState.offSet.z, 1.0f);
+                        offset.x = Linear.EaseNone (newGrowthPercent,  plantDef.plantStartTransformState.offSet.x,  plantDef.plantEndTransformState.offSet.x, 1.0f);
+                        offset.y = Linear.EaseNone (newGrowthPercent,  plantDef.plantStartTransformState.offSet.y,  plantDef.plantEndTransformState.offSet.y, 1.0f);
+                        offset.z = Linear.EaseNone (newGrowthPercent,  plantDef.plantStartTransformState.offSet.z,  plantDef.plantEndTransformState.offSet.z, 1.0f);
 
 
                         plant.localPosition = offset;
