@@ -657,10 +657,9 @@ public class PlantPatch : Touchable
 
                     GameObject inst = (GameObject)GameObject.Instantiate(plantPrefab.plantMesh);
 					
-					LoadedResource loadRes = plantPrefab.gameObject.GetComponent<LoadedResource>();
 					// The prefab copy is destroyed right after use; this flag keeps its shared
 					// resource loaded.
-					loadRes.triggersFreeResourceAtZeroRefCount = false;
+					plantPrefab.gameObject.GetComponent<LoadedResource>().triggersFreeResourceAtZeroRefCount = false;
 
                     GameObject.Destroy(plantPrefab.gameObject);
 
