@@ -18,9 +18,9 @@ public class MaterialGroup
 		{
 			':'
 		};
-		string[] array = inID.Split(separator);
+		string[] idParts = inID.Split(separator);
 		// Only the part after the first colon is compared with material names.
-		inID = array[1];
+		inID = idParts[1];
 		Material[] materials = this.Materials;
 		for (int i = 0; i < materials.Length; i++)
 		{
@@ -52,14 +52,14 @@ public class MaterialManager : MonoSingleton<MaterialManager>
 		{
 			':'
 		};
-		string[] array = inID.Split(separator);
-		string a = array[0];
+		string[] idParts = inID.Split(separator);
+		string groupID = idParts[0];
 		MaterialGroup[] materialGroups = this.MaterialGroups;
 		
 		for (int i = 0; i < materialGroups.Length; i++)
 		{
 			MaterialGroup materialGroup = materialGroups[i];
-			if (materialGroup.groupID == a)
+			if (materialGroup.groupID == groupID)
 			{
 				return materialGroup;
 			}
