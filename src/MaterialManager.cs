@@ -71,8 +71,7 @@ public class MaterialManager : MonoSingleton<MaterialManager>
 
 	public Material GetMaterialWithID(string inID)
 	{
-		MaterialGroup materialGroupFromID = this.GetMaterialGroupFromID(inID);
 		// Throws if no group matches, since the null group is used directly.
-		return materialGroupFromID.GetMaterialWithID(inID);
+		return this.GetMaterialGroupFromID(inID).GetMaterialWithID(inID);
 	}
 }
