@@ -27,9 +27,9 @@ public class Popup_Error_No_Account : SocialPopup_Base
             }
         } else if (socialAccountType == "gc") {
             labelUserName.text = SocialControl.GetAdjustedSocialAlias(MonoSingletonNoCreate<GameCenterControl>.instance.profile.name);
-            string faceBookID = getGameCenterSocialId();
-            if (!string.IsNullOrEmpty(faceBookID)) {
-                MonoSingletonNoCreate<GameCenterControl>.instance.GetSocialAccountProfileImage(GotGameCenterProfileImage, faceBookID);
+            string gameCenterId = getGameCenterSocialId();
+            if (!string.IsNullOrEmpty(gameCenterId)) {
+                MonoSingletonNoCreate<GameCenterControl>.instance.GetSocialAccountProfileImage(GotGameCenterProfileImage, gameCenterId);
             }
         }
 	}
