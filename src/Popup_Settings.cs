@@ -110,11 +110,11 @@ public class Popup_Settings : Popup
             // gets its own page.
             string stringLanguage = LocalizationData.GetFieldNameFromSystemLanguage(lang); 
 
-            string host = ConfControl.SupportURL + stringLanguage;
+            string supportUrl = ConfControl.SupportURL + stringLanguage;
 
-            print("Support Site: " + host);
+            print("Support Site: " + supportUrl);
 
-            Application.OpenURL( host );
+            Application.OpenURL( supportUrl );
 
             break;
         case "Account":
