@@ -104,11 +104,9 @@ public class Popup_Settings : Popup
             HTMLManager.showFeedback(true);
             break;
         case "SupportSite":
-            SystemLanguage lang = LocalizationData.instance.currentLanguage;
-
             // The support address ends with the current language's field name, so each language
             // gets its own page.
-            string stringLanguage = LocalizationData.GetFieldNameFromSystemLanguage(lang); 
+            string stringLanguage = LocalizationData.GetFieldNameFromSystemLanguage(LocalizationData.instance.currentLanguage); 
 
             string supportUrl = ConfControl.SupportURL + stringLanguage;
 
