@@ -378,7 +378,7 @@ public class Popup_PlantPatch_Edit : Popup
 
         // shown is still true if this popup was already open, so re-showing does not push a second
         // analytics card.
-        bool opennedAsTopPopUp = this.shown;
+        bool wasAlreadyShown = this.shown;
 
         base.Show();
 
@@ -425,7 +425,7 @@ public class Popup_PlantPatch_Edit : Popup
         UpdateUI();
 
 
-        if(!opennedAsTopPopUp)
+        if(!wasAlreadyShown)
         {
             AnalyticsControl.pushCard();
         }
