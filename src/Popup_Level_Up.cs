@@ -227,28 +227,28 @@ public class Popup_Level_Up : Popup{
 		
 		if(currLevelDef != null && priorLevelDef != null){
 			if(currLevelDef.patchesUnlocked.Length != priorLevelDef.patchesUnlocked.Length){
-				Button_LevelUpItem pButtonI = AddLevelUpItem();
+				Button_LevelUpItem gardenPlotsItem = AddLevelUpItem();
 				// For example, going from 3 to 5 unlocked patches gives numPlots 2, which uses the
 				// plural string.
 				int numPlots = currLevelDef.patchesUnlocked.Length - priorLevelDef.patchesUnlocked.Length;
 				if(numPlots > 1){
-					pButtonI.labelDescription.text = string.Format(LocalizationData.GetString("4312"),numPlots);
+					gardenPlotsItem.labelDescription.text = string.Format(LocalizationData.GetString("4312"),numPlots);
 				}else{
-					pButtonI.labelDescription.text = LocalizationData.GetString("4311");
+					gardenPlotsItem.labelDescription.text = LocalizationData.GetString("4311");
 				}
-				pButtonI.isImportant = true;
-				pButtonI.customIconName = "icn_garden_plot";
+				gardenPlotsItem.isImportant = true;
+				gardenPlotsItem.customIconName = "icn_garden_plot";
 			}
 			if(currLevelDef.bunnyCount != priorLevelDef.bunnyCount){
-				Button_LevelUpItem cButtonI = AddLevelUpItem();
+				Button_LevelUpItem activeBunniesItem = AddLevelUpItem();
 				int numBunnies = currLevelDef.bunnyCount - priorLevelDef.bunnyCount;
 				if(numBunnies > 1){
-					cButtonI.labelDescription.text = string.Format(LocalizationData.GetString("4314"),numBunnies);
+					activeBunniesItem.labelDescription.text = string.Format(LocalizationData.GetString("4314"),numBunnies);
 				}else{
-					cButtonI.labelDescription.text = LocalizationData.GetString("4313");
+					activeBunniesItem.labelDescription.text = LocalizationData.GetString("4313");
 				}
-				cButtonI.isImportant = true;
-				cButtonI.customIconName = "icn_quest_bunnies";
+				activeBunniesItem.isImportant = true;
+				activeBunniesItem.customIconName = "icn_quest_bunnies";
 			}
 
 			// Assuming dig layer def is in order
@@ -274,10 +274,10 @@ public class Popup_Level_Up : Popup{
 			// The two results are compared by reference, so a layer that differs from the previous
 			// level's layer counts as newly unlocked.
 			if(dDef != pDDef){
-				Button_LevelUpItem dButtonI = AddLevelUpItem();
-				dButtonI.labelDescription.text = LocalizationData.GetString("4315"); //New Dig Layer Unlocked
-				dButtonI.isImportant = true;
-				dButtonI.customIconName = "icn_dig_layers_0"+(dDef.layerID+1);
+				Button_LevelUpItem digLayerItem = AddLevelUpItem();
+				digLayerItem.labelDescription.text = LocalizationData.GetString("4315"); //New Dig Layer Unlocked
+				digLayerItem.isImportant = true;
+				digLayerItem.customIconName = "icn_dig_layers_0"+(dDef.layerID+1);
 			}
 			
 	
@@ -292,13 +292,13 @@ public class Popup_Level_Up : Popup{
 						// Only one entry is shown per species, even when several items share it.
 						if(!spawnedIDs.Contains(itemDef.bunnySpeciesID)){
 							spawnedIDs.Add(itemDef.bunnySpeciesID);
-							Button_LevelUpItem eButtonI = AddLevelUpItem();
+							Button_LevelUpItem bunnyItem = AddLevelUpItem();
 							string bunnyName = BreedData.instance.GetSpeciesDefWithID(itemDef.bunnySpeciesID).storeName;
 							if(!bunnyName.EndsWith("Bunny")){
 								bunnyName = string.Format(LocalizationData.GetString("4316"),bunnyName);
 							}
-							eButtonI.itemDef = itemDef;
-							eButtonI.labelDescription.text = bunnyName;
+							bunnyItem.itemDef = itemDef;
+							bunnyItem.labelDescription.text = bunnyName;
 						}
 					}
 				}
@@ -308,14 +308,14 @@ public class Popup_Level_Up : Popup{
 						// A group name of "-1" marks furniture that has no group and is always
 						// listed on its own. Grouped items show only their first member.
 						if(itemDef.storeGroupName == "-1"){
-							Button_LevelUpItem fButtonI = AddLevelUpItem();
-							fButtonI.itemDef = itemDef;
-							fButtonI.labelDescription.text = string.Format(LocalizationData.GetString("4317"),itemDef.inGameName);
+							Button_LevelUpItem furnitureItem = AddLevelUpItem();
+							furnitureItem.itemDef = itemDef;
+							furnitureItem.labelDescription.text = string.Format(LocalizationData.GetString("4317"),itemDef.inGameName);
 						}else{
 							if(!spawnedIDs.Contains(itemDef.storeGroupName)){
-								Button_LevelUpItem fButtonI = AddLevelUpItem();
-								fButtonI.labelDescription.text = string.Format(LocalizationData.GetString("4317"),itemDef.inGameName);
-								fButtonI.itemDef = itemDef;
+								Button_LevelUpItem furnitureItem = AddLevelUpItem();
+								furnitureItem.labelDescription.text = string.Format(LocalizationData.GetString("4317"),itemDef.inGameName);
+								furnitureItem.itemDef = itemDef;
 								spawnedIDs.Add(itemDef.storeGroupName);
 							}
 						}
@@ -323,24 +323,24 @@ public class Popup_Level_Up : Popup{
 				}
 				foreach(InventoryItemDef itemDef in ItemData.instance.veggieDefs){
 					if(itemDef.storeInStore && itemDef.storeRequiredLevelToBuy == levelNum){
-						Button_LevelUpItem gButtonI = AddLevelUpItem();
-						gButtonI.itemDef = itemDef;
-						gButtonI.labelDescription.text = string.Format(LocalizationData.GetString("4318"),itemDef.inGameName);
+						Button_LevelUpItem foodItem = AddLevelUpItem();
+						foodItem.itemDef = itemDef;
+						foodItem.labelDescription.text = string.Format(LocalizationData.GetString("4318"),itemDef.inGameName);
 					}
 				}
 				foreach(InventoryItemDef itemDef in ItemData.instance.decorationDefs){
 					if(itemDef.storeInStore && itemDef.storeRequiredLevelToBuy == levelNum && 
 						itemDef.decorationType != DecorationType.Clear && itemDef.decorationType != DecorationType.Fill){
-						Button_LevelUpItem hButtonI = AddLevelUpItem();
-						hButtonI.itemDef = itemDef;
-						hButtonI.labelDescription.text = itemDef.inGameName;
+						Button_LevelUpItem decorationItem = AddLevelUpItem();
+						decorationItem.itemDef = itemDef;
+						decorationItem.labelDescription.text = itemDef.inGameName;
 					}
 				}
 				foreach(InventoryItemDef itemDef in ItemData.instance.seedDefs){
 					if(itemDef.storeInStore && itemDef.storeRequiredLevelToBuy == levelNum){
-						Button_LevelUpItem iButtonI = AddLevelUpItem();
-						iButtonI.itemDef = itemDef;
-						iButtonI.labelDescription.text = itemDef.inGameName;
+						Button_LevelUpItem seedItem = AddLevelUpItem();
+						seedItem.itemDef = itemDef;
+						seedItem.labelDescription.text = itemDef.inGameName;
 					}
 				}				
 			}
