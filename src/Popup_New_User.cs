@@ -55,8 +55,8 @@ public class Popup_New_User : Popup
 		// The tween lifts the popup above the keyboard, by 196 on tablets and 144 elsewhere,
 		// starting from the snapped position.
 		keyboardTweenPosition.from = base.transform.localPosition;
-		int num = ((!MonoSingletonNoCreate<PlatformManager>.instance.isTablet) ? 144 : 196);
-		keyboardTweenPosition.to = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + (float)num, base.transform.localPosition.z);
+		int keyboardLift = ((!MonoSingletonNoCreate<PlatformManager>.instance.isTablet) ? 144 : 196);
+		keyboardTweenPosition.to = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + (float)keyboardLift, base.transform.localPosition.z);
 		UpdateUI();
 	}
 
@@ -184,18 +184,18 @@ public class Popup_New_User : Popup
 			{
 				nameText = "New Player";
 			}
-			MainMenuSceneControl obj = (MainMenuSceneControl)SceneControl.GetSceneControl(TTScene.MainMenu);
+			MainMenuSceneControl mainMenu = (MainMenuSceneControl)SceneControl.GetSceneControl(TTScene.MainMenu);
 			// Without a connection the name is cached and the online-required popup is shown
 			// instead of loading.
 			if (!InternetConnectionControl.reevaluateConnection(true))
 			{
-				obj.newUserCachedUserAlias = nameText;
-				obj.ShowNeedInternetToPlayFirstSessionPopup();
+				mainMenu.newUserCachedUserAlias = nameText;
+				mainMenu.ShowNeedInternetToPlayFirstSessionPopup();
 				return;
 			}
 			HUDManager.instance.GetPopupPrefabWithName("MM_Switch_User").InstantHide();
 			InstantHide();
-			obj.SetUserDataAndLoadMainScene(nameText);
+			mainMenu.SetUserDataAndLoadMainScene(nameText);
 			break;
 		}
 		case "Existing":
