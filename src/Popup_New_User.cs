@@ -50,8 +50,7 @@ public class Popup_New_User : Popup
 		}
 		nameText = string.Empty;
 		nameField.text = LocalizationData.GetString("4319");
-		SnapToScreenEdge component = GetComponent<SnapToScreenEdge>();
-		component.UpdatePos();
+		GetComponent<SnapToScreenEdge>().UpdatePos();
 		// The tween lifts the popup above the keyboard, by 196 on tablets and 144 elsewhere,
 		// starting from the snapped position.
 		keyboardTweenPosition.from = base.transform.localPosition;
