@@ -204,8 +204,7 @@ public class Popup_HTML : Popup {
 	private int screenshotCacheNum = 0;
 	public void setupPopupForType(HTML_Popup_Type type){
 		
-		SystemLanguage curLang = LocalizationData.instance.currentLanguage;
-		string strLang = LocalizationData.GetFieldNameFromSystemLanguage (curLang);
+		string strLang = LocalizationData.GetFieldNameFromSystemLanguage (LocalizationData.instance.currentLanguage);
 
 		switch (type) {
 		case HTML_Popup_Type.Newspaper:
@@ -219,9 +218,7 @@ public class Popup_HTML : Popup {
 		}
 		case HTML_Popup_Type.Feedback:
 		{
-			string feedbackURL = ConfControl.FeedbackURL.Replace("/ingame", "/" + strLang + "/ingame");
-
-			_url = feedbackURL;
+			_url = ConfControl.FeedbackURL.Replace("/ingame", "/" + strLang + "/ingame");
 			
 			this.titleLabel.text = LocalizationData.GetString("4309");
 			break;	
