@@ -86,10 +86,9 @@ public class QuestDef : CSVReaderItemBase
         countType = (CountType)LoadInt("QuestCountType");
         priority = LoadInt("Priority");
 
-        string requiredString = LoadString("RequirementsRef");
         // Split always yields at least one entry, so an empty RequirementsRef gives one empty ID
         // rather than an empty array.
-        requiredSubQuests = requiredString.Split('&');
+        requiredSubQuests = LoadString("RequirementsRef").Split('&');
     }
 
     /// <summary>
