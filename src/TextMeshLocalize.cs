@@ -151,11 +151,11 @@ public class TextMeshLocalize : MonoBehaviour
                 {
                     checkAgain = false;
 
-                    Vector3 maxBounds = lbl.GetComponent<Renderer>().bounds.min;
+                    Vector3 minCorner = lbl.GetComponent<Renderer>().bounds.min;
 
-                    if ( maxBounds != Vector3.zero )
+                    if ( minCorner != Vector3.zero )
                     {
-                        bool contains = boxCollider.bounds.Contains( maxBounds );
+                        bool contains = boxCollider.bounds.Contains( minCorner );
 
                         if ( !contains && lbl.characterSize > 1 )
                         {
