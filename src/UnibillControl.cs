@@ -317,19 +317,19 @@ public class UnibillControl : MonoSingleton< UnibillControl >
 				if(unavailableDef.starAppleID == item.Id)
 				{
 					inventoryItemFoundForThisItemId = true;
-					Regex rgx1 = new Regex(",(\\d{1,2})(?!\\d)");
-					Regex rgx2 = new Regex(@"(?:\d{1,3},)*\d+(?:\.\d+)?");
+					Regex decimalCommaRegex = new Regex(",(\\d{1,2})(?!\\d)");
+					Regex priceNumberRegex = new Regex(@"(?:\d{1,3},)*\d+(?:\.\d+)?");
 					// replace the diff way of encoding the price on each different phone into one standard (2 decimal at the end...)
 					// gets rid of all commas...
-					string noWeirdCommas1 = rgx1.Replace(item.localizedPriceString, ".$1");
+					string normalizedPrice = decimalCommaRegex.Replace(item.localizedPriceString, ".$1");
 					// gets rid of all the currency digits and decimal places...
-					string noWeirdCommas = rgx2.Replace(noWeirdCommas1, string.Empty);
+					string currencyCode = priceNumberRegex.Replace(normalizedPrice, string.Empty);
 					// this will only capture the very first number in the match, which is what we want as there will only be one set of digits, the rest of the matches will be empty
-					string cost = rgx2.Match(noWeirdCommas1).ToString();
+					string cost = priceNumberRegex.Match(normalizedPrice).ToString();
 					float iapPrice = float.Parse(cost);
 
 
-					Debug.LogError("** currency:   noWeirdCommas=" + noWeirdCommas1 + "  currencyCode=" + noWeirdCommas + "  float=" + iapPrice + "  fullString=" + item.localizedPriceString);
+					Debug.LogError("** currency:   noWeirdCommas=" + normalizedPrice + "  currencyCode=" + currencyCode + "  float=" + iapPrice + "  fullString=" + item.localizedPriceString);
  					//check to see if the price has changed on through iTunes connect
 					if(System.Math.Abs(unavailableDef.starRealMoneyCost - iapPrice) > 0.01)
 					{
@@ -339,7 +339,7 @@ public class UnibillControl : MonoSingleton< UnibillControl >
 					}
 
 					unavailableDef.starRealMoneyCurrencyCodePlusCost = cost;
-					unavailableDef.starCurrencyCode = noWeirdCommas;
+					unavailableDef.starCurrencyCode = currencyCode;
 					break;
 				}
 			}
