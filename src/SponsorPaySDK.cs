@@ -1087,10 +1087,10 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK> {
 			
 			// Example: saved at 10:00:00 with a 600 second delay, now 10:04:00, so 600 - 240 = 360
 			// seconds are returned.
-			var currentTime = DateTime.Now.Subtract (timeStamp);
+			var elapsedTime = DateTime.Now.Subtract (timeStamp);
 			var delayTime = new TimeSpan (0, 0, delayTimer);
 
-			var countDownTime = delayTime.Subtract (currentTime);
+			var countDownTime = delayTime.Subtract (elapsedTime);
 
 			if (countDownTime.TotalSeconds > 0) {
 				value = (int)countDownTime.TotalSeconds;
