@@ -1021,20 +1021,20 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK> {
 				} else {
 					string tempTime = "";
 
-					var val = true;
+					var userHasNoRecord = true;
 
 					foreach (var key in timeStamps.Keys) {
 						if(key ==  userId) {
 							tempTime += key + "," + timeStamp.ToString() + "," + savedTimer + "," + rewardCount + "?";
-							val = false;
+							userHasNoRecord = false;
 						} else {
 							tempTime += key + "," + timeStamps[key] + "?";
 						}
 					}
 
-					// val stays true when the current user had no cached record, so a record is
-					// added for that user.
-					if(val) {
+					// userHasNoRecord stays true when the current user had no cached record, so a
+					// record is added for that user.
+					if(userHasNoRecord) {
 						tempTime += userId + "," + timeStamp.ToString() + "," + savedTimer + "," + rewardCount + "?";
 					}
 
