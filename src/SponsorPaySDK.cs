@@ -1019,43 +1019,43 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK> {
 				if(timeStamps.Count == 0) {
 					PlayerPrefs.SetString(prefsSaveName, userId + "," + timeStamp.ToString() + "," + savedTimer + "," + rewardCount + "?");
 				} else {
-					string tempTime = "";
+					string records = "";
 
 					var userHasNoRecord = true;
 
 					foreach (var key in timeStamps.Keys) {
 						if(key ==  userId) {
-							tempTime += key + "," + timeStamp.ToString() + "," + savedTimer + "," + rewardCount + "?";
+							records += key + "," + timeStamp.ToString() + "," + savedTimer + "," + rewardCount + "?";
 							userHasNoRecord = false;
 						} else {
-							tempTime += key + "," + timeStamps[key] + "?";
+							records += key + "," + timeStamps[key] + "?";
 						}
 					}
 
 					// userHasNoRecord stays true when the current user had no cached record, so a
 					// record is added for that user.
 					if(userHasNoRecord) {
-						tempTime += userId + "," + timeStamp.ToString() + "," + savedTimer + "," + rewardCount + "?";
+						records += userId + "," + timeStamp.ToString() + "," + savedTimer + "," + rewardCount + "?";
 					}
 
-					PlayerPrefs.SetString(prefsSaveName, tempTime);
+					PlayerPrefs.SetString(prefsSaveName, records);
 				}
 			}
 			else
 			{
 				if(timeStamps.Count > 0) {
-					string tempTime = "";
+					string records = "";
 
 					foreach(var key in timeStamps.Keys) {
 						if(key != userId) {
-							tempTime += key + "," + timeStamps[key] + "?";
+							records += key + "," + timeStamps[key] + "?";
 						}
 					}
 
 					// With no other users left the key is deleted instead of being stored as an
 					// empty string.
-					if(!string.IsNullOrEmpty(tempTime)) {
-						PlayerPrefs.SetString(prefsSaveName, tempTime);
+					if(!string.IsNullOrEmpty(records)) {
+						PlayerPrefs.SetString(prefsSaveName, records);
 					} else {
 							PlayerPrefs.DeleteKey(prefsSaveName);
 					}
@@ -1110,24 +1110,24 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK> {
 				// The saved string holds records ended by '?', each
 				// "userId,timeStamp,seconds,rewardCount"; the trailing '?' leaves an empty last
 				// element, which the null-or-empty check skips.
-				var parent = timerString.Split('?');
+				var records = timerString.Split('?');
 
-				foreach(var element in parent) {
+				foreach(var element in records) {
 				if(!string.IsNullOrEmpty(element)) {
-					var childElement = element.Split(',');
+					var fields = element.Split(',');
 					
-					if(childElement.Length > 0) {
+					if(fields.Length > 0) {
 							// Indexes 1 to 3 assume a full four-field record; the Length > 0 check
 							// does not guard them, so a shorter record throws here.
-							var tempData = childElement[1] + "," + childElement[2] + "," + childElement[3];
+							var tempData = fields[1] + "," + fields[2] + "," + fields[3];
 
 							// Only the first record seen for a user is cached, so a duplicate user
 							// entry later in the string is ignored.
-							if(!timeStamps.ContainsKey(childElement[0])) {
-								timeStamps.Add(childElement[0], tempData);
+							if(!timeStamps.ContainsKey(fields[0])) {
+								timeStamps.Add(fields[0], tempData);
 							}
 
-						if(childElement[0] == userId) {
+						if(fields[0] == userId) {
 								print("Saved Data: " + tempData);
 
 								// Only the current user's record yields a countdown; other users'
