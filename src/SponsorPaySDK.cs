@@ -711,8 +711,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK> {
 				} else {
 					if(showTime) {
 						TimeSpan countDownTime   = TimeSpan.FromSeconds(countDownTimer);
-						var formattedCountDownTimer = EpochUtils.timeSpanToFormattedDateString(countDownTime);
-						buttonAd.label.text = formattedCountDownTimer;
+						buttonAd.label.text = EpochUtils.timeSpanToFormattedDateString(countDownTime);
 					}
 				}
 
@@ -720,9 +719,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK> {
 					// Shows how many rewards are left in the group; at exactly zero the label is
 					// blank.
 					var showRewardCount = rewardGroupCount - rewardCount;
-					var showRewardCountString = showRewardCount == 0 ? string.Empty : showRewardCount.ToString();
-
-					buttonAd.label2.text = showRewardCountString;
+					buttonAd.label2.text = showRewardCount == 0 ? string.Empty : showRewardCount.ToString();
 
 					buttonAd.label2.gameObject.SetActive(showRewardVideoCount);
 				}
