@@ -20,10 +20,10 @@ public class SerializerUtil : MonoSingleton<SerializerUtil> {
 	/// <summary>
 	/// An empty string returns null. Text that is not valid Base64 throws FormatException.
 	/// </summary>
-	public static BVModels.GlobalState deserializeGlobalState(string byteArray) {
-		if(byteArray.Length < 1)
+	public static BVModels.GlobalState deserializeGlobalState(string base64Text) {
+		if(base64Text.Length < 1)
 			return null;
-		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(byteArray))) {
+		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(base64Text))) {
 			// Deserializes into a fresh instance, so fields missing from the stream keep their
 			// constructor defaults.
 			BVModels.GlobalState obj = new BVModels.GlobalState();
@@ -44,10 +44,10 @@ public class SerializerUtil : MonoSingleton<SerializerUtil> {
 		}
 	}
 	
-	public static BVModels.GameState deserializeGameState(string byteArray) {
-		if(byteArray.Length < 1)
+	public static BVModels.GameState deserializeGameState(string base64Text) {
+		if(base64Text.Length < 1)
 			return null;
-		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(byteArray))) {
+		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(base64Text))) {
 			BVModels.GameState obj = new BVModels.GameState();
 			mySerializer.Deserialize(memoryStream, obj, typeof(BVModels.GameState));
 			
@@ -65,10 +65,10 @@ public class SerializerUtil : MonoSingleton<SerializerUtil> {
 	/// <summary>
 	/// As with the other loaders, empty input gives null and not an empty object.
 	/// </summary>
-	public static BVModels.PlayerDataObj deserializePlayerData(string byteArray) {
-		if(byteArray.Length < 1)
+	public static BVModels.PlayerDataObj deserializePlayerData(string base64Text) {
+		if(base64Text.Length < 1)
 			return null;
-		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(byteArray))) {
+		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(base64Text))) {
 			BVModels.PlayerDataObj obj = new BVModels.PlayerDataObj();
 			mySerializer.Deserialize(memoryStream, obj, typeof(BVModels.PlayerDataObj));
 			
