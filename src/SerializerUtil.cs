@@ -26,10 +26,10 @@ public class SerializerUtil : MonoSingleton<SerializerUtil> {
 		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(base64Text))) {
 			// Deserializes into a fresh instance, so fields missing from the stream keep their
 			// constructor defaults.
-			BVModels.GlobalState obj = new BVModels.GlobalState();
-			mySerializer.Deserialize(memoryStream, obj, typeof(BVModels.GlobalState));
+			BVModels.GlobalState globalState = new BVModels.GlobalState();
+			mySerializer.Deserialize(memoryStream, globalState, typeof(BVModels.GlobalState));
 
-			return obj;
+			return globalState;
 		}
 	}
 
@@ -48,10 +48,10 @@ public class SerializerUtil : MonoSingleton<SerializerUtil> {
 		if(base64Text.Length < 1)
 			return null;
 		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(base64Text))) {
-			BVModels.GameState obj = new BVModels.GameState();
-			mySerializer.Deserialize(memoryStream, obj, typeof(BVModels.GameState));
+			BVModels.GameState gameState = new BVModels.GameState();
+			mySerializer.Deserialize(memoryStream, gameState, typeof(BVModels.GameState));
 			
-			return obj;
+			return gameState;
 		}
 	}
 
@@ -69,10 +69,10 @@ public class SerializerUtil : MonoSingleton<SerializerUtil> {
 		if(base64Text.Length < 1)
 			return null;
 		using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(base64Text))) {
-			BVModels.PlayerDataObj obj = new BVModels.PlayerDataObj();
-			mySerializer.Deserialize(memoryStream, obj, typeof(BVModels.PlayerDataObj));
+			BVModels.PlayerDataObj playerData = new BVModels.PlayerDataObj();
+			mySerializer.Deserialize(memoryStream, playerData, typeof(BVModels.PlayerDataObj));
 			
-			return obj;
+			return playerData;
 		}
 	}
 }
