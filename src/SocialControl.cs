@@ -8,7 +8,7 @@ public class SocialControl
 	/// <summary>
 	/// Default character count kept by GetAdjustedSocialAlias before it adds "...".
 	/// </summary>
-	private const int MAX_SHOWN_NAMES_IN_SOCIAL_ALIAS = 12;
+	private const int MAX_SHOWN_CHARS_IN_SOCIAL_ALIAS = 12;
 
 	#region "Public Functions"
 
@@ -165,7 +165,7 @@ public class SocialControl
 		// -1 means use the default limit of 12.
 		if(charLimit == -1)
 		{
-			charLimit = MAX_SHOWN_NAMES_IN_SOCIAL_ALIAS;
+			charLimit = MAX_SHOWN_CHARS_IN_SOCIAL_ALIAS;
 		}
 		// Example: a 15-character alias with the default limit becomes its first 12 characters
 		// plus "...", 15 in all. socialAlias must not be null.
