@@ -1362,23 +1362,22 @@ public class FacebookControl : MonoSingletonNoCreate<FacebookControl>, ISocialCo
 	//-- POST IMAGE
 	public void CheckPublishPermissions()
 	{
-		bool hasPermissions = true;
+		bool needsPublishPermission = true;
 		if(Facebook.Unity.AccessToken.CurrentAccessToken == null)
 		{
 			return;
 		}
-		// hasPermissions is true when publish_actions is absent, and it triggers the request for
-		// it. The request runs asynchronously, alongside the posting flow that continues.
+		// The permission request runs asynchronously, alongside the posting flow that continues.
 		foreach (string perm in Facebook.Unity.AccessToken.CurrentAccessToken.Permissions)
 		{
             if(perm == "publish_actions")
 			{
-				hasPermissions = false;
+				needsPublishPermission = false;
 				break;
 			}
         }
 		
-		if(hasPermissions)
+		if(needsPublishPermission)
 		{
 			//we need to ask for permission first
 			List<string> publishPermissions = new List<string>(){
