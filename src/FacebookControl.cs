@@ -580,8 +580,7 @@ public class FacebookControl : MonoSingletonNoCreate<FacebookControl>, ISocialCo
 			Popup_Error_No_Account tempPopup = (Popup_Error_No_Account)HUDManager.instance.GetPopupPrefabWithName("MM_Error_No_Account");
 			tempPopup.socialAccountType = "fb";
 			tempPopup.socialAccountId = _profile.socialId;
-			delegatePopupClose delegateFunc = new delegatePopupClose(CloseErrorNoAccount);
-			tempPopup.subscribeToPopupClose(this, delegateFunc);
+			tempPopup.subscribeToPopupClose(this, CloseErrorNoAccount);
 			HUDManager.instance.ShowPopup("MM_Error_No_Account", false, true);
 			Logout();
 			return;
@@ -1511,9 +1510,7 @@ public class FacebookControl : MonoSingletonNoCreate<FacebookControl>, ISocialCo
 		
 		SocialControl.ShowLoadingPopup();
 		
-		string aToken = auth_token;
-		
-		if(UserControl.VerifySocialAccount("fb", aToken))
+		if(UserControl.VerifySocialAccount("fb", auth_token))
 		{
 			if(_postImage == null)
 			{
