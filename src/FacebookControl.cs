@@ -750,9 +750,9 @@ public class FacebookControl : MonoSingletonNoCreate<FacebookControl>, ISocialCo
 			// This is the seconds elapsed since the stored expire timestamp. A value of 1 or less,
 			// such as a missing or just-reset pref, or a value at or above FULL_LIST_EXPIRE_TIME,
 			// forces a network fetch.
-			double lastListGetTime = EpochUtils.getNowUTCSeconds() - EpochUtils.getSeconds(fullListExpireDate);
+			double secondsSinceExpireStamp = EpochUtils.getNowUTCSeconds() - EpochUtils.getSeconds(fullListExpireDate);
 			
-			if(forceNoCache || lastListGetTime <= 1 || lastListGetTime >= BuddyControl.FULL_LIST_EXPIRE_TIME)
+			if(forceNoCache || secondsSinceExpireStamp <= 1 || secondsSinceExpireStamp >= BuddyControl.FULL_LIST_EXPIRE_TIME)
 			{
 				Debug.Log("Get the normal way");
 				SubscribeWaitForLogin(RequestBuddyListSuccess);
