@@ -512,14 +512,14 @@ public class GameCenterControl : MonoSingletonNoCreate<GameCenterControl>, ISoci
 		if(UserControl.VerifySocialAccount("gc")) {
 			
 			DateTime lastTime = MonoSingleton<DataStateControl>.instance.UpdateTimeElapsedPlayerPref("GameCenterBuddyListExpire");
-	        double sessionTime = EpochUtils.getNowUTCSeconds() - EpochUtils.getSeconds(lastTime);
+	        double secondsSinceExpireStamp = EpochUtils.getNowUTCSeconds() - EpochUtils.getSeconds(lastTime);
 			
 			Debug.Log("GameCenterControl.RequestBuddyList()... "+ forceNoCache +" : ");
 
 			// Goes to a live request when forced, when the elapsed time is at most one second, or
 			// when it has reached the expiry; anything in between uses the cache. For example, an
 			// expiry of 3600 and 120 seconds elapsed reads the cache.
-			if (forceNoCache || sessionTime <= 1.0f || sessionTime >= BuddyControl.FULL_LIST_EXPIRE_TIME) {
+			if (forceNoCache || secondsSinceExpireStamp <= 1.0f || secondsSinceExpireStamp >= BuddyControl.FULL_LIST_EXPIRE_TIME) {
 				// Both outcomes are subscribed before Login so that whichever trigger Login fires
 				// finds its handler waiting.
 				SubscribeWaitForLogin(RequestBuddyListSuccess);
