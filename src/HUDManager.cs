@@ -131,25 +131,25 @@ public class HUDManager : ButtonResponder
 		// name in a list throws from Dictionary.Add.
 		if (this.popupDict.Count == 0)
 		{
-			foreach (HUDPopupItem current in this.popupList)
+			foreach (HUDPopupItem popupItem in this.popupList)
 			{
-				this.popupDict.Add(current.name, current);
+				this.popupDict.Add(popupItem.name, popupItem);
 			}
 		}
 		
 		if (this.templateDict.Count == 0)
 		{
-			foreach (HUDTemplateItem current2 in this.templateList)
+			foreach (HUDTemplateItem templateItem in this.templateList)
 			{
-				this.templateDict.Add(current2.name, current2);
+				this.templateDict.Add(templateItem.name, templateItem);
 			}
 		}
 		
 		if (this.sceneItemDict.Count == 0)
 		{
-			foreach (HUDSceneItem current3 in this.sceneItemList)
+			foreach (HUDSceneItem sceneItem in this.sceneItemList)
 			{
-				this.sceneItemDict.Add(current3.name, current3);
+				this.sceneItemDict.Add(sceneItem.name, sceneItem);
 			}
 		}
 	}
