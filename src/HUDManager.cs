@@ -409,50 +409,50 @@ public class HUDManager : ButtonResponder
 			Zone.instance.SelectTouchable(null);
 		}
 		
-		string text = string.Empty;
+		string pageURI = string.Empty;
 		string text2 = inName;
 		
 		if (text2 != null)
 		{
 			if (text2 == "Shop")
 			{
-				text = "/store";
+				pageURI = "/store";
 			}
 			else if (text2 == "Bunny_Card")
 			{
-				text = "/bunnyCard";
+				pageURI = "/bunnyCard";
 			}
 			else if (text2 == "ModeBar_Bunnies")
 			{
-				text = "/inv#bunnies";
+				pageURI = "/inv#bunnies";
 			}
 			else if (text2 == "ModeBar_Food")
 			{
-				text = "/inv#food";
+				pageURI = "/inv#food";
 			}
 			else if (text2 == "ModeBar_Seed")
 			{
-				text = "/farm#seeds";
+				pageURI = "/farm#seeds";
 			}
 			else if (text2 == "ModeBar_Digging")
 			{
-				text = "/digFill#dig";
+				pageURI = "/digFill#dig";
 			}
 			else if (text2 == "ModeBar_Filling")
 			{
-				text = "/digFill#fill";
+				pageURI = "/digFill#fill";
 			}
 			else if (text2 == "ModeBar_Dig")
 			{
-				text = "/digFill";
+				pageURI = "/digFill";
 			}
 			else if (text2 == "ModeBar_Paint")
 			{
-				text = "/decorate";
+				pageURI = "/decorate";
 			}
 		}
 		
-		if (text != string.Empty)
+		if (pageURI != string.Empty)
 		{
 			// Dig and paint bars can be reached by drilling down; in that case the analytics modal
 			// stack is popped instead of pushed.
@@ -461,7 +461,7 @@ public class HUDManager : ButtonResponder
 				if (!fromDrillDown)
 				{
 					AnalyticsControl.pushModal();
-					AnalyticsControl.trackModal(text, false);
+					AnalyticsControl.trackModal(pageURI, false);
 				}
 				else
 				{
@@ -471,7 +471,7 @@ public class HUDManager : ButtonResponder
 			else
 			{
 				AnalyticsControl.pushModal();
-				AnalyticsControl.trackModal(text, false);
+				AnalyticsControl.trackModal(pageURI, false);
 			}
 		}
 		
@@ -524,23 +524,23 @@ public class HUDManager : ButtonResponder
 	{
 		// Button lines have the form "Command:PopupName", for example "Show:Shop"; a line without
 		// a colon leaves the name empty.
-		string[] array = inLine.Split(new char[]
+		string[] parts = inLine.Split(new char[]
 		{
 			':'
 		});
-		string a = array[0];
+		string command = parts[0];
 		string inName = string.Empty;
-		if (array.Length > 1)
+		if (parts.Length > 1)
 		{
-			inName = array[1];
+			inName = parts[1];
 		}
-		if (a != null)
+		if (command != null)
 		{
-			if (!(a == "Show"))
+			if (!(command == "Show"))
 			{
-				if (!(a == "Hide"))
+				if (!(command == "Hide"))
 				{
-					if (a == "Go")
+					if (command == "Go")
 					{
 						SceneControl.GoHome();
 					}
