@@ -410,43 +410,42 @@ public class HUDManager : ButtonResponder
 		}
 		
 		string pageURI = string.Empty;
-		string text2 = inName;
 		
-		if (text2 != null)
+		if (inName != null)
 		{
-			if (text2 == "Shop")
+			if (inName == "Shop")
 			{
 				pageURI = "/store";
 			}
-			else if (text2 == "Bunny_Card")
+			else if (inName == "Bunny_Card")
 			{
 				pageURI = "/bunnyCard";
 			}
-			else if (text2 == "ModeBar_Bunnies")
+			else if (inName == "ModeBar_Bunnies")
 			{
 				pageURI = "/inv#bunnies";
 			}
-			else if (text2 == "ModeBar_Food")
+			else if (inName == "ModeBar_Food")
 			{
 				pageURI = "/inv#food";
 			}
-			else if (text2 == "ModeBar_Seed")
+			else if (inName == "ModeBar_Seed")
 			{
 				pageURI = "/farm#seeds";
 			}
-			else if (text2 == "ModeBar_Digging")
+			else if (inName == "ModeBar_Digging")
 			{
 				pageURI = "/digFill#dig";
 			}
-			else if (text2 == "ModeBar_Filling")
+			else if (inName == "ModeBar_Filling")
 			{
 				pageURI = "/digFill#fill";
 			}
-			else if (text2 == "ModeBar_Dig")
+			else if (inName == "ModeBar_Dig")
 			{
 				pageURI = "/digFill";
 			}
-			else if (text2 == "ModeBar_Paint")
+			else if (inName == "ModeBar_Paint")
 			{
 				pageURI = "/decorate";
 			}
