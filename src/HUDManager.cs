@@ -122,7 +122,7 @@ public class HUDManager : ButtonResponder
 			this.fontSetup.gameObject.SetActive(false);
 		}
 		// buildVersion must be assigned in the inspector or Start throws here.
-		HUDManager.versionNumber = this.buildVersion.text.ToString();
+		HUDManager.versionNumber = this.buildVersion.text;
 	}
 
 	private void InitDict()
