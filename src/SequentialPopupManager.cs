@@ -39,8 +39,8 @@ public class SequentialPopupManager : MonoSingleton<SequentialPopupManager>
 		}
 		// Sized one past the saved count and filled in enumeration order; unfilled or rejected
 		// slots stay null and are skipped when queueing.
-		SequentialPopupItem[] array = new SequentialPopupItem[SeqPopUpStateDataControl.instance.dataManager.voItems.serializableItems.Count + 1];
-		int num = 0;
+		SequentialPopupItem[] restoredItems = new SequentialPopupItem[SeqPopUpStateDataControl.instance.dataManager.voItems.serializableItems.Count + 1];
+		int slot = 0;
 		foreach (KeyValuePair<int, BVModels.SeqPopUpState> current in SeqPopUpStateDataControl.instance.dataManager.voItems.serializableItems)
 		{
 			// Overwritten for each saved entry, so it ends holding the guid of the last entry
@@ -67,16 +67,16 @@ public class SequentialPopupManager : MonoSingleton<SequentialPopupManager>
 				if (string.IsNullOrEmpty(current.Value.questID) && current.Value.questID != " ")
 				{
 					Debug.LogError("*** QuestId is null for sequential popup with title=" + sequentialPopupItem.titleText + " dialogText=" + sequentialPopupItem.dialogText);
-					array[num] = null;
-					num++;
+					restoredItems[slot] = null;
+					slot++;
 					continue;
 				}
 				QuestDef questDefWithDefID = MonoSingleton<QuestData>.instance.GetQuestDefWithDefID(current.Value.questID);
 				if (questDefWithDefID == null)
 				{
 					Debug.LogError("*** QuestDef is null for sequential popup with title=" + sequentialPopupItem.titleText + " dialogText=" + sequentialPopupItem.dialogText);
-					array[num] = null;
-					num++;
+					restoredItems[slot] = null;
+					slot++;
 					continue;
 				}
 				sequentialPopupItem.questDef = questDefWithDefID;
@@ -88,16 +88,16 @@ public class SequentialPopupManager : MonoSingleton<SequentialPopupManager>
 				if (current.Value.giftID == string.Empty)
 				{
 					Debug.LogError("*** giftID is null for sequential popup with title=" + sequentialPopupItem.titleText + " dialogText=" + sequentialPopupItem.dialogText);
-					array[num] = null;
-					num++;
+					restoredItems[slot] = null;
+					slot++;
 					continue;
 				}
 				GiftDef giftDefWithID = MonoSingleton<QuestData>.instance.GetGiftDefWithID(current.Value.giftID);
 				if (giftDefWithID == null)
 				{
 					Debug.LogError("*** giftDef is null for sequential popup with title=" + sequentialPopupItem.titleText + " dialogText=" + sequentialPopupItem.dialogText);
-					array[num] = null;
-					num++;
+					restoredItems[slot] = null;
+					slot++;
 					continue;
 				}
 				sequentialPopupItem.giftDef = giftDefWithID;
@@ -111,16 +111,16 @@ public class SequentialPopupManager : MonoSingleton<SequentialPopupManager>
 			// Passes true to Init here, while QueuePopupItem below calls Init again with false
 			// because forceInit is not passed.
 			sequentialPopupItem.Init(true);
-			array[num] = sequentialPopupItem;
-			num++;
+			restoredItems[slot] = sequentialPopupItem;
+			slot++;
 		}
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < restoredItems.Length; i++)
 		{
-			if (array[i] != null)
+			if (restoredItems[i] != null)
 			{
 				// forceInit false means these wait in the init list until the game is fully loaded
 				// if it is not yet.
-				this.QueuePopupItem(array[i], false);
+				this.QueuePopupItem(restoredItems[i], false);
 			}
 		}
 		callBack.Invoke();
