@@ -156,7 +156,7 @@ public class SequentialPopupManager : MonoSingleton<SequentialPopupManager>
 	{
 		// Nothing is shown or drained until loading completes, which keeps popups from opening
 		// over the loading scene.
-		if (!SceneControl.gameFullyLoaded) return;;
+		if (!SceneControl.gameFullyLoaded) return;
 		
 		if(_popupsTryingToComeUpDuringInit.Count > 0) {
 			// QueuePopupItem is called without forceInit, but gameFullyLoaded is true here, so
