@@ -172,8 +172,7 @@ public class SequentialPopupManager : MonoSingleton<SequentialPopupManager>
 		if (this.itemQueue.Count != 0 && this.activeItem == null)
 		{
 			this.activeItem = this.itemQueue.Dequeue();
-			SequentialPopupType seqType = this.activeItem.seqType;
-			switch (seqType)
+			switch (this.activeItem.seqType)
 			{
 			case SequentialPopupType.QuestComplete:
 			{
@@ -372,8 +371,7 @@ public class SequentialPopupManager : MonoSingleton<SequentialPopupManager>
 	{
 		if (this.activeItem != null)
 		{
-			SequentialPopupType seqType = this.activeItem.seqType;
-			switch (seqType)
+			switch (this.activeItem.seqType)
 			{
 			case SequentialPopupType.QuestComplete:
 				// A quest pays stars when giveStars is positive, otherwise its giveGems, plus its
