@@ -43,40 +43,40 @@ public class UI_BirthAnouncements : MonoBehaviour
 	/// </summary>
 	private void initBunnyToggles()
 	{
-		bool flag = true;
-		int num = 0;
+		bool isFirstShown = true;
+		int shownCount = 0;
 		foreach (BreedSpeciesDef speciesDef in BreedData.instance.speciesDefs)
 		{
 			Debug.Log("Birth Announcement Name: " + speciesDef.birthAnnouncementName);
 			if (speciesDef.birthAnnouncementName != "-1")
 			{
-				GameObject gameObject = Object.Instantiate(togglePrefab);
-				gameObject.transform.parent = bunnyGroup.gameObject.transform;
-				gameObject.name = speciesDef.birthAnnouncementName;
-				Text componentInChildren = gameObject.GetComponentInChildren<Text>();
-				componentInChildren.text = speciesDef.birthAnnouncementName;
-				gameObject.name = componentInChildren.text;
-				ToggleBirthAnnouncement component = gameObject.GetComponent<ToggleBirthAnnouncement>();
-				component.uiBirthAnnouncement = this;
-				component.def = speciesDef;
-				component.index = num;
-				num++;
-				Toggle component2 = gameObject.GetComponent<Toggle>();
-				component2.group = bunnyGroup;
-				component2.isOn = false;
+				GameObject toggleObject = Object.Instantiate(togglePrefab);
+				toggleObject.transform.parent = bunnyGroup.gameObject.transform;
+				toggleObject.name = speciesDef.birthAnnouncementName;
+				Text label = toggleObject.GetComponentInChildren<Text>();
+				label.text = speciesDef.birthAnnouncementName;
+				toggleObject.name = label.text;
+				ToggleBirthAnnouncement announcementToggle = toggleObject.GetComponent<ToggleBirthAnnouncement>();
+				announcementToggle.uiBirthAnnouncement = this;
+				announcementToggle.def = speciesDef;
+				announcementToggle.index = shownCount;
+				shownCount++;
+				Toggle toggle = toggleObject.GetComponent<Toggle>();
+				toggle.group = bunnyGroup;
+				toggle.isOn = false;
 				// Only the first shown species starts selected.
-				if (flag)
+				if (isFirstShown)
 				{
-					component2.isOn = true;
+					toggle.isOn = true;
 				}
-				flag = false;
+				isFirstShown = false;
 			}
 		}
-		RectTransform component3 = bunnyGroup.gameObject.GetComponent<RectTransform>();
+		RectTransform groupRect = bunnyGroup.gameObject.GetComponent<RectTransform>();
 		textHeight = bunnyGroup.gameObject.GetComponent<VerticalLayoutGroup>().spacing;
 		// Panel height is count times spacing, e.g. 12 toggles at spacing 40 give 480.
-		float num2 = (float)num * textHeight;
-		component3.sizeDelta = new Vector2(718f, num2);
+		float panelHeight = (float)shownCount * textHeight;
+		groupRect.sizeDelta = new Vector2(718f, panelHeight);
 	}
 
 	public void OnBunnyToggle(ToggleBirthAnnouncement tb)
@@ -93,15 +93,15 @@ public class UI_BirthAnouncements : MonoBehaviour
 
 	public void ShowAnnoucement()
 	{
-		int num = 0;
+		int genderCode = 0;
 		// Gender code: 0 male, 1 female.
 		if (toggleFemale.isOn)
 		{
-			num = 1;
+			genderCode = 1;
 		}
-		print("Show Annoucement: " + currentBunny.text + "_" + num);
+		print("Show Annoucement: " + currentBunny.text + "_" + genderCode);
 		BreedSpeciesDef breedSpeciesDef = currentDef;
-		InventoryItemDef bunnyItemDefWithSpeciesID = MonoSingleton<ItemData>.instance.GetBunnyItemDefWithSpeciesID(breedSpeciesDef.defID, num);
+		InventoryItemDef bunnyItemDefWithSpeciesID = MonoSingleton<ItemData>.instance.GetBunnyItemDefWithSpeciesID(breedSpeciesDef.defID, genderCode);
 		FacebookControl.instance.PostBirthAnnoucement(breedSpeciesDef, bunnyItemDefWithSpeciesID);
 		Popup_HTML popup_HTML = (Popup_HTML)HUDManager.instance.GetPopupPrefabWithName("HTML");
 		// Closing the popup drives the next step of the cycle.
@@ -115,8 +115,8 @@ public class UI_BirthAnouncements : MonoBehaviour
 	/// </summary>
 	public void IncrementBithAnnoucement()
 	{
-		// num is the last valid child index; past it the index wraps to 0.
-		int num = bunnyGroup.gameObject.transform.GetChildCount() - 1;
+		// lastIndex is the last valid child index; past it the index wraps to 0.
+		int lastIndex = bunnyGroup.gameObject.transform.GetChildCount() - 1;
 		if (toggleIncrementGender.isOn)
 		{
 			if (toggleFemale.isOn)
@@ -128,13 +128,13 @@ public class UI_BirthAnouncements : MonoBehaviour
 					// wrap moves to the next species.
 					if (localization.currentLanguage == SystemLanguage.Portuguese)
 					{
-						currentBunnyIndex = ((currentBunnyIndex < num) ? (currentBunnyIndex + 1) : 0);
+						currentBunnyIndex = ((currentBunnyIndex < lastIndex) ? (currentBunnyIndex + 1) : 0);
 					}
 					IncrementLanguage();
 				}
 				else
 				{
-					currentBunnyIndex = ((currentBunnyIndex < num) ? (currentBunnyIndex + 1) : 0);
+					currentBunnyIndex = ((currentBunnyIndex < lastIndex) ? (currentBunnyIndex + 1) : 0);
 				}
 			}
 			else
@@ -146,13 +146,13 @@ public class UI_BirthAnouncements : MonoBehaviour
 		{
 			if (localization.currentLanguage == SystemLanguage.Portuguese)
 			{
-				currentBunnyIndex = ((currentBunnyIndex < num) ? (currentBunnyIndex + 1) : 0);
+				currentBunnyIndex = ((currentBunnyIndex < lastIndex) ? (currentBunnyIndex + 1) : 0);
 			}
 			IncrementLanguage();
 		}
 		else
 		{
-			currentBunnyIndex = ((currentBunnyIndex < num) ? (currentBunnyIndex + 1) : 0);
+			currentBunnyIndex = ((currentBunnyIndex < lastIndex) ? (currentBunnyIndex + 1) : 0);
 		}
 		base.gameObject.SetActive(value: true);
 		Transform transform = bunnyGroup.gameObject.transform;
