@@ -155,11 +155,8 @@ public class UI_BirthAnouncements : MonoBehaviour
 			currentBunnyIndex = ((currentBunnyIndex < lastIndex) ? (currentBunnyIndex + 1) : 0);
 		}
 		base.gameObject.SetActive(value: true);
-		Transform transform = bunnyGroup.gameObject.transform;
-		GameObject gameObject = transform.GetChild(currentBunnyIndex).gameObject;
-		Toggle component = gameObject.GetComponent<Toggle>();
 		// Turning the toggle on calls OnBunnyToggle, which updates currentDef for the next post.
-		component.isOn = true;
+		bunnyGroup.gameObject.transform.GetChild(currentBunnyIndex).gameObject.GetComponent<Toggle>().isOn = true;
 		SetLanguageToggles();
 		if (auto.isOn)
 		{
