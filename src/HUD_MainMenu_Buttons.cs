@@ -11,7 +11,7 @@ public class HUD_MainMenu_Buttons : ButtonResponder
 		case "SwitchUser":
 			// The popup must be shown before this responder deactivates itself, since deactivating
 			// ends further handling on this object.
-			Popup_Switch_Accounts pp = (Popup_Switch_Accounts)HUDManager.instance.GetPopupPrefabWithName("MM_Switch_User");
+			Popup_Switch_Accounts switchAccountsPopup = (Popup_Switch_Accounts)HUDManager.instance.GetPopupPrefabWithName("MM_Switch_User");
 			HUDManager.instance.ShowPopup("MM_Switch_User", false, true);
 			
 			// inact self.
