@@ -50,11 +50,11 @@ public class Popup_Furniture_Edit : Popup
                 break;
             case "UpgradeSpeedConfirmation":
                 if (Zone.instance.selectedFurniture != null) {
-                    DanceFloor df2 = Zone.instance.selectedFurniture.GetComponent<DanceFloor>();
-                    if (df2 != null) {
+                    DanceFloor danceFloor = Zone.instance.selectedFurniture.GetComponent<DanceFloor>();
+                    if (danceFloor != null) {
                         // The level cap is 3, which keeps the index inside the three-entry cost
                         // table.
-                        if (df2.upgradeSpeedLevel >= 3) {
+                        if (danceFloor.upgradeSpeedLevel >= 3) {
                             Debug.Log("*** NOT CHARGING FOR UPGRADE dancefloor speed because it's already at 3!");
                             return;
                         }
@@ -65,7 +65,7 @@ public class Popup_Furniture_Edit : Popup
                         };
                         // The level picks the star cost, for example level 1 costs 50. A cost of 1
                         // uses the singular text key.
-                        int starsCost = upgradeSpeedCost[df2.upgradeSpeedLevel];
+                        int starsCost = upgradeSpeedCost[danceFloor.upgradeSpeedLevel];
                         MonoSingleton<SequentialPopupManager>.instance.QueuePopupItem(new SequentialPopupItem {
                             seqType = SequentialPopupType.YesNoDialog,
                             dialogText = LocalizationData.Format(
@@ -80,9 +80,9 @@ public class Popup_Furniture_Edit : Popup
                 break;
             case "YesUpgradeSpeed":
                 if (Zone.instance.selectedFurniture != null) {
-                    DanceFloor df2 = Zone.instance.selectedFurniture.GetComponent<DanceFloor>();
-                    if (df2 != null) {
-                        if (df2.upgradeSpeedLevel >= 3) {
+                    DanceFloor danceFloor = Zone.instance.selectedFurniture.GetComponent<DanceFloor>();
+                    if (danceFloor != null) {
+                        if (danceFloor.upgradeSpeedLevel >= 3) {
                             Debug.Log("*** NOT CHARGING FOR UPGRADE dancefloor speed because it's already at 3!");
                             return;
                         }
@@ -93,13 +93,13 @@ public class Popup_Furniture_Edit : Popup
                             50,
                             1000,
                         };
-                        int starsCost = upgradeSpeedCost[df2.upgradeSpeedLevel];
+                        int starsCost = upgradeSpeedCost[danceFloor.upgradeSpeedLevel];
                         // If the player cannot pay, CanAfford is given
                         // ShowUpgradeSpeedConfirmation as a callback, which opens the prompt
                         // again.
                         if (PlayerData.instance.CanAfford(null, true, 0, starsCost, ShowUpgradeSpeedConfirmation)) {
 							AudioManager.PlaySound("Star Used");
-                            df2.UpgradeSpeed(starsCost);
+                            danceFloor.UpgradeSpeed(starsCost);
                             this.UpdateUI();
                         }
                     }
@@ -107,10 +107,10 @@ public class Popup_Furniture_Edit : Popup
                 break;
             case "NoUpgradeSpeed":
                 if (Zone.instance.selectedFurniture != null) {
-                    DanceFloor df2 = Zone.instance.selectedFurniture.GetComponent<DanceFloor>();
-                    if (df2 != null) {
+                    DanceFloor danceFloor = Zone.instance.selectedFurniture.GetComponent<DanceFloor>();
+                    if (danceFloor != null) {
                     // Choosing No selects the dance floor again.
-                    Zone.instance.SelectTouchable(df2.gameObject.GetComponent<DanceFloor>());
+                    Zone.instance.SelectTouchable(danceFloor.gameObject.GetComponent<DanceFloor>());
                     }
                 }
                 break;
