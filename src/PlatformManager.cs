@@ -72,19 +72,21 @@ public class PlatformManager : MonoSingletonNoCreate<PlatformManager> {
 	/// </summary>
 	private PlatformAndroidDeviceType GetCurrentAndroidDevice() {
 		deviceModel = SystemInfo.deviceModel;
-		string graphicsDeviceName = SystemInfo.graphicsDeviceName;
 		
 		PlatformAndroidDeviceType deviceType = PlatformAndroidDeviceType.Unknown;
 		
 		foreach(PlatformAndroidDeviceSettings deviceSettings in androidDeviceList) {
-			if(string.IsNullOrEmpty(deviceSettings.deviceModel) || deviceSettings.deviceModel == deviceModel) {
-				if(string.IsNullOrEmpty(deviceSettings.graphicsDeviceName) || deviceSettings.graphicsDeviceName == graphicsDeviceName) {
-					deviceType = deviceSettings.deviceType;
-					break;
-				}
+			if(MatchesThisDevice(deviceSettings)) {
+				deviceType = deviceSettings.deviceType;
+				break;
 			}
 		}
 		return deviceType;
+	}
+	
+	private bool MatchesThisDevice(PlatformAndroidDeviceSettings deviceSettings) {
+		return (string.IsNullOrEmpty(deviceSettings.deviceModel) || deviceSettings.deviceModel == deviceModel)
+			&& (string.IsNullOrEmpty(deviceSettings.graphicsDeviceName) || deviceSettings.graphicsDeviceName == SystemInfo.graphicsDeviceName);
 	}
 	
 	/// <summary>
@@ -97,9 +99,7 @@ public class PlatformManager : MonoSingletonNoCreate<PlatformManager> {
 		}
 		
 		foreach(PlatformAndroidDeviceSettings deviceSettings in androidDeviceList) {
-			if(deviceSettings.deviceType == inDeviceType
-				&& (string.IsNullOrEmpty(deviceSettings.deviceModel) || deviceSettings.deviceModel == deviceModel)
-				&& (string.IsNullOrEmpty(deviceSettings.graphicsDeviceName) || deviceSettings.graphicsDeviceName == SystemInfo.graphicsDeviceName)) {
+			if(deviceSettings.deviceType == inDeviceType && MatchesThisDevice(deviceSettings)) {
 				return deviceSettings;
 			}
 		}
