@@ -440,6 +440,11 @@ public class Popup : ButtonResponder
 
 	public override void ButtonRelease( string inCommand )
 	{
+		// Hiding clears the subscribers and marks the pop-up inactive, so a hiding command's
+		// subscribers run before it.
+		bool hides = inCommand.StartsWith( "Hide" ) || ( inCommand == "Toggle" && shown );
+		if ( hides ) dispatchButtonRelease(inCommand);
+
 		switch ( inCommand )
 		{
 			case "Show":
@@ -485,9 +490,9 @@ public class Popup : ButtonResponder
 
 		}
 
-		// Subscribers run after the built-in command, so they see the pop-up already shown or
-		// hidden.
-		dispatchButtonRelease(inCommand);
+		// Other commands' subscribers run after the built-in command, so they see the pop-up
+		// already shown.
+		if ( !hides ) dispatchButtonRelease(inCommand);
 	}
 	
 	public virtual void OnEnable()
